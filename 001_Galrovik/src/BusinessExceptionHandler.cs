@@ -1,0 +1,13 @@
+using Galrovik.Feedback;
+
+namespace Galrovik
+{
+    class BusinessExceptionHandler : ExceptionHandler
+    {
+        protected override UserMessage DoPublish(ExceptionContextInfo exInfo)
+        {
+            BusinessException byEx = (BusinessException)exInfo.Excepction;
+            return byEx.UserMessage;
+        }
+    }
+}

@@ -1,0 +1,8 @@
+namespace Galrovik.DataAnnotations
+{
+    public class BooleanFormatterAttribute : FormatterAttribute
+    {
+        public BooleanFormatterAttribute()
+        { }
+    }
+}

@@ -1,0 +1,8 @@
+namespace Galrovik.DataAnnotations
+{
+    public enum DateTimeFormatterMode
+    {
+        Date,
+        DateTime
+    }
+}

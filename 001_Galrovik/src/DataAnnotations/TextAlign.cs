@@ -1,0 +1,10 @@
+namespace Galrovik.DataAnnotations
+{
+    public enum TextAlign
+    {
+        Center,
+        Left,
+        Right,
+        NoSet
+    }
+}

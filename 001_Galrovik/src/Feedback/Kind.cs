@@ -1,0 +1,10 @@
+namespace Galrovik.Feedback
+{
+    public enum Kind
+    {
+        Error,
+        Warning,
+        Information,
+        Success
+    }
+}

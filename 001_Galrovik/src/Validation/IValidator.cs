@@ -1,0 +1,7 @@
+namespace Galrovik.Validation
+{
+    public interface IValidator
+    {
+        void Validate(ValidatorArgs args);
+    }
+}

@@ -1,0 +1,10 @@
+namespace Galrovik.UI.MVC
+{
+    /// <summary>
+    /// A view that can host other views.
+    /// </summary>
+    public interface IContainerView
+    {
+        void AtachView(IView view);
+    }
+}

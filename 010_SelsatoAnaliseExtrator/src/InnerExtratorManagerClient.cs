@@ -1,0 +1,87 @@
+using System;
+using System.ServiceModel;
+
+namespace Selsato.Analise.Extrator
+{
+    /// <summary>
+    /// Duplex named-pipe client for the manager service. The channel opens lazily and is dropped on
+    /// fault so the next call reopens it.
+    /// </summary>
+    public class InnerExtratorManagerClient : DuplexClientBase<IExtratorManager>, IExtratorManager
+    {
+        public static string Address
+        {
+            get
+            {
+                return Galrovik.ApplicationEnvironment.Current.GetUriExtratorServiceManager() + Galrovik.ApplicationEnvironment.Current.GetAdressExtratorServiceManager();
+            }
+        }
+
+        private IExtratorManager _currentChannel;
+        private IExtratorManager CurrentChannel
+        {
+            get
+            {
+                TryInitChannel();
+                return _currentChannel;
+            }
+        }
+
+        public InnerExtratorManagerClient(IExtratorManagerCallback callBack)
+                : base(callBack, new NetNamedPipeBinding(), new EndpointAddress(Address))
+        {
+        }
+
+        public void TryInitChannel()
+        {
+            if (_currentChannel == null)
+            {
+                // Handlers are attached again on every reinit, since each fault clears the
+                // channel.
+                InnerDuplexChannel.Faulted += InnerDuplexChannel_Faulted;
+                this.InnerChannel.Opened += InnerChannel_Opened;
+                _currentChannel = this.CreateChannel();
+                InnerDuplexChannel.Open();
+            }
+        }
+
+        private void FinalizeChannel()
+        {
+            InnerDuplexChannel.Abort();
+            _currentChannel = null;
+        }
+
+        public event EventHandler Faulted;
+
+        void InnerChannel_Opened(object sender, EventArgs e)
+        {
+        }
+
+        /// <summary>
+        /// Abort, not Close, because a faulted channel cannot close gracefully.
+        /// </summary>
+        void InnerDuplexChannel_Faulted(object sender, EventArgs e)
+        {
+            FinalizeChannel();
+            if (Faulted != null)
+            {
+                Faulted(sender, e);
+            }
+        }
+
+        public void InitCallback()
+        {
+            CurrentChannel.InitCallback();
+        }
+
+        public ExtratorServiceStatus GetStatus()
+        {
+            return CurrentChannel.GetStatus();
+        }
+
+        public ExtratorServiceStatus Toggle()
+        {
+            return CurrentChannel.Toggle();
+        }
+    }
+}

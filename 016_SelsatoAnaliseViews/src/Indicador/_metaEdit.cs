@@ -1,0 +1,18 @@
+using Selsato.Analise.Controller;
+using Galrovik.UI.MVC.DVX;
+
+namespace Selsato.Analise.Views.Indicador
+{
+
+    /// <summary>
+    /// Closes the generic ChildView over IndicadorController and the Indicador model so MetasEdit
+    /// can derive from a plain type.
+    /// </summary>
+    public class _metaEdit : ChildView<IndicadorController, Selsato.Analise.Indicador>
+    {
+        public _metaEdit(): base()
+        {
+        }
+    }
+
+}
