@@ -39,7 +39,7 @@ namespace Galrovik.UI.MVC
             PrincipalController.Current.ShowView(view, viewStyle);
         }
 
-        public IView Show(string viewName, object model)
+        public IView Show(string viewName, object model = null)
         {
             return Show(viewName, model, ViewStyle.Normal);
         }

@@ -12,7 +12,10 @@ namespace Galrovik.UI.MVC
         Retry,
         Ignore,
         Yes,
-        No
+        No,
+        Accept = OK,
+        NoAction = None,
+        CloseButton = Cancel
     }
 
     public interface IPopupView : IView

@@ -8,6 +8,7 @@ namespace Galrovik.UI.MVC
     {
         Popup,
         Normal,
-        FullSize
+        FullSize,
+        Dialog = Popup
     }
 }

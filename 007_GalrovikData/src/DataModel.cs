@@ -55,5 +55,7 @@ namespace Galrovik.Data
 		Add ,
 		Modify,
 		Delete,
+		Insert = Add,
+		Update = Modify,
 	}
 }

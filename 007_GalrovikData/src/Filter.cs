@@ -3,7 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
-using System.Linq.Dynamic;
+using System.Linq.Dynamic.Core;
 using System.Security;
 
 namespace Galrovik.Data
@@ -100,7 +100,7 @@ namespace Galrovik.Data
 				if (!string.IsNullOrEmpty(str))
 				{
 					var param = Expression.Parameter(typeof(TDomain), "p");
-					LambdaExpression lambdaExpression = DynamicExpression.ParseLambda(new[] { param }, typeof(bool), str);
+					LambdaExpression lambdaExpression = DynamicExpressionParser.ParseLambda(new[] { param }, typeof(bool), str);
 					// The cast holds because the lambda has one TDomain parameter and a bool
 					// result.
 					WhereClauses.Add((Expression<Func<TDomain, Boolean>>)lambdaExpression);
@@ -206,7 +206,7 @@ namespace Galrovik.Data
 			var orderByString = GetOrderByString();
 			if (!String.IsNullOrEmpty(orderByString))
 			{
-				return source.OrderBy(orderByString);
+				return source.AsQueryable().OrderBy(orderByString);
 			}
 
 			return source;

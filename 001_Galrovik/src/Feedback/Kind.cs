@@ -5,6 +5,10 @@ namespace Galrovik.Feedback
         Error,
         Warning,
         Information,
-        Success
+        Success,
+        Alert = Warning,
+        Info = Information,
+        Notification = Information,
+        OK = Success
     }
 }
