@@ -44,6 +44,7 @@ namespace Galrovik.Data
         {
             // Includes named in the filter are applied before its conditions and ordering.
             var query = GetQuery(filter.Includes).AsNoTracking();
+            ConfigureDefaultOrderBy(filter);
 
             return filter.Apply(query);
         }

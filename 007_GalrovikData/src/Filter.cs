@@ -146,10 +146,11 @@ namespace Galrovik.Data
 		public IQueryable<TDomain> ApplyWhereClause(IQueryable<TDomain> source)
 		{
 			var result = source.Where(BuildWhereClause());
-			// Example: StartIndex 100 with Count 50 skips 100 rows and returns rows 100 to 149.
+			// The page is taken from the ordered rows: StartIndex 100 with Count 50 returns rows
+			// 100 to 149.
 			if (StartIndex >= 0)
 			{
-				result = result.Skip(StartIndex).Take(Count);
+				result = ApplyOrderBy(result).Skip(StartIndex).Take(Count);
 			}
 			return result;
 		}
@@ -159,7 +160,7 @@ namespace Galrovik.Data
 			var result = source.Where(BuildWhereClauseInMemory());
 			if (StartIndex >= 0)
 			{
-				result = result.Skip(StartIndex).Take(Count);
+				result = ApplyOrderBy(result).Skip(StartIndex).Take(Count);
 			}
 			return result;
 		}
