@@ -113,13 +113,14 @@ namespace Galrovik.UI.MVC
         {
             try
             {
+                var novos = models.Where(IsNew).ToArray();
                 DoSave(models);
 
                 foreach (object m in models)
                 {
                     if (!IsNew(m))
                     {
-                        CurrentDataListView?.UpdateView(m, IsNew(m) ? DataOperation.Insert : DataOperation.Update);
+                        CurrentDataListView?.UpdateView(m, novos.Contains(m) ? DataOperation.Insert : DataOperation.Update);
                     }
                 }
             }

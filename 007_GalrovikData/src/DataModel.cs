@@ -57,5 +57,6 @@ namespace Galrovik.Data
 		Delete,
 		Insert = Add,
 		Update = Modify,
+		Append = Add,
 	}
 }
