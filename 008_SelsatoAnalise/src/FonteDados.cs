@@ -1,4 +1,3 @@
-using Selsato.Analise.Configuration;
 using System;
 using System.Collections.Generic;
 using System.Linq;

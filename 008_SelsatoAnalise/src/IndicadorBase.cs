@@ -1,5 +1,3 @@
-using Selsato.Analise.ServicesClient;
-
 namespace Selsato.Analise
 {
     public class IndicadorBase

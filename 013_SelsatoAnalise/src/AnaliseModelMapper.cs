@@ -3,7 +3,6 @@ using System.Data.Entity.Infrastructure;
 using System.Data.Entity.ModelConfiguration;
 using FirebirdSql.Data.FirebirdClient;
 using Selsato.Analise;
-using Selsato.Analise.Projects;
 
 namespace Selsato.Analise
 {
@@ -46,7 +45,7 @@ namespace Selsato.Analise
             // Mapping relations
             this
                 .HasRequired(x => x.Grupo)
-                .WithRequiredDependent()
+                .WithMany()
                 .Map(x =>
                 {
                     x.MapKey("uidGrupoIndicador");

@@ -1,5 +1,4 @@
 using Galrovik.Data;
-using Selsato.Analise.Projects;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data.Entity;

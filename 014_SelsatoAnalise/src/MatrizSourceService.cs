@@ -9,7 +9,7 @@ namespace Selsato.Analise
     /// <summary>
     /// Only matrix listing is supported. Every result method throws NotImplementedException.
     /// </summary>
-    public class MatrizSourceService : DataServiceBase, ISourceService, Selsato.Analise.Service.IMatrizSourceService
+    public class MatrizSourceService : DataServiceBase, ISourceService, IMatrizSourceService
     {
         public IMatrizSourceRepository Repository { get; set; }
 
@@ -17,14 +17,14 @@ namespace Selsato.Analise
         /// This is an explicit interface implementation, so callers inside the class must cast to
         /// the interface, as GetDataSource does.
         /// </summary>
-        IEnumerable<Matriz> Service.IMatrizSourceService.FindMatrizes(Ambiente ambiente)
+        IEnumerable<Matriz> IMatrizSourceService.FindMatrizes(Ambiente ambiente)
         {
             return this.Repository.FindMatrizes(new ParametroApuracao(ambiente));
         }
 
         public object GetDataSource(ParametroApuracao parametro)
         {
-            return ((Service.IMatrizSourceService)this).FindMatrizes(parametro.Ambiente);
+            return ((IMatrizSourceService)this).FindMatrizes(parametro.Ambiente);
         }
 
         public Task<object> GetDataSourceAsync(ParametroApuracao parametro)

@@ -1,6 +1,5 @@
 using Galrovik.Data;
 using FirebirdSql.Data.FirebirdClient;
-using Selsato.Analise.Projects;
 using System.Data.Entity;
 using System.Data.Entity.Infrastructure;
 

@@ -1,0 +1,9 @@
+namespace Selsato.Analise
+{
+    /// <summary>
+    /// Conception rate source repository; it declares no members of its own.
+    /// </summary>
+    public interface ITaxaConcepcaoSourceRepository
+    {
+    }
+}
