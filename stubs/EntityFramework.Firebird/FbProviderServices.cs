@@ -49,8 +49,8 @@ namespace EntityFramework.Firebird
     }
 
     /// <summary>
-    /// The Firebird store types of the mapped properties; each maps to and from the EDM type of
-    /// its kind.
+    /// The Firebird store types of the mapped properties and of EF's own history table; each maps
+    /// to and from the EDM type of its kind.
     /// </summary>
     public class FbProviderManifest : DbXmlEnabledProviderManifest
     {

@@ -58,7 +58,7 @@ namespace Selsato.Analise.Tests
 
             Assert.Equal(new[] { "producao.controle", "producao.mensal", "rebanho.situacao" }, producao.Select(r => r.Source.Codigo));
             Assert.Equal(new[] { "101", "103", "109", "101", "102", "103", "104" }, producao[0].DataSource.AsEnumerable().Select(r => r["NumeroAnimal"]));
-            Assert.Equal(0, producao[0].Fact.Columns.Count);
+            Assert.Empty(producao[0].Fact.Columns);
             Assert.Equal(new[] { 3, 4 }, producao[1].Fact.AsEnumerable().Select(r => Convert.ToInt32(r["vacasControladas"])));
             Assert.Equal(new[] { 25.33, 24.12 }, producao[1].Fact.AsEnumerable().Select(r => Convert.ToDouble(r["producaoMedia"])));
             Assert.Equal(12, producao[2].DataSource.Rows.Count);
