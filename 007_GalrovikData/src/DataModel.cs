@@ -56,6 +56,7 @@ namespace Galrovik.Data
 		Modify,
 		Delete,
 		Insert = Add,
+		Create = Add,
 		Update = Modify,
 	}
 }

@@ -10,7 +10,8 @@ namespace Galrovik.Data
 {
 	public enum OrderByDirection
 	{
-		Asc, Desc
+		Asc, Desc,
+		Ascending = Asc
 	}
 
 	public class Filter<TDomain>
