@@ -2,7 +2,6 @@ namespace Selsato.Coletor
 {
     using System.Data.Entity;
     using Galrovik.Data;
-    using Galrovik.Domain;
 
     /// <summary>
     /// Generic repository over Produto with an int key and no extra members.

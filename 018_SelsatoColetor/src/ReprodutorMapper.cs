@@ -1,6 +1,5 @@
 namespace Selsato.Coletor
 {
-    using Selsato.Coletor.Domain;
     using System.Data.Entity.ModelConfiguration;
     /// <summary>
     /// Maps Reprodutor; cdReprodutor is the key while cdAnimal and cdFazenda are plain columns with

@@ -1,6 +1,5 @@
 using Galrovik.Data;
 using Galrovik.Service;
-using Selsato.Coletor.ECCQ;
 using System;
 using System.Collections.Generic;
 using System.Linq;

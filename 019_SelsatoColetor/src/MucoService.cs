@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Galrovik.Data;
 using Galrovik.Service;
 using System.Linq;
-using Selsato.Coletor.Exceptions;
 
 namespace Selsato.Coletor
 {

@@ -3,7 +3,6 @@ using Galrovik.Data;
 using Galrovik.Service;
 using System.Linq.Expressions;
 using System.Linq;
-using Selsato.Coletor.Exceptions;
 
 namespace Selsato.Coletor
 {

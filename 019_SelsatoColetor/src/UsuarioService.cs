@@ -1,8 +1,6 @@
 using Galrovik.Data;
-using Galrovik.Logging;
 using System.Linq;
 using Galrovik.Service;
-using Selsato.Coletor.Exceptions;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using System.Linq.Expressions;
