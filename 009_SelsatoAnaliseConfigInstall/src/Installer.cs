@@ -7,15 +7,10 @@ using Microsoft.Win32;
 using System.Diagnostics;
 using System.ComponentModel;
 using System.Text.RegularExpressions;
-using ProtoBuf.Meta;
-using Selsato.Analise.Modelo.Implementacao;
 using System.Security.AccessControl;
 using System.Security;
 using Selsato.Analise.Extrator;
-using Selsato.Analise.Modelo;
 using Galrovik;
-using Galrovik.Extensions;
-using Selsato.Analise.Extrator.Relatorios;
 
 namespace Selsato.Analise.Config.Install
 {
