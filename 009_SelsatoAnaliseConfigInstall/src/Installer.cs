@@ -100,7 +100,7 @@ namespace Selsato.Analise.Config.Install
             string currentPath = null;
             foreach (string item in path.Split(Path.DirectorySeparatorChar))
             {
-                if (item.EndsWith(":"))
+                if (item.EndsWith(":") || currentPath == null)
                     currentPath = item + Path.DirectorySeparatorChar;
                 else
                     currentPath = Path.Combine(currentPath, item);
