@@ -11,6 +11,8 @@ namespace Selsato.Analise
         Boolean = 4,
         DateTime = 5,
         Date = 6,
-        Time = 7
+        Time = 7,
+        Numeric = Integer,
+        Decimal = Number
     }
 }

@@ -13,7 +13,8 @@ namespace Selsato.Analise
         {
             Nenhum = 0,
             Seco = 1,
-            Lactacao = 2
+            Lactacao = 2,
+            Lactante = Lactacao
         }
         private const string SSeco = "SE";
         private const string SLactacao = "LC";

@@ -43,7 +43,10 @@ namespace Selsato.Analise.Extrator
         [Description("Concluído")]
         FinalizadaSucesso = 2,
         [Description("Erro")]
-        FinalizadaErro = 3
+        FinalizadaErro = 3,
+        Pendente = Pendende,
+        Sucesso = FinalizadaSucesso,
+        Erro = FinalizadaErro
     }
 
 }

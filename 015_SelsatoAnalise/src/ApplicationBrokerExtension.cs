@@ -1,6 +1,5 @@
 using Selsato.Analise.Controller;
 using Selsato.Analise.Extrator.Controller;
-using Selsato.Analise.Extrator.Service;
 
 namespace Selsato.Analise
 {

@@ -64,7 +64,7 @@ namespace Selsato.Analise.Views {
             DoStart(parentControl, true, Position.Center);
         }
         public void Start() {
-            DoStart(PrincipalController.Current.PrincipalView, true, Position.Center);
+            DoStart((Control)PrincipalController.Current.PrincipalView, true, Position.Center);
         }
 
         void DoEnd(Control parentControl, bool force) {
@@ -84,12 +84,12 @@ namespace Selsato.Analise.Views {
         /// Also releases one reference on the principal view, if an overlay exists there.
         /// </summary>
         public void End(Control parentControl) {
-            DoEnd(PrincipalController.Current.PrincipalView, false);
+            DoEnd((Control)PrincipalController.Current.PrincipalView, false);
             DoEnd(parentControl, false);
         }
 
         public void End() {
-            DoEnd(PrincipalController.Current.PrincipalView, false);
+            DoEnd((Control)PrincipalController.Current.PrincipalView, false);
 
         }
 
@@ -97,11 +97,11 @@ namespace Selsato.Analise.Views {
         /// Only the principal view is forced; the given control loses just one reference.
         /// </summary>
         public void ForceEnd(Control parentControl) {
-            DoEnd(PrincipalController.Current.PrincipalView, true);
+            DoEnd((Control)PrincipalController.Current.PrincipalView, true);
             DoEnd(parentControl, false);
         }
         public void ForceEnd() {
-            DoEnd(PrincipalController.Current.PrincipalView, true);
+            DoEnd((Control)PrincipalController.Current.PrincipalView, true);
         }
 
         private class WaitControl : TransparentPanel {

@@ -1,11 +1,9 @@
 using Galrovik;
 using Galrovik.DataAnnotations;
-using DevExpress.Data.PivotGrid;
 using DevExpress.Utils;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Navigation;
 using DevExpress.XtraEditors;
-using DevExpress.XtraPivotGrid;
 using Selsato.Analise.Controller;
 using Selsato.Analise.Extrator;
 using System;

@@ -38,7 +38,8 @@ namespace Selsato.Analise.Views {
         }
 
         private Ambiente AmbienteCorrente {
-            get { return bdsAmbiente.Current as Ambiente; }
+            // Under Mono a new list is first reported at position -1, where Current throws.
+            get { return bdsAmbiente.Position < 0 ? null : bdsAmbiente.Current as Ambiente; }
         }
         private Ambiente[] Ambientes {
             get; set;
@@ -99,6 +100,7 @@ namespace Selsato.Analise.Views {
                 if (AmbienteCorrente.SetoresSelecionados.Count == 0) {
                     ok = false;
                     Controller.Warning("Selecione pelo menos um setor");
+                    return false;
                 }
                 if (ok) {
                     Model = bdsAmbiente.Current;

@@ -1,6 +1,5 @@
 using Galrovik;
 using Galrovik.UI.MVC;
-using Selsato.Analise.Extrator.Service;
 namespace Selsato.Analise.Controller
 {
     /// <summary>

@@ -1,6 +1,5 @@
 using Galrovik.UI.MVC;
 using System.Linq.Expressions;
-using Galrovik.UI.MVC.Exceptions;
 
 namespace Selsato.Analise.Controller
 {
@@ -30,6 +29,11 @@ namespace Selsato.Analise.Controller
 
         #region Metas
         private string MetasEditViewName { get; set; }
+
+        public void SalvarMetas(Indicador indicador)
+        {
+            Galrovik.ApplicationBroker.Current.CreateIndicadorService().SalvarMetas(indicador);
+        }
 
 
 

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using DevExpress.XtraGrid.Views.Base;
 using Selsato.Analise.Controller;
 using DevExpress.XtraGrid.Columns;
-using Selsato.Analise.Views.Common;
 using System.Drawing;
 using System.ComponentModel;
 using DevExpress.XtraBars.Navigation;

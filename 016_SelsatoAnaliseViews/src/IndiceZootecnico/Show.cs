@@ -1,12 +1,7 @@
 using Galrovik;
-using Galrovik.Data.Common;
 using Galrovik.UI.MVC;
-using Galrovik.UI.MVC.Applications;
 using Galrovik.UI.MVC.DVX;
-using DevExpress.XtraBars.Docking2010.Base;
 using DevExpress.XtraBars.Navigation;
-using DevExpress.XtraCharts;
-using DevExpress.XtraPivotGrid;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,5 +1,4 @@
 using Galrovik.UI.MVC;
-using Selsato.Analise.Extrator.Service;
 using System.Collections.Generic;
 using System.Threading;
 

@@ -1,0 +1,34 @@
+using Galrovik;
+using Galrovik.UI.MVC;
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Selsato.Analise.Views;
+
+namespace Selsato.Analise
+{
+    static class Program
+    {
+        /// <summary>
+        /// Creates the main controller through the broker ("principal.controller"), gives it the
+        /// main window and runs it. The window shows the current farm: the first of the data
+        /// directory, or, when it holds none, the one chosen (or obtained) in the farm dialog; the
+        /// program ends if none is chosen.
+        /// </summary>
+        [STAThread]
+        static void Main()
+        {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+
+            PrincipalController.Current.Init(new PrincipalView());
+
+            AnaliseEnviromentManager.Current.AmbienteCorrente = AnaliseEnviromentManager.Current.GetAmbientes().FirstOrDefault();
+            if (AnaliseEnviromentManager.Current.AmbienteCorrente == null)
+                ApplicationBroker.Current.CreateAmbienteController().Seleciona();
+
+            if (AnaliseEnviromentManager.Current.AmbienteCorrente != null)
+                PrincipalController.Current.Run();
+        }
+    }
+}
