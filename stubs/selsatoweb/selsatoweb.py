@@ -7,7 +7,7 @@ Selsato Analise's AmbienteService sends (its URL constants), from its own files:
                      the .fbk files (farm backups, gbak) beside it
 
 Start:  python3 stubs/selsatoweb/selsatoweb.py DIR [PORT] [HASH]
-        (127.0.0.1, port 8085 by default; HASH is the security hash the app sends)
+        (127.0.0.1, port 8080 by default; HASH is the security hash the app sends)
 and point the app's setting SelsatoWebUrl at http://127.0.0.1:PORT.
 """
 import io
@@ -20,7 +20,7 @@ from urllib.parse import parse_qs, urlparse
 from xml.sax.saxutils import escape
 
 DIR = sys.argv[1] if len(sys.argv) > 1 else "."
-PORT = int(sys.argv[2]) if len(sys.argv) > 2 else 8085
+PORT = int(sys.argv[2]) if len(sys.argv) > 2 else 8080
 HASH = sys.argv[3] if len(sys.argv) > 3 else "SECURITY_HASH_PLACEHOLDER"
 SESSIONS = {}  # JSESSIONID -> logged-in user, or None
 

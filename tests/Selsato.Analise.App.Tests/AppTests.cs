@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -210,6 +211,58 @@ namespace Selsato.Analise.App.Tests
             Assert.Equal(new[] { "Lote 2" }, Setores(CheckState.Checked));
             Assert.Equal(new[] { "Lote 1" }, Setores(CheckState.Unchecked));
             Directory.Delete(origem, true);
+        }
+
+        [Fact]
+        public void SelecionaBaixaFazendasDoSelsatoWeb()
+        {
+            Fazenda(Path.Combine(Dados.Pasta, "dados001.fdb"));
+            // The SelsatoWeb stand-in at the app's SelsatoWebUrl, with a user and the backups of
+            // his two farms (and another user's farm).
+            var web = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "web-" + Guid.NewGuid().ToString("N"))).FullName;
+            foreach (var fazenda in new[] { "Fazenda Santa Rita", "Fazenda Esperança", "Fazenda Alheia" })
+            {
+                var fdb = Fazenda(Path.Combine(web, fazenda.Length + ".fdb"), fazenda);
+                Process.Start(new ProcessStartInfo("gbak", $"-b -user SYSDBA {fdb} {fazenda.Length}.fbk") { WorkingDirectory = web, UseShellExecute = false }).WaitForExit();
+            }
+            File.WriteAllText(Path.Combine(web, "usuarios.txt"), "ana segredo\noutro x\n");
+            File.WriteAllText(Path.Combine(web, "fazendas.txt"), "ana;1;7;101;Fazenda Santa Rita;18.fbk\nana;2;8;102;Fazenda Esperança;17.fbk\noutro;3;9;103;Fazenda Alheia;14.fbk\n");
+            var servidor = Process.Start(new ProcessStartInfo("python3", $"selsatoweb.py {web} 8080") { UseShellExecute = false });
+            try
+            {
+                Iniciar();
+                var abrir = Clicar(_ui.Invoke(() => (ToolStripItem)Field<NavButton>(_janela, "navBtnSelecionaAmbiente")));
+                var seleciona = Dialogo<Seleciona>();
+                var online = Clicar(_ui.Invoke(() => Field<PopupMenu>(seleciona, "ppmObterFazenda").Items.Cast<ToolStripItem>().Single(i => i.Text == "Online")));
+                var copia = Dialogo<CopiaAmbienteRemoto>();
+                var fazendas = Field<CheckedListBox>(copia, "cklFazendas");
+                Action<string> entrar = senha => _ui.Invoke(() =>
+                {
+                    Field<TextBox>(copia, "txtUsuario").Text = "ana";
+                    Field<TextBox>(copia, "txtSenha").Text = senha;
+                    Field<SimpleButton>(copia, "btnEntrar").PerformClick();
+                });
+
+                Assert.True(UiThread.Until(() => { entrar("errada"); return _ui.Messages.Count > 0; }));
+                Assert.StartsWith("Usuário ou senha inválida", _ui.Messages.Single());
+                entrar("segredo");
+                Assert.Equal(new[] { "Fazenda Santa Rita", "Fazenda Esperança" }, _ui.Invoke(() => fazendas.Items.Cast<AmbienteRemoto>().Select(f => f.Nome).ToArray()));
+                _ui.Invoke(() => { fazendas.SetItemChecked(0, true); fazendas.SetItemChecked(1, true); });
+                Botao(copia, "Ok");
+                online.Wait();
+
+                foreach (var arquivo in new[] { "dados007.fdb", "dados008.fdb" })
+                    Assert.Equal(DateTime.Today, ApplicationBroker.Current.CreateAmbienteService().GetUltimaDataAlteracao(Path.Combine(Dados.Pasta, arquivo)).Date);
+                Assert.Equal(new[] { "Fazenda Boa Vista", "Fazenda Esperança", "Fazenda Santa Rita" },
+                    _ui.Invoke(() => Field<GridControl>(seleciona, "grcAmbientes").Rows.Cast<DataGridViewRow>().Select(r => ((Ambiente)r.DataBoundItem).Nome).OrderBy(n => n).ToArray()));
+                Botao(seleciona, "Cancelar");
+                abrir.Wait();
+            }
+            finally
+            {
+                servidor.Kill();
+                Directory.Delete(web, true);
+            }
         }
 
         [Fact]
