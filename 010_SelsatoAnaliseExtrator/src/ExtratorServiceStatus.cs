@@ -7,6 +7,9 @@ namespace Selsato.Analise.Extrator
     {
         Parado,
         Executando,
-        Desconectado
+        Desconectado,
+        Ready = Executando,
+        Stopped = Parado,
+        Faulted = Desconectado
     }
 }

@@ -1,11 +1,12 @@
 using System;
 using System.ServiceModel;
+using System.ServiceModel.Channels;
 
 namespace Selsato.Analise.Extrator
 {
     /// <summary>
-    /// Duplex named-pipe client for the manager service. The channel opens lazily and is dropped on
-    /// fault so the next call reopens it.
+    /// Duplex client for the manager service, over the binding of its address's scheme. The
+    /// channel opens lazily and is dropped on fault so the next call reopens it.
     /// </summary>
     public class InnerExtratorManagerClient : DuplexClientBase<IExtratorManager>, IExtratorManager
     {
@@ -15,6 +16,17 @@ namespace Selsato.Analise.Extrator
             {
                 return Galrovik.ApplicationEnvironment.Current.GetUriExtratorServiceManager() + Galrovik.ApplicationEnvironment.Current.GetAdressExtratorServiceManager();
             }
+        }
+
+        /// <summary>
+        /// The binding of the address's scheme, for the client and the host alike: net.tcp gives
+        /// a NetTcpBinding without security, anything else a NetNamedPipeBinding.
+        /// </summary>
+        public static Binding CreateBinding()
+        {
+            if (new Uri(Address).Scheme == Uri.UriSchemeNetTcp)
+                return new NetTcpBinding(SecurityMode.None);
+            return new NetNamedPipeBinding();
         }
 
         private IExtratorManager _currentChannel;
@@ -28,7 +40,7 @@ namespace Selsato.Analise.Extrator
         }
 
         public InnerExtratorManagerClient(IExtratorManagerCallback callBack)
-                : base(callBack, new NetNamedPipeBinding(), new EndpointAddress(Address))
+                : base(callBack, CreateBinding(), new EndpointAddress(Address))
         {
         }
 

@@ -37,6 +37,12 @@ namespace Selsato.Analise.Extrator
         [Description("Pendente")]
         Pendent = 'P',
         [Description("Em Andamento")]
-        Running = 'R'
+        Running = 'R',
+        [Description("Erro")]
+        ConcluidoComErros = Error,
+        [Description("Concluído")]
+        Concluido = Success,
+        [Description("Em Andamento")]
+        Iniciado = Running
     }
 }

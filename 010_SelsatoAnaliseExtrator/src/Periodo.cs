@@ -43,7 +43,21 @@ namespace Selsato.Analise.Extrator
         [Description("Concluído")]
         FinalizadaSucesso = 2,
         [Description("Erro")]
-        FinalizadaErro = 3
+        FinalizadaErro = 3,
+        [Description("Pendente")]
+        Pendente = Pendende,
+        [Description("Pendente")]
+        NaoExecutado = Pendende,
+        [Description("Em andamento")]
+        Executando = Processando,
+        [Description("Concluído")]
+        Sucesso = FinalizadaSucesso,
+        [Description("Concluído")]
+        ExecutadoComSucesso = FinalizadaSucesso,
+        [Description("Erro")]
+        Erro = FinalizadaErro,
+        [Description("Erro")]
+        ErroExecucao = FinalizadaErro
     }
 
 }

@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Data.Common;
 using Selsato.Analise;
-using Selsato.Analise.Dominio.Extrator;
 using System.Collections.Generic;
 using Galrovik;
 using System.Threading;

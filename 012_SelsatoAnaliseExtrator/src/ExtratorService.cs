@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Galrovik;
-using Selsato.Analise.Dominio.Extrator;
 using Selsato.Analise;
 using System.IO;
 using Selsato.Analise.Extrator.Properties;

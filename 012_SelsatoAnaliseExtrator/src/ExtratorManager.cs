@@ -1,0 +1,81 @@
+using System;
+using System.Collections.Generic;
+using System.ServiceModel;
+using System.Threading;
+using Galrovik;
+
+namespace Selsato.Analise.Extrator
+{
+    /// <summary>
+    /// The manager the Extrator hosts: one instance for all clients. Toggle from Parado runs the
+    /// pending jobs in the background (ExecutorCommand toggles back when its queue is done); from
+    /// Executando it answers Parado. Each client that called InitCallback is told every change.
+    /// </summary>
+    [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single, ConcurrencyMode = ConcurrencyMode.Multiple)]
+    public class ExtratorManager : IExtratorManager
+    {
+        ExtratorServiceStatus _status = ExtratorServiceStatus.Parado;
+        readonly List<IExtratorManagerCallback> _callbacks = new List<IExtratorManagerCallback>();
+
+        public ExtratorServiceStatus GetStatus()
+        {
+            return _status;
+        }
+
+        public ExtratorServiceStatus Toggle()
+        {
+            lock (_callbacks)
+            {
+                if (_status == ExtratorServiceStatus.Parado)
+                {
+                    _status = ExtratorServiceStatus.Executando;
+                    new Thread(Executa) { IsBackground = true }.Start();
+                }
+                else
+                {
+                    _status = ExtratorServiceStatus.Parado;
+                }
+
+                // A client that has gone away is dropped.
+                foreach (var callback in _callbacks.ToArray())
+                {
+                    try
+                    {
+                        callback.OnAtualizaStatus(_status);
+                    }
+                    catch
+                    {
+                        _callbacks.Remove(callback);
+                    }
+                }
+                return _status;
+            }
+        }
+
+        public void InitCallback()
+        {
+            lock (_callbacks)
+            {
+                _callbacks.Add(OperationContext.Current.GetCallbackChannel<IExtratorManagerCallback>());
+            }
+        }
+
+        /// <summary>
+        /// A run that fails before its queue is done is published and the status goes back to
+        /// Parado.
+        /// </summary>
+        void Executa()
+        {
+            try
+            {
+                ApplicationBroker.Current.CreateExecutorCommand().Execute(ApplicationEnvironment.Current.GetNumeroJobsParalelo());
+            }
+            catch (Exception ex)
+            {
+                ExceptionManager.Publish(ex);
+                if (_status == ExtratorServiceStatus.Executando)
+                    Toggle();
+            }
+        }
+    }
+}
