@@ -44,9 +44,20 @@ namespace Selsato.Analise.Extrator
         FinalizadaSucesso = 2,
         [Description("Erro")]
         FinalizadaErro = 3,
+        [Description("Pendente")]
         Pendente = Pendende,
+        [Description("Pendente")]
+        NaoExecutado = Pendende,
+        [Description("Em andamento")]
+        Executando = Processando,
+        [Description("Concluído")]
         Sucesso = FinalizadaSucesso,
-        Erro = FinalizadaErro
+        [Description("Concluído")]
+        ExecutadoComSucesso = FinalizadaSucesso,
+        [Description("Erro")]
+        Erro = FinalizadaErro,
+        [Description("Erro")]
+        ErroExecucao = FinalizadaErro
     }
 
 }
