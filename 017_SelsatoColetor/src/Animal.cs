@@ -73,5 +73,10 @@ namespace Selsato.Coletor
         public int? RetencaoPlacentaUltimoParto { get; set; }
 
         public int? OrdemTentativa { get; set; }
+
+        public override string ToString()
+        {
+            return Numero;
+        }
     }
 }

@@ -11,5 +11,10 @@ namespace Selsato.Coletor
         public string Nome { get; set; }
 
         public int Inseminador { get; set; }
+
+        public override string ToString()
+        {
+            return Nome;
+        }
     }
 }

@@ -9,5 +9,10 @@ namespace Selsato.Coletor
         public string Descricao { get; set; }
 
         public int CdProtocoloIatf { get; set; }
+
+        public override string ToString()
+        {
+            return Descricao;
+        }
     }
 }

@@ -1,5 +1,6 @@
 using System.Drawing;
 using System.Windows.Forms;
+using SELSATO.Colector.Win.UI;
 
 namespace Selsato.Coletor.Controller
 {

@@ -1,9 +1,6 @@
 using System;
-using Selsato.Coletor.Services;
-using Selsato.Coletor.Services.Entity;
 using System.Windows.Forms;
 using System.Data.SQLite;
-using Galrovik.Data.Common;
 
 namespace Selsato.Coletor.Controller
 {

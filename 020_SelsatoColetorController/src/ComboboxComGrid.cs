@@ -121,9 +121,9 @@ namespace Selsato.Coletor.Controller
                     var result = MessageBox.Show("O item informado não foi encontrado na listagem. Deseja cadastrá-lo?", "Coletor SELSATO", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                     if (result == DialogResult.Yes)
                     {
-                        var aux = new ComboboxComGrid(); ;
-                        aux.collectionList = collectionList;
+                        var aux = new ComboAux { lista = collectionList, valorRef = valor };
                         int count = collectionList.Count;
+                        collectionList = funcaoInsercao(aux).ToList();
                         if (collectionList != null && collectionList.Count > count)
                         {
                             var listagem = collectionList.LastOrDefault();
@@ -149,6 +149,11 @@ namespace Selsato.Coletor.Controller
             public string Chave { get; set; }
             public string Valor { get; set; }
             public string _ChaveValor { get; set; }
+
+            public override string ToString()
+            {
+                return Chave;
+            }
         }
         private void tbxFiltro_TextChanged(object sender, EventArgs e)
         {
