@@ -3,6 +3,8 @@ using System.Data.SQLite;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Threading;
+using DevExpress.XtraEditors;
 using Galrovik;
 using Galrovik.Data;
 using Selsato.Coletor.Constantes;
@@ -11,8 +13,9 @@ using Selsato.Coletor.Controller;
 namespace Selsato.Coletor.Exemplo
 {
     /// <summary>
-    /// Uses the Coletor's services as its screens do: makes the database, chooses a farm, records
-    /// a weighing (arguments: animal number and weight) and lists the farm's unsent weighings.
+    /// Uses the Coletor's services as its screens do: makes the database and upgrades it, chooses a
+    /// farm, searches the animal (argument: the number typed), records its weighing (argument: the
+    /// weight) and lists the farm's unsent weighings.
     /// </summary>
     static class Program
     {
@@ -33,7 +36,13 @@ namespace Selsato.Coletor.Exemplo
             var fazenda = ColetorEnviroment.Current.FazendaCorrente;
             Console.WriteLine("Fazenda corrente: {0} (peso máximo {1} kg)", fazenda.Nome, parametroService.getParametroValueByChaveAndFazendaID("maxPeso", fazenda.UID));
 
-            string numero = args.Length > 0 ? args[0] : "101";
+            // The search the weighing screen opens from the animal's number: what is typed filters
+            // the farm's animals, Enter takes the chosen one, Esc keeps the number typed.
+            var animalService = ApplicationBroker.Current.CreateAnimalService();
+            var campoNumero = new TextEdit { Text = args.Length > 0 ? args[0] : "10" };
+            new PesquisaAnimal(animalService.FindAllByFazenda, campoNumero, animalService.InsereAnimal).btnPesquisarNumero_Click();
+            string numero = campoNumero.Text;
+            Console.WriteLine("Animal: {0}", numero);
             decimal peso = args.Length > 1 ? decimal.Parse(args[1], CultureInfo.InvariantCulture) : 412.5m;
             var pesagemService = ApplicationBroker.Current.Create<IPesagemService>("pesagem.service");
             // A value the Coletor refuses is told in its warning box.
@@ -49,9 +58,8 @@ namespace Selsato.Coletor.Exemplo
         }
 
         /// <summary>
-        /// Creates the database from Coletor.sql (version 1) and upgrades it to version 6 with the
-        /// steps of VersoesBanco, each in its own transaction with the new version number, as the
-        /// Coletor's AtualizaVersaoBanco does.
+        /// Creates the database from Coletor.sql (version 1) and brings it to version 6 as the
+        /// Coletor does, with AtualizaVersaoBanco (past its expiry date it warns first).
         /// </summary>
         static void CriaBanco()
         {
@@ -60,23 +68,20 @@ namespace Selsato.Coletor.Exemplo
             {
                 conn.Open();
                 conn.ExecuteNonQuery(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Coletor.sql")));
-                for (int versao = 2; versao <= 6; versao++)
-                {
-                    using (var transaction = conn.BeginTransaction())
-                    {
-                        var command = conn.CreateCommand();
-                        typeof(VersoesBanco).GetMethod("atualizaVersao" + versao).Invoke(new VersoesBanco(), new object[] { command });
-                        command.CommandText = "UPDATE Parametro SET valor = @valor WHERE chave = 'versao'";
-                        command.Parameters.AddWithValue("@valor", versao.ToString());
-                        command.ExecuteNonQuery();
-                        transaction.Commit();
-                    }
-                }
             }
+            // On its own UI thread, as the tests run it: past the expiry date AtualizarBanco calls
+            // Application.Exit, which under Mono leaves a quit message to the first UI thread even
+            // when no message loop runs (.NET then sends none), so the next dialog of that thread
+            // would close at once.
+            var atualizacao = new Thread(new AtualizaVersaoBanco().AtualizarBanco);
+            atualizacao.SetApartmentState(ApartmentState.STA);
+            atualizacao.Start();
+            atualizacao.Join();
         }
 
         /// <summary>
-        /// Adds a farm with its Parametro rows taken from the defaults of ParametroOrigem.
+        /// Adds a farm with its Parametro rows taken from the defaults of ParametroOrigem, and its
+        /// animals.
         /// </summary>
         static void IncluiFazenda(string nome)
         {
@@ -85,6 +90,9 @@ namespace Selsato.Coletor.Exemplo
             var parametroService = ApplicationBroker.Current.CreateParametroService();
             foreach (var origem in ApplicationBroker.Current.Create<IParametroOrigemService>("parametroorigem.service").FindAll())
                 parametroService.Save(new Parametro { UIDFazenda = fazenda.UID, Chave = origem.Chave, Valor = origem.ValorDefault }, DataOperation.Insert);
+            var animalService = ApplicationBroker.Current.CreateAnimalService();
+            foreach (var (numeroAnimal, nomeAnimal, categoria) in new[] { ("101", "Mimosa", "Vaca"), ("102", "Estrela", "Vaca"), ("210", "Boneca", "Novilha") })
+                animalService.Save(new Animal { UIDFazenda = fazenda.UID, Numero = numeroAnimal, Nome = nomeAnimal, Categoria = categoria, TipoAnimal = "A" }, DataOperation.Insert);
         }
     }
 }
