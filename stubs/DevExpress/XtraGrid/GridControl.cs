@@ -6,7 +6,9 @@
 // shows only those (field, caption, visibility, width, format; a field path like "A.B" gets its
 // value when the cell is drawn), focuses rows by handle, refreshes and deletes rows of its data
 // source, lets handlers draw cells and refuse editors. The grid exports its visible columns to
-// CSV or XLSX. Sorting, grouping, filtering and the other options are plain properties.
+// CSV or XLSX. Without declared columns the view's columns are the data source's properties. The
+// find panel is a text box above the grid: the grid then shows the rows of the data source that
+// hold its text in a property. Sorting, grouping and the other options are plain properties.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -56,10 +58,18 @@ namespace DevExpress.XtraGrid
 
         public event EventHandler Load;
 
+        public event PaintExEventHandler PaintEx;
+
         protected override void OnCreateControl()
         {
             base.OnCreateControl();
             Load?.Invoke(this, EventArgs.Empty);
+        }
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            PaintEx?.Invoke(this, new PaintExEventArgs());
         }
 
         IEnumerable<DataGridViewColumn> VisibleColumns => Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).OrderBy(c => c.DisplayIndex);
@@ -96,6 +106,20 @@ namespace DevExpress.XtraGrid
                         writer.Write("<?xml version=\"1.0\" encoding=\"UTF-8\" standalone=\"yes\"?>" + part.Value);
         }
     }
+}
+
+namespace DevExpress.XtraGrid
+{
+    public class PaintExEventArgs : EventArgs
+    {
+    }
+
+    public delegate void PaintExEventHandler(object sender, PaintExEventArgs e);
+}
+
+namespace DevExpress.XtraEditors
+{
+    public enum FindMode { Default, Always }
 }
 
 namespace DevExpress.XtraGrid.Columns
@@ -211,6 +235,7 @@ namespace DevExpress.XtraGrid.Views.Grid
     public enum GridMultiSelectMode { RowSelect, CellSelect, CheckBoxRowSelect }
     public enum GridBestFitMode { Default, Fast, Full }
     public enum NewItemRowPosition { None, Top, Bottom }
+    public enum GridFindPanelLocation { Default, GroupPanel }
 
     public class GridOptionsBehavior
     {
@@ -230,6 +255,23 @@ namespace DevExpress.XtraGrid.Views.Grid
         public DefaultBoolean AllowAutoFilterConditionChange { get; set; }
         public Columns.ColumnFilterPopupMode ColumnFilterPopupMode { get; set; }
         public FilterEditorViewMode DefaultFilterEditorView { get; set; }
+        public bool AllowMultiSelectInCheckedFilterPopup { get; set; }
+    }
+
+    public class GridOptionsFind
+    {
+        public bool AlwaysVisible { get; set; }
+        public int FindDelay { get; set; }
+        public FindMode FindMode { get; set; }
+        public string FindNullPrompt { get; set; }
+        public GridFindPanelLocation FindPanelLocation { get; set; }
+        public bool ShowCloseButton { get; set; }
+        public bool ShowFindButton { get; set; }
+    }
+
+    public class GridOptionsPrint
+    {
+        public bool UsePrintStyles { get; set; }
     }
 
     public class GridOptionsView
@@ -262,6 +304,10 @@ namespace DevExpress.XtraGrid.Views.Grid
     public class GridView : BaseView
     {
         GridControl _grid;
+        TextBox _findPanel;
+        string _findFilterText = "";
+        object _source;
+        bool _filtering;
 
         public GridView() { Columns = new GridColumnCollection(this); }
 
@@ -273,6 +319,17 @@ namespace DevExpress.XtraGrid.Views.Grid
                 _grid = value;
                 base.GridControl = value;
                 _grid.DataBindingComplete += (s, e) => ApplyOptions();
+                _grid.DataBindingComplete += (s, e) =>
+                {
+                    if (Columns.Count == 0)
+                        foreach (var column in _grid.Columns.Cast<DataGridViewColumn>().ToList())
+                            Columns.Add(new GridColumn { Column = column, FieldName = column.DataPropertyName, Caption = column.HeaderText, Visible = column.Visible });
+                };
+                _grid.DataSourceChanged += (s, e) =>
+                {
+                    if (!_filtering)
+                        _source = _grid.DataSource;
+                };
                 _grid.CellFormatting += Grid_CellFormatting;
                 _grid.CellPainting += Grid_CellPainting;
                 _grid.CellBeginEdit += (s, e) =>
@@ -294,6 +351,9 @@ namespace DevExpress.XtraGrid.Views.Grid
         public GridOptionsClipboard OptionsClipboard { get; } = new GridOptionsClipboard();
         public GridOptionsCustomization OptionsCustomization { get; } = new GridOptionsCustomization();
         public GridOptionsMenu OptionsMenu { get; } = new GridOptionsMenu();
+        public GridOptionsFind OptionsFind { get; } = new GridOptionsFind();
+        public GridOptionsPrint OptionsPrint { get; } = new GridOptionsPrint();
+        public string GroupPanelText { get; set; }
         public int DetailHeight { get; set; }
 
         public event MouseEventHandler MouseDown { add => _grid.MouseDown += value; remove => _grid.MouseDown -= value; }
@@ -426,6 +486,53 @@ namespace DevExpress.XtraGrid.Views.Grid
             foreach (var row in GetSelectedRows().Select(GetRow).ToList())
                 list?.Remove(row);
             RefreshData();
+        }
+
+        public object GetRowCellValue(int rowHandle, GridColumn column)
+        {
+            var row = GetRow(rowHandle);
+            return row == null ? null : TypeDescriptor.GetProperties(row)[column.FieldName]?.GetValue(row);
+        }
+
+        public bool FindPanelVisible => _findPanel != null && _findPanel.Visible;
+
+        public void ShowFindPanel()
+        {
+            if (_findPanel == null)
+            {
+                _findPanel = new TextBox { Dock = DockStyle.Top, Text = _findFilterText };
+                _findPanel.TextChanged += (s, e) => FindFilterText = _findPanel.Text;
+                _grid.Parent.Controls.Add(_findPanel);
+            }
+            _findPanel.Visible = true;
+            _findPanel.Focus();
+        }
+
+        public string FindFilterText
+        {
+            get => _findFilterText;
+            set
+            {
+                _findFilterText = value ?? "";
+                if (_findPanel != null && _findPanel.Text != _findFilterText)
+                    _findPanel.Text = _findFilterText;
+                ApplyFindFilter();
+            }
+        }
+
+        /// <summary>
+        /// Binds the grid to the rows that hold the find text (Mono refuses to hide the current
+        /// row, so rows are not hidden but left out).
+        /// </summary>
+        void ApplyFindFilter()
+        {
+            if (!(_source is IEnumerable items))
+                return;
+            var rows = _findFilterText == "" ? _source : items.Cast<object>().Where(i => TypeDescriptor.GetProperties(i).Cast<PropertyDescriptor>()
+                .Any(p => Convert.ToString(p.GetValue(i)).IndexOf(_findFilterText, StringComparison.OrdinalIgnoreCase) >= 0)).ToList();
+            _filtering = true;
+            _grid.DataSource = rows;
+            _filtering = false;
         }
     }
 }
