@@ -308,6 +308,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         string _findFilterText = "";
         object _source;
         bool _filtering;
+        bool _columnsFromSource;
 
         public GridView() { Columns = new GridColumnCollection(this); }
 
@@ -321,9 +322,12 @@ namespace DevExpress.XtraGrid.Views.Grid
                 _grid.DataBindingComplete += (s, e) => ApplyOptions();
                 _grid.DataBindingComplete += (s, e) =>
                 {
-                    if (Columns.Count == 0)
-                        foreach (var column in _grid.Columns.Cast<DataGridViewColumn>().ToList())
-                            Columns.Add(new GridColumn { Column = column, FieldName = column.DataPropertyName, Caption = column.HeaderText, Visible = column.Visible });
+                    if (Columns.Count > 0)
+                        return;
+                    // Columns of the data source: the grid keeps showing them as it made them.
+                    _columnsFromSource = true;
+                    foreach (var column in _grid.Columns.Cast<DataGridViewColumn>().ToList())
+                        Columns.Add(new GridColumn { Column = column, FieldName = column.DataPropertyName, Caption = column.HeaderText, Visible = column.Visible });
                 };
                 _grid.DataSourceChanged += (s, e) =>
                 {
@@ -380,7 +384,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         /// <summary>Shows the declared columns, once the view has a grid and columns.</summary>
         internal void SyncColumns()
         {
-            if (_grid == null || Columns.Count == 0)
+            if (_grid == null || Columns.Count == 0 || _columnsFromSource)
                 return;
             _grid.AutoGenerateColumns = false;
             foreach (var stale in _grid.Columns.Cast<DataGridViewColumn>().Where(c => ColumnOf(c) == null).ToList())
