@@ -54,6 +54,10 @@ namespace Selsato.Analise.Extrator
                 this.InnerChannel.Opened += InnerChannel_Opened;
                 _currentChannel = this.CreateChannel();
                 InnerDuplexChannel.Open();
+                // Mono's duplex client leaves an ambient transaction on the thread that makes and
+                // opens it, which the SQLite connections opened after it would join and keep
+                // locked; the programs use no ambient transaction.
+                System.Transactions.Transaction.Current = null;
             }
         }
 

@@ -122,6 +122,8 @@ namespace Selsato.Analise.App.Tests
 
         ToolStripItem Barra(string texto) => _ui.Invoke(() => Itens(Field<Bar>(_janela, "statusBar")).Single(i => i.Text == texto));
 
+        bool NaBarra(string texto) => _ui.Invoke(() => Itens(Field<Bar>(_janela, "statusBar")).Any(i => i.Text == texto && i.Available));
+
         /// <summary>Clicks on the Windows Forms thread without waiting, for an item that opens a dialog.</summary>
         Task Clicar(ToolStripItem item) => Task.Run(() => _ui.Invoke(() => item.PerformClick()));
 
@@ -294,6 +296,47 @@ namespace Selsato.Analise.App.Tests
             Assert.Equal("falhou", linha()[4]);
             Botao(detalhes, "Fechar");
             abrir.Wait();
+        }
+
+        static Process[] Extratores()
+        {
+            return Process.GetProcesses().Where(p =>
+            {
+                try { return File.ReadAllText($"/proc/{p.Id}/cmdline").Contains("Selsato.Analise.Extrator.WinService.exe"); }
+                catch (IOException) { return false; }
+            }).ToArray();
+        }
+
+        [Fact]
+        public void JanelaIniciaOExtratorComTarefasPendentesEOAcionaPeloSeuGerente()
+        {
+            Fazenda(Path.Combine(Dados.Pasta, "dados001.fdb"));
+            ExtratorService.Pendentes.Add(new JobExecucao { Job = new GenericJob { Nome = "Matrizes" } });
+            try
+            {
+                // With jobs pending the window starts the Extrator beside the program.
+                Iniciar();
+                Assert.True(UiThread.Until(() => Extratores().Any()));
+                _ui.Invoke(() => _janela.Close());
+                Assert.True(_ui.Join());
+                ExtratorService.Pendentes.Clear();
+
+                // Started again, the window reaches the running Extrator: Iniciar runs the jobs
+                // there, and its manager reports Executando, then Parado when the queue is done.
+                Iniciar();
+                Assert.True(UiThread.Until(() => NaBarra("Parado") && NaBarra("Iniciar")));
+                _ui.Invoke(() => Barra("Iniciar").PerformClick());
+                Assert.True(NaBarra("Executando") && NaBarra("Parar"));
+                Assert.True(UiThread.Until(() => NaBarra("Parado"), 60000));
+                using (var config = Dados.Sqlite("config.db"))
+                    Assert.Equal(new[] { "S", "S", "S" }, Dados.Select(config, "SELECT statusExecucao FROM JobLog ORDER BY uidJob").Rows.Cast<System.Data.DataRow>().Select(r => r[0]));
+            }
+            finally
+            {
+                ExtratorService.Pendentes.Clear();
+                foreach (var extrator in Extratores())
+                    extrator.Kill();
+            }
         }
 
         [Fact]
