@@ -232,6 +232,7 @@ namespace Selsato.Analise.App.Tests
             var servidor = Process.Start(new ProcessStartInfo("python3", $"selsatoweb.py {web} 8080") { UseShellExecute = false });
             try
             {
+                Assert.True(UiThread.Until(() => Escuta(8080)));
                 Iniciar();
                 var abrir = Clicar(_ui.Invoke(() => (ToolStripItem)Field<NavButton>(_janela, "navBtnSelecionaAmbiente")));
                 var seleciona = Dialogo<Seleciona>();
@@ -245,7 +246,7 @@ namespace Selsato.Analise.App.Tests
                     Field<SimpleButton>(copia, "btnEntrar").PerformClick();
                 });
 
-                Assert.True(UiThread.Until(() => { entrar("errada"); return _ui.Messages.Count > 0; }));
+                entrar("errada");
                 Assert.StartsWith("Usuário ou senha inválida", _ui.Messages.Single());
                 entrar("segredo");
                 Assert.Equal(new[] { "Fazenda Santa Rita", "Fazenda Esperança" }, _ui.Invoke(() => fazendas.Items.Cast<AmbienteRemoto>().Select(f => f.Nome).ToArray()));
@@ -298,6 +299,13 @@ namespace Selsato.Analise.App.Tests
             abrir.Wait();
         }
 
+        static bool Escuta(int porta)
+        {
+            try { new System.Net.Sockets.TcpClient("127.0.0.1", porta).Close(); return true; }
+            catch (System.Net.Sockets.SocketException) { return false; }
+        }
+
+        /// <summary>The Extrator's processes (under Mono every program runs as mono-sgen).</summary>
         static Process[] Extratores()
         {
             return Process.GetProcesses().Where(p =>
@@ -307,16 +315,24 @@ namespace Selsato.Analise.App.Tests
             }).ToArray();
         }
 
+        static void EncerrarExtratores()
+        {
+            foreach (var extrator in Extratores())
+                extrator.Kill();
+            Assert.True(UiThread.Until(() => !Escuta(8731)));
+        }
+
         [Fact]
         public void JanelaIniciaOExtratorComTarefasPendentesEOAcionaPeloSeuGerente()
         {
+            EncerrarExtratores();
             Fazenda(Path.Combine(Dados.Pasta, "dados001.fdb"));
             ExtratorService.Pendentes.Add(new JobExecucao { Job = new GenericJob { Nome = "Matrizes" } });
             try
             {
                 // With jobs pending the window starts the Extrator beside the program.
                 Iniciar();
-                Assert.True(UiThread.Until(() => Extratores().Any()));
+                Assert.True(UiThread.Until(() => Extratores().Any() && Escuta(8731)));
                 _ui.Invoke(() => _janela.Close());
                 Assert.True(_ui.Join());
                 ExtratorService.Pendentes.Clear();
@@ -330,12 +346,16 @@ namespace Selsato.Analise.App.Tests
                 Assert.True(UiThread.Until(() => NaBarra("Parado"), 60000));
                 using (var config = Dados.Sqlite("config.db"))
                     Assert.Equal(new[] { "S", "S", "S" }, Dados.Select(config, "SELECT statusExecucao FROM JobLog ORDER BY uidJob").Rows.Cast<System.Data.DataRow>().Select(r => r[0]));
+
+                // Closed while the Extrator is reachable (closing toggles it), so nothing starts
+                // it again once it is ended below.
+                _ui.Invoke(() => _janela.Close());
+                Assert.True(_ui.Join());
             }
             finally
             {
                 ExtratorService.Pendentes.Clear();
-                foreach (var extrator in Extratores())
-                    extrator.Kill();
+                EncerrarExtratores();
             }
         }
 
