@@ -9,6 +9,7 @@ namespace DevExpress.Utils
     public enum HorzAlignment { Default, Near, Center, Far }
     public enum EditorShowMode { Default, MouseDown, MouseUp, Click, MouseDownFocused }
     public enum FormatType { None, Numeric, DateTime, Custom }
+    public enum GroupElementLocation { Default, BeforeText, AfterText }
 
     public class AppearanceObject
     {
@@ -28,6 +29,7 @@ namespace DevExpress.Utils
         public bool UseFont { get; set; }
         public bool UseForeColor { get; set; }
         public bool UseImage { get; set; }
+        public bool UseTextOptions { get; set; }
     }
 
     public class TextOptions
@@ -51,6 +53,7 @@ namespace DevExpress.Utils.Animation
 namespace DevExpress.Data
 {
     public enum ColumnSortOrder { None, Ascending, Descending }
+    public enum UnboundColumnType { Bound, Integer, Decimal, DateTime, String, Boolean, Object }
 }
 
 namespace DevExpress.Export

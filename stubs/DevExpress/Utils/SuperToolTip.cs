@@ -19,6 +19,7 @@ namespace DevExpress.Utils
     public class ToolTipItem
     {
         public string Text { get; set; }
+        public int LeftIndent { get; set; }
         public AppearanceObject Appearance { get; } = new AppearanceObject();
     }
 

@@ -1,9 +1,10 @@
 // Stand-in for DevExpress.XtraBars.Bar, BarManager, the bar items and PopupMenu (DevExpress is not
 // served). A bar is a strip and a popup menu a context menu; each item shows in them as a strip
 // item (a button, a label, or a drop-down for a sub-item or a button that drops a popup menu) or a
-// menu item, carrying its caption, image, tooltip, visibility and alignment; a click raises the
-// item's ItemClick. The manager keeps its items; dock controls and appearances are plain
-// properties.
+// menu item, carrying its caption, image, tooltip, visibility, alignment and shortcut; a click
+// raises the item's ItemClick. An edit item shows its editor (a track bar) and keeps its value;
+// the manager keeps its items and sets a control's popup menu; dock controls and appearances are
+// plain properties.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -76,6 +77,7 @@ namespace DevExpress.XtraBars
         BarItemVisibility _visibility;
         BarItemLinkAlignment _alignment;
         SuperToolTip _superTip;
+        BarShortcut _shortcut;
 
         protected BarItem() { ImageOptions = new BarItemImageOptions(this); }
 
@@ -87,6 +89,8 @@ namespace DevExpress.XtraBars
         public BarItemAppearances ItemAppearance { get; } = new BarItemAppearances();
         public int Id { get; set; }
         public string Name { get; set; }
+        public BarShortcut ItemShortcut { get => _shortcut; set { _shortcut = value; Update(); } }
+        public DefaultBoolean ShowItemShortcut { get; set; }
 
         public event ItemClickEventHandler ItemClick;
 
@@ -120,6 +124,8 @@ namespace DevExpress.XtraBars
                 link.ToolTipText = _superTip?.ToString();
                 link.Available = _visibility == BarItemVisibility.Always || _visibility == BarItemVisibility.OnlyInRuntime;
                 link.Alignment = _alignment == BarItemLinkAlignment.Right ? ToolStripItemAlignment.Right : ToolStripItemAlignment.Left;
+                if (link is ToolStripMenuItem menuItem && _shortcut != null)
+                    menuItem.ShortcutKeys = _shortcut.Key;
             }
         }
     }
@@ -138,6 +144,48 @@ namespace DevExpress.XtraBars
             if (inMenu || ButtonStyle != BarButtonStyle.DropDown || DropDownControl == null)
                 return base.DoCreateLink(inMenu);
             return new ToolStripDropDownButton { DropDown = DropDownControl };
+        }
+    }
+
+    public class BarShortcut
+    {
+        public BarShortcut(Keys key) { Key = key; }
+        public Keys Key { get; }
+    }
+
+    public class BarCheckItem : BarItem
+    {
+    }
+
+    /// <summary>Shows its editor (a track bar); the value is shared by the item and its editors.</summary>
+    public class BarEditItem : BarItem
+    {
+        readonly List<XtraEditors.BaseEdit> _editors = new List<XtraEditors.BaseEdit>();
+        object _editValue;
+
+        public XtraEditors.Repository.RepositoryItem Edit { get; set; }
+
+        public object EditValue
+        {
+            get => _editValue;
+            set
+            {
+                _editValue = value;
+                foreach (var editor in _editors.Where(e => !Equals(e.EditValue, value)))
+                    editor.EditValue = value;
+            }
+        }
+
+        protected override ToolStripItem DoCreateLink(bool inMenu)
+        {
+            if (!(Edit is XtraEditors.Repository.RepositoryItemTrackBar trackBar))
+                return base.DoCreateLink(inMenu);
+            var editor = new XtraEditors.TrackBarControl(trackBar);
+            if (_editValue != null)
+                editor.EditValue = _editValue;
+            editor.EditValueChanged += (s, e) => _editValue = editor.EditValue;
+            _editors.Add(editor);
+            return new ToolStripControlHost(editor);
         }
     }
 
@@ -184,8 +232,14 @@ namespace DevExpress.XtraBars
 
         public Collection<BarDockControl> DockControls { get; } = new Collection<BarDockControl>();
         public BarItems Items { get; } = new BarItems();
+        public XtraEditors.Repository.RepositoryItemCollection RepositoryItems { get; } = new XtraEditors.Repository.RepositoryItemCollection();
         public Control Form { get; set; }
         public int MaxItemId { get; set; }
+
+        public void SetPopupContextMenu(Control control, PopupMenu menu)
+        {
+            control.ContextMenuStrip = menu;
+        }
 
         public void BeginUpdate() { }
         public void EndUpdate() { }

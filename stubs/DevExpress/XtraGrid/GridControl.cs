@@ -39,7 +39,7 @@ namespace DevExpress.XtraGrid
         public Padding Margin { get; set; }
     }
 
-    public class GridControl : DataGridView
+    public partial class GridControl : DataGridView
     {
         public const int InvalidRowHandle = int.MinValue;
 
@@ -102,13 +102,13 @@ namespace DevExpress.XtraGrid.Columns
 {
     public enum ColumnFilterPopupMode { Default, Excel, Classic, CheckedList, DateSmart, DateAlt, List }
 
-    public class OptionsColumn
+    public partial class OptionsColumn
     {
         public bool ShowCaption { get; set; } = true;
         public bool FixedWidth { get; set; }
     }
 
-    public class GridColumn
+    public partial class GridColumn
     {
         string _fieldName, _caption, _toolTip;
         bool _visible;
@@ -219,7 +219,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         public EditorShowMode EditorShowMode { get; set; }
     }
 
-    public class GridOptionsSelection
+    public partial class GridOptionsSelection
     {
         public bool MultiSelect { get; set; }
         public GridMultiSelectMode MultiSelectMode { get; set; }
@@ -232,7 +232,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         public FilterEditorViewMode DefaultFilterEditorView { get; set; }
     }
 
-    public class GridOptionsView
+    public partial class GridOptionsView
     {
         public bool ShowAutoFilterRow { get; set; }
         public bool ShowGroupPanel { get; set; } = true;
@@ -259,7 +259,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         public bool EnableColumnMenu { get; set; } = true;
     }
 
-    public class GridView : BaseView
+    public partial class GridView : BaseView
     {
         GridControl _grid;
 
@@ -281,6 +281,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                     ShowingEditor?.Invoke(this, args);
                     e.Cancel = args.Cancel;
                 };
+                AttachEditors();
                 SyncColumns();
             }
         }
@@ -327,9 +328,14 @@ namespace DevExpress.XtraGrid.Views.Grid
                 _grid.Columns.Remove(stale);
             foreach (var c in Columns)
             {
+                if (c.Column != null && c.Column.GetType() != ColumnType(c))
+                {
+                    _grid.Columns.Remove(c.Column);
+                    c.Column = null;
+                }
                 if (c.Column == null)
-                    _grid.Columns.Add(c.Column = new DataGridViewTextBoxColumn());
-                c.Column.DataPropertyName = c.FieldName != null && !c.FieldName.Contains(".") ? c.FieldName : null;
+                    _grid.Columns.Add(c.Column = (DataGridViewColumn)Activator.CreateInstance(ColumnType(c)));
+                c.Column.DataPropertyName = c.FieldName != null && !c.FieldName.Contains(".") && c.UnboundType == Data.UnboundColumnType.Bound ? c.FieldName : null;
                 c.Column.HeaderText = c.OptionsColumn.ShowCaption ? c.Caption ?? c.FieldName : "";
                 c.Column.ToolTipText = c.ToolTip;
                 c.Column.Visible = c.Visible;
