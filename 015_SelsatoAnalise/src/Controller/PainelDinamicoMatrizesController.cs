@@ -69,6 +69,14 @@ namespace Selsato.Analise.Controller
         public void HideDetalhe()
         {
         }
+
+        /// <summary>
+        /// Matrizes da fazenda corrente, nos setores selecionados
+        /// </summary>
+        public IEnumerable<Matriz> GetMatrizes()
+        {
+            return Galrovik.ApplicationBroker.Current.CreateMatrizSourceService().FindMatrizes(AnaliseEnviromentManager.Current.AmbienteCorrente);
+        }
         #endregion
     }
 }

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
 using DevExpress.XtraGrid.Columns;
@@ -21,7 +23,9 @@ namespace Selsato.Analise.Views.Dashboard
         {
             // Replaces the design-time Matriz schema; grid field names like SituacaoProducao.Nome
             // must resolve on Model's items.
-            bdsMatrizes.DataSource = Model;
+            // Mono's BindingSource resets the enumerator it is given, which a query refuses: a
+            // list of the cows is bound.
+            bdsMatrizes.DataSource = ((IEnumerable<Matriz>)Model).ToList();
             base.DoStart();
         }
 

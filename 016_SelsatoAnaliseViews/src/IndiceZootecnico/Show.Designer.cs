@@ -95,8 +95,8 @@ namespace Selsato.Analise.Views.IndiceZootecnico {
 			// 
 			this.AutoScaleDimensions = new System.Drawing.SizeF(7F, 16F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-			this.Controls.Add(this.toolBar);
 			this.Controls.Add(this.tabPanel);
+			this.Controls.Add(this.toolBar);
 			this.Name = "Show";
 			this.Size = new System.Drawing.Size(759, 457);
 			((System.ComponentModel.ISupportInitialize)(this.tabPanel)).EndInit();

@@ -5,7 +5,6 @@ using System.Drawing.Printing;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
-using DevExpress.LookAndFeel;
 using DevExpress.Utils;
 using DevExpress.XtraBars;
 using DevExpress.XtraCharts;
@@ -16,7 +15,6 @@ using Galrovik;
 using Galrovik.UI.MVC;
 using Galrovik.UI.MVC.DVX;
 using Selsato.Analise.Extrator;
-using Selsato.Analise.Presentation.FiltroPainelDinamico;
 using DevExpress.XtraBars.Navigation;
 
 using Selsato.Analise.Controller;
@@ -61,8 +59,8 @@ namespace Selsato.Analise.Views.PainelDinamicoMatrizes
         /// </summary>
         static Dictionary<SituacaoMatrizProducao.Codigos, DevExpress.XtraCharts.MarkerKind> SFormaPonto = new Dictionary<SituacaoMatrizProducao.Codigos, DevExpress.XtraCharts.MarkerKind>
         {
-            { SituacaoMatrizProducao.Codigos.Melhores, DevExpress.XtraCharts.MarkerKind.Circle },
-            { SituacaoMatrizProducao.Codigos.Piores, DevExpress.XtraCharts.MarkerKind.Square }
+            { SituacaoMatrizProducao.Codigos.Seco, DevExpress.XtraCharts.MarkerKind.Circle },
+            { SituacaoMatrizProducao.Codigos.Lactacao, DevExpress.XtraCharts.MarkerKind.Square }
         };
 
         /// <summary>
@@ -72,14 +70,14 @@ namespace Selsato.Analise.Views.PainelDinamicoMatrizes
         static Dictionary<SituacaoMatrizReproducaoBase.Codigos, Color> SCorPonto =
             new Dictionary<SituacaoMatrizReproducaoBase.Codigos, Color>
             {
-                { SituacaoMatrizReproducaoBase.Codigos.AguardarEC, ColorTranslator.FromHtml("#FFFF00") },
-                { SituacaoMatrizReproducaoBase.Codigos.Cheio21Dias, ColorTranslator.FromHtml("#D96C00") },
-                { SituacaoMatrizReproducaoBase.Codigos.ObsFalhaMelhora, ColorTranslator.FromHtml("#FF0000") },
-                { SituacaoMatrizReproducaoBase.Codigos.PLoteamento, ColorTranslator.FromHtml("#1A6600") },
-                { SituacaoMatrizReproducaoBase.Codigos.ObsFalhaPioraBelga, ColorTranslator.FromHtml("#00D936") },
-                { SituacaoMatrizReproducaoBase.Codigos.ObsFalhaPioraCalma, ColorTranslator.FromHtml("#64FF8B") },
-                { SituacaoMatrizReproducaoBase.Codigos.ObsAguardarIATF, ColorTranslator.FromHtml("#7699FF") },
-                { SituacaoMatrizReproducaoBase.Codigos.ObsAguardarIATF25, ColorTranslator.FromHtml("#1C54FF") }
+                { SituacaoMatrizReproducaoBase.Codigos.VaziaNormal, ColorTranslator.FromHtml("#FFFF00") },
+                { SituacaoMatrizReproducaoBase.Codigos.VaziaAtrasada, ColorTranslator.FromHtml("#D96C00") },
+                { SituacaoMatrizReproducaoBase.Codigos.VaziaPEV, ColorTranslator.FromHtml("#FF0000") },
+                { SituacaoMatrizReproducaoBase.Codigos.Inseminada, ColorTranslator.FromHtml("#1A6600") },
+                { SituacaoMatrizReproducaoBase.Codigos.Implantada, ColorTranslator.FromHtml("#00D936") },
+                { SituacaoMatrizReproducaoBase.Codigos.Coberta, ColorTranslator.FromHtml("#64FF8B") },
+                { SituacaoMatrizReproducaoBase.Codigos.GestanteUmaConfirmacaoPrenhez, ColorTranslator.FromHtml("#7699FF") },
+                { SituacaoMatrizReproducaoBase.Codigos.GestanteMaisUmaConfirmacaoPrenhez, ColorTranslator.FromHtml("#1C54FF") }
             };
 
         public Show()
@@ -215,7 +213,7 @@ namespace Selsato.Analise.Views.PainelDinamicoMatrizes
             var ambiente = AnaliseEnviromentManager.Current.AmbienteCorrente;
             var execucaoService = ApplicationBroker.Current.CreateExecucaoInfoService();
 
-            var indicador = new Indicador();
+            var indicador = new Analise.Indicador();
             indicador.Codigo = "Dashboard.Matriz";
 
             // Data is loaded only while an execution of indicator "Dashboard.Matriz" is returned.
@@ -261,6 +259,16 @@ namespace Selsato.Analise.Views.PainelDinamicoMatrizes
             }
 
 
+        }
+
+        /// <summary>
+        /// Shown, the panel loads its cows.
+        /// </summary>
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+
+            RefreshData();
         }
 
         protected override void DoRefreshData()
