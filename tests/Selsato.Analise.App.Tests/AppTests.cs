@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Data.SQLite;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -40,13 +41,25 @@ namespace Selsato.Analise.App.Tests
         public void MarcaLogExecucaoFinalizadoErro(JobExecucao jobExecucao, Exception exception) => throw new NotSupportedException();
     }
 
-    /// <summary>Stand-in for the Extrator's run information (012): the runs the test sets.</summary>
+    /// <summary>
+    /// Stand-in for the Extrator's run information (012): the runs the test sets; a job is done for
+    /// a farm when its JobLog row in config.db says so.
+    /// </summary>
     public class ExecucaoInfoService : IExecucaoInfoService
     {
         public static ExecucaoInfoDetalhada Info = new ExecucaoInfoDetalhada { Execucoes = new JobExecucao[0] };
         public ExecucaoInfo GetExecucaoInfoResumida(Ambiente ambiente) => Info;
         public ExecucaoInfoDetalhada GetExecucaoInfoDetalhada(Ambiente ambiente) => Info;
-        public JobExecucao GetExecucaoEmAndamento(Ambiente ambiente, Indicador indicador) => null;
+        public JobExecucao GetExecucaoEmAndamento(Ambiente ambiente, Indicador indicador)
+        {
+            using (var config = Dados.Sqlite("config.db"))
+            using (var cmd = new SQLiteCommand("SELECT COUNT(*) FROM JobLog L JOIN Job J ON J.uidJob = L.uidJob WHERE J.codigo = @codigo AND L.uidFazenda = @fazenda AND L.statusExecucao = 'S'", config))
+            {
+                cmd.Parameters.AddWithValue("@codigo", indicador.Codigo);
+                cmd.Parameters.AddWithValue("@fazenda", ambiente.Fazenda.UID);
+                return Convert.ToInt32(cmd.ExecuteScalar()) > 0 ? new JobExecucao { UidFazenda = ambiente.Fazenda.UID } : null;
+            }
+        }
     }
 
     /// <summary>An analysis screen that counts its refreshes.</summary>
@@ -56,7 +69,7 @@ namespace Selsato.Analise.App.Tests
         protected override void DoRefreshData() => Atualizacoes++;
     }
 
-    public class AppTests : IDisposable
+    public partial class AppTests : IDisposable
     {
         static readonly DateTime SInicio = new DateTime(2024, 1, 10, 8, 0, 0);
         UiThread _ui;
