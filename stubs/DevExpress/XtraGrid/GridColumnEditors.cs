@@ -3,8 +3,9 @@
 // links (a click on one raises the editor's Click) and a bool field as check boxes, whose change
 // raises CellValueChanging before the value is posted. An unbound column's values come from
 // CustomUnboundColumnData. The view's options show or hide the column headers and the row
-// indicator, a column that may not be edited is read-only, and the view info gives the shown rows'
-// heights. Focus, print and line options and the cell appearance are plain properties.
+// indicator and, by default, fit the columns that have no fixed width to the grid's width; a
+// column that may not be edited is read-only, and the view info gives the shown rows' heights.
+// Focus, print and line options and the cell appearance are plain properties.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -106,6 +107,7 @@ namespace DevExpress.XtraGrid.Views.Grid
     {
         public bool ShowColumnHeaders { get; set; } = true;
         public bool ShowIndicator { get; set; } = true;
+        public bool ColumnAutoWidth { get; set; } = true;
         public DefaultBoolean ShowHorizontalLines { get; set; }
         public DefaultBoolean ShowVerticalLines { get; set; }
     }
@@ -125,10 +127,24 @@ namespace DevExpress.XtraGrid.Views.Grid
         public event CustomColumnDataEventHandler CustomUnboundColumnData;
         public event CellValueChangedEventHandler CellValueChanging;
 
-        /// <summary>The rows on screen.</summary>
+        /// <summary>The rows shown.</summary>
         public BaseViewInfo GetViewInfo()
         {
-            return new GridViewInfo(_grid.Rows.Cast<DataGridViewRow>().Where(r => r.Displayed).Select(r => new GridRowInfo(r.Height)));
+            return new GridViewInfo(_grid.Rows.Cast<DataGridViewRow>().Where(r => r.Visible).Select(r => new GridRowInfo(r.Height)));
+        }
+
+        /// <summary>The columns without a fixed width share what the others leave, in proportion.</summary>
+        void FitColumns()
+        {
+            var shown = Columns.Where(c => c.Column != null && c.Column.Visible).ToList();
+            var free = shown.Where(c => !c.OptionsColumn.FixedWidth).ToList();
+            var width = _grid.ClientSize.Width - SystemInformation.VerticalScrollBarWidth - 2 - (_grid.RowHeadersVisible ? _grid.RowHeadersWidth : 0)
+                - shown.Where(c => c.OptionsColumn.FixedWidth).Sum(c => c.Column.Width);
+            var total = free.Sum(c => c.Column.Width);
+            if (!OptionsView.ColumnAutoWidth || width <= 0 || total <= 0)
+                return;
+            foreach (var c in free)
+                c.Column.Width = Math.Max(Math.Max(c.MinWidth, 5), c.Column.Width * width / total);
         }
 
         Type ColumnType(GridColumn column)
@@ -151,7 +167,9 @@ namespace DevExpress.XtraGrid.Views.Grid
                 _grid.RowHeadersVisible = OptionsView.ShowIndicator;
                 foreach (var c in Columns.Where(c => c.Column != null && !c.OptionsColumn.AllowEdit))
                     c.Column.ReadOnly = true;
+                FitColumns();
             };
+            _grid.Resize += (s, e) => FitColumns();
             _grid.CellFormatting += (s, e) =>
             {
                 var column = ColumnOf(_grid.Columns[e.ColumnIndex]);
