@@ -22,6 +22,8 @@ using Selsato.Analise.Tests;
 using Selsato.Analise.Views;
 using Selsato.Tests;
 using Xunit;
+using Xunit.Abstractions;
+using Xunit.Sdk;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
@@ -70,6 +72,21 @@ namespace Selsato.Analise.App.Tests
         protected override void DoRefreshData() => Atualizacoes++;
     }
 
+    /// <summary>
+    /// Runs the tests in the order they are written. The Extrator's test comes last: after the
+    /// window's client has reached an Extrator that is then ended, Mono no longer reads this
+    /// process's appSettings for a window started again in it (a program's process ends with its
+    /// window, so only tests meet this).
+    /// </summary>
+    public class OrdemEscrita : ITestCaseOrderer
+    {
+        public IEnumerable<TTestCase> OrderTestCases<TTestCase>(IEnumerable<TTestCase> testCases) where TTestCase : ITestCase
+        {
+            return testCases.OrderBy(t => t.TestMethod.Method.ToRuntimeMethod().MetadataToken);
+        }
+    }
+
+    [TestCaseOrderer("Selsato.Analise.App.Tests.OrdemEscrita", "Selsato.Analise.App.Tests")]
     public partial class AppTests : IDisposable
     {
         static readonly DateTime SInicio = new DateTime(2024, 1, 10, 8, 0, 0);
@@ -336,43 +353,6 @@ namespace Selsato.Analise.App.Tests
         }
 
         [Fact]
-        public void JanelaIniciaOExtratorComTarefasPendentesEOAcionaPeloSeuGerente()
-        {
-            EncerrarExtratores();
-            Fazenda(Path.Combine(Dados.Pasta, "dados001.fdb"));
-            ExtratorService.Pendentes.Add(new JobExecucao { Job = new GenericJob { Nome = "Matrizes" } });
-            try
-            {
-                // With jobs pending the window starts the Extrator beside the program.
-                Iniciar();
-                Assert.True(UiThread.Until(() => Extratores().Any() && Escuta(8731)));
-                _ui.Invoke(() => _janela.Close());
-                Assert.True(_ui.Join());
-                ExtratorService.Pendentes.Clear();
-
-                // Started again, the window reaches the running Extrator: Iniciar runs the jobs
-                // there, and its manager reports Executando, then Parado when the queue is done.
-                Iniciar();
-                Assert.True(UiThread.Until(() => NaBarra("Parado") && NaBarra("Iniciar")));
-                _ui.Invoke(() => Barra("Iniciar").PerformClick());
-                Assert.True(NaBarra("Executando") && NaBarra("Parar"));
-                Assert.True(UiThread.Until(() => NaBarra("Parado"), 60000));
-                using (var config = Dados.Sqlite("config.db"))
-                    Assert.Equal(new[] { "S", "S", "S" }, Dados.Select(config, "SELECT statusExecucao FROM JobLog ORDER BY uidJob").Rows.Cast<System.Data.DataRow>().Select(r => r[0]));
-
-                // Closed while the Extrator is reachable (closing toggles it), so nothing starts
-                // it again once it is ended below.
-                _ui.Invoke(() => _janela.Close());
-                Assert.True(_ui.Join());
-            }
-            finally
-            {
-                ExtratorService.Pendentes.Clear();
-                EncerrarExtratores();
-            }
-        }
-
-        [Fact]
         public void SetoresEAtualizarRecarregamAAnaliseCorrenteEExigemUmSetor()
         {
             Fazenda(Path.Combine(Dados.Pasta, "dados001.fdb"));
@@ -418,6 +398,43 @@ namespace Selsato.Analise.App.Tests
                 Assert.IsType<Win32Exception>(erro);
                 Assert.Contains("Process.Start", erro.StackTrace);
                 Assert.Contains("PrincipalController." + item.Item2, erro.StackTrace);
+            }
+        }
+
+        [Fact]
+        public void JanelaIniciaOExtratorComTarefasPendentesEOAcionaPeloSeuGerente()
+        {
+            EncerrarExtratores();
+            Fazenda(Path.Combine(Dados.Pasta, "dados001.fdb"));
+            ExtratorService.Pendentes.Add(new JobExecucao { Job = new GenericJob { Nome = "Matrizes" } });
+            try
+            {
+                // With jobs pending the window starts the Extrator beside the program.
+                Iniciar();
+                Assert.True(UiThread.Until(() => Extratores().Any() && Escuta(8731)));
+                _ui.Invoke(() => _janela.Close());
+                Assert.True(_ui.Join());
+                ExtratorService.Pendentes.Clear();
+
+                // Started again, the window reaches the running Extrator: Iniciar runs the jobs
+                // there, and its manager reports Executando, then Parado when the queue is done.
+                Iniciar();
+                Assert.True(UiThread.Until(() => NaBarra("Parado") && NaBarra("Iniciar")));
+                _ui.Invoke(() => Barra("Iniciar").PerformClick());
+                Assert.True(NaBarra("Executando") && NaBarra("Parar"));
+                Assert.True(UiThread.Until(() => NaBarra("Parado"), 60000));
+                using (var config = Dados.Sqlite("config.db"))
+                    Assert.Equal(new[] { "S", "S", "S" }, Dados.Select(config, "SELECT statusExecucao FROM JobLog ORDER BY uidJob").Rows.Cast<System.Data.DataRow>().Select(r => r[0]));
+
+                // Closed while the Extrator is reachable (closing toggles it), so nothing starts
+                // it again once it is ended below.
+                _ui.Invoke(() => _janela.Close());
+                Assert.True(_ui.Join());
+            }
+            finally
+            {
+                ExtratorService.Pendentes.Clear();
+                EncerrarExtratores();
             }
         }
     }
