@@ -171,6 +171,7 @@ namespace Selsato.Analise.Config.Install
 
             RegistryKey my = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Run", true);
             my.DeleteValue("SelsatoAnalise", false);
+            my.DeleteValue("SelsatoAnaliseExtrator", false);
 
             if (add)
             {

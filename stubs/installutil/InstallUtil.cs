@@ -2,7 +2,7 @@
 // (installutil, or Windows Installer's custom actions). Mono's installutil 6.8 creates them without
 // a Context (so Context.Parameters["assemblypath"] throws) and refuses /key=value options, and
 // Mono's Installer.Install/Uninstall do not raise the installer's events; this host does both:
-//   mono installutil.exe [/u] [/key=value ...] Assembly.dll
+//   mono installutil.exe [/u] [/key=value ...] Assembly.dll    (the assembly last)
 // It hands the installer a Context holding assemblypath and each /key=value, then calls
 // OnBeforeInstall and OnAfterInstall (with /u: OnBeforeUninstall and OnAfterUninstall).
 using System;
@@ -18,10 +18,10 @@ static class InstallUtil
     static int Main(string[] args)
     {
         bool uninstall = args.Any(a => a == "/u" || a == "/uninstall");
-        string assemblyPath = Path.GetFullPath(args.Last(a => !a.StartsWith("/")));
+        string assemblyPath = Path.GetFullPath(args.Last());
         var context = new InstallContext();
         context.Parameters["assemblypath"] = assemblyPath;
-        foreach (var option in args.Where(a => a.StartsWith("/") && a.Contains("=")))
+        foreach (var option in args.Take(args.Length - 1).Where(a => a.StartsWith("/") && a.Contains("=")))
         {
             int equals = option.IndexOf('=');
             context.Parameters[option.Substring(1, equals - 1)] = option.Substring(equals + 1);
