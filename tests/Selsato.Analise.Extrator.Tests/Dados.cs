@@ -1,8 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Data;
-using System.Data.SQLite;
-using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -10,41 +7,13 @@ using System.Threading;
 using System.Xml;
 using Galrovik;
 
-namespace Selsato.Analise.Extrator.Tests
+namespace Selsato.Analise.Tests
 {
     /// <summary>
-    /// The data directory of the tests (the DataDirectory setting), laid out as the installer
-    /// leaves it, and farm files made from the Selsato Desktop stand-in.
+    /// The Extrator tests' part of the data directory helpers (the rest: Selsato.Analise.Tests/Dados.cs).
     /// </summary>
-    static class Dados
+    static partial class Dados
     {
-        public static string Pasta { get { return ApplicationEnvironment.Current.GetDataDirectory(); } }
-
-        public static void Reset()
-        {
-            if (Directory.Exists(Pasta))
-                Directory.Delete(Pasta, true);
-            Directory.CreateDirectory(Path.Combine(Pasta, "extrator"));
-            Directory.CreateDirectory(Path.Combine(Pasta, "corrompidos"));
-            foreach (var db in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Templates"), "*.db"))
-                File.Copy(db, Path.Combine(Pasta, Path.GetFileName(db)));
-        }
-
-        /// <summary>
-        /// A farm file in the data directory, built with isql-fb from stubs/selsato-desktop/fazenda.sql.
-        /// </summary>
-        public static string CriarFazenda(string nome)
-        {
-            var arquivo = Path.Combine(Pasta, nome);
-            var isql = Process.Start(new ProcessStartInfo("isql-fb", "-q") { RedirectStandardInput = true, UseShellExecute = false });
-            isql.StandardInput.Write($"CREATE DATABASE '{arquivo}' USER 'SYSDBA';\n{File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "fazenda.sql"))}");
-            isql.StandardInput.Close();
-            isql.WaitForExit();
-            if (isql.ExitCode != 0 || !File.Exists(arquivo))
-                throw new Exception("isql-fb não criou " + arquivo);
-            return arquivo;
-        }
-
         /// <summary>
         /// Puts the manager's address at a free local port into the Extrator's config beside the
         /// tests and into a copy of the tests' config for the Analise side; returns the copy.
@@ -73,36 +42,11 @@ namespace Selsato.Analise.Extrator.Tests
                 Thread.Sleep(500);
             return condicao();
         }
-
-        public static SQLiteConnection Sqlite(string nome)
-        {
-            var conexao = new SQLiteConnection("Data Source=" + Path.Combine(Pasta, nome));
-            conexao.Open();
-            return conexao;
-        }
-
-        public static DataRowCollection Select(IDbConnection conexao, string sql)
-        {
-            using (var cmd = conexao.CreateCommand())
-            {
-                cmd.CommandText = sql;
-                var tabela = new DataTable();
-                using (var reader = cmd.ExecuteReader())
-                    tabela.Load(reader);
-                return tabela.Rows;
-            }
-        }
-
-        public static void Executar(IDbConnection conexao, string sql)
-        {
-            using (var cmd = conexao.CreateCommand())
-            {
-                cmd.CommandText = sql;
-                cmd.ExecuteNonQuery();
-            }
-        }
     }
+}
 
+namespace Selsato.Analise.Extrator.Tests
+{
     /// <summary>
     /// The Analise app's side of the manager: an ExtratorManagerClient in an AppDomain of its own,
     /// whose config names the manager's address at a free port (a running domain's settings can't

@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using Galrovik;
+using Selsato.Analise.Tests;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -20,7 +21,7 @@ namespace Selsato.Analise.Extrator.Tests
         [Fact]
         public void ExecutaOsJobsPendentesDasFazendasPeloGerenciador()
         {
-            var fazenda = Dados.CriarFazenda("dados001.fdb");
+            var fazenda = Dados.CriarFazenda(Path.Combine(Dados.Pasta, "dados001.fdb"));
             var ambientes = ApplicationBroker.Current.CreateAmbienteService();
             var alteracao = DateTime.Today.AddHours(-1);
             ambientes.SetUltimaDataAlteracao(fazenda, alteracao);
@@ -43,7 +44,7 @@ namespace Selsato.Analise.Extrator.Tests
             service.MarcaLogExecucaoIniciado(pendentes[0]);
             using (var config = Dados.Sqlite("config.db"))
             {
-                var iniciado = Dados.Select(config, "SELECT statusExecucao, logExecucao FROM JobLog")[0];
+                var iniciado = Dados.Select(config, "SELECT statusExecucao, logExecucao FROM JobLog").Rows[0];
                 Assert.Equal("R", iniciado[0]);
                 Assert.StartsWith("Iniciando execução da tarefa 'Matrizes' para ser executada na fazenda 'Fazenda Boa Vista'", (string)iniciado[1]);
             }
@@ -65,13 +66,13 @@ namespace Selsato.Analise.Extrator.Tests
 
             using (var dados = Dados.Sqlite("dados.db"))
             {
-                Assert.Equal(10L, Dados.Select(dados, "SELECT COUNT(*) FROM FMatrizes WHERE uidFazenda = 1")[0][0]);
+                Assert.Equal(10L, Dados.Select(dados, "SELECT COUNT(*) FROM FMatrizes WHERE uidFazenda = 1").Rows[0][0]);
                 // One row per month of the period (this one and the last), each the herd's average.
-                Assert.Equal(new[] { "1|10", "1|10" }, Dados.Select(dados, "SELECT uidFazenda || '|' || vacas FROM FRebanhoMes").Cast<System.Data.DataRow>().Select(r => r[0]));
+                Assert.Equal(new[] { "1|10", "1|10" }, Dados.Select(dados, "SELECT uidFazenda || '|' || vacas FROM FRebanhoMes").Rows.Cast<System.Data.DataRow>().Select(r => r[0]));
             }
             using (var config = Dados.Sqlite("config.db"))
             {
-                var logs = Dados.Select(config, "SELECT uidJob, statusExecucao, logExecucao FROM JobLog ORDER BY uidJob");
+                var logs = Dados.Select(config, "SELECT uidJob, statusExecucao, logExecucao FROM JobLog ORDER BY uidJob").Rows;
                 Assert.Equal(new object[] { 1L, 4L, 5L }, logs.Cast<System.Data.DataRow>().Select(l => l[0]));
                 Assert.Equal(new object[] { "S", "S", "E" }, logs.Cast<System.Data.DataRow>().Select(l => l[1]));
                 Assert.StartsWith("Execução da tarefa 'Matrizes' para a fazenda 'Fazenda Boa Vista' a partir do ambiente '" + copia, (string)logs[0][2]);
@@ -91,7 +92,7 @@ namespace Selsato.Analise.Extrator.Tests
         [Fact]
         public void ProgramaAppServeOGerenciadorPorNetTcp()
         {
-            Dados.CriarFazenda("dados001.fdb");
+            Dados.CriarFazenda(Path.Combine(Dados.Pasta, "dados001.fdb"));
             using (var config = Dados.Sqlite("config.db"))
                 Dados.Executar(config, "UPDATE Job SET ativo = 0 WHERE uidJob <> 1");
             var analise = Analise.Criar(Dados.ConfigurarEndereco(), out var dominio);
@@ -116,7 +117,7 @@ namespace Selsato.Analise.Extrator.Tests
                 AppDomain.Unload(dominio);
             }
             using (var dados = Dados.Sqlite("dados.db"))
-                Assert.Equal(10L, Dados.Select(dados, "SELECT COUNT(*) FROM FMatrizes")[0][0]);
+                Assert.Equal(10L, Dados.Select(dados, "SELECT COUNT(*) FROM FMatrizes").Rows[0][0]);
         }
 
         [Fact]
@@ -131,7 +132,7 @@ namespace Selsato.Analise.Extrator.Tests
                 command.ResetJob(1);
                 command.ResetJobs(new JobExecucao { Ambiente = new Ambiente { Fazenda = new Fazenda { UID = 1 } }, Job = new GenericJob { UID = 2 } });
 
-                var logs = Dados.Select(config, "SELECT * FROM JobLog ORDER BY uidJobLog");
+                var logs = Dados.Select(config, "SELECT * FROM JobLog ORDER BY uidJobLog").Rows;
                 // By key both times are cleared; by farm and job the reset time is the new start.
                 Assert.Equal(DBNull.Value, logs[0]["dataInicioExecucao"]);
                 Assert.InRange((DateTime)logs[1]["dataInicioExecucao"], DateTime.Now.AddMinutes(-1), DateTime.Now);
@@ -222,10 +223,10 @@ namespace Selsato.Analise.Extrator.Tests
                     job.Execute(new JobExecutionArgs(conexao, conexao, new Fazenda { UID = 7 }, new DateTime(2024, 3, 15)));
 
                 Assert.Equal(new[] { "outra fazenda||2023-01-01||8", "Teste.Parametros|2023-12-15|2024-03-15|2024-03-15|7" },
-                    Dados.Select(conexao, "SELECT codigo || '|' || IFNULL(inicio, '') || '|' || fim || '|' || IFNULL(referencia, '') || '|' || fazenda FROM Parametros").Cast<System.Data.DataRow>().Select(r => r[0]));
+                    Dados.Select(conexao, "SELECT codigo || '|' || IFNULL(inicio, '') || '|' || fim || '|' || IFNULL(referencia, '') || '|' || fazenda FROM Parametros").Rows.Cast<System.Data.DataRow>().Select(r => r[0]));
                 // Days 1, 11, 21, 31 of January and March; 1, 10, 19, 29 of February 2024.
                 Assert.Equal(new[] { "2024-01-01|16.0", "2024-02-01|14.75", "2024-03-01|16.0" },
-                    Dados.Select(conexao, "SELECT primeiro || '|' || dia FROM Amostragem").Cast<System.Data.DataRow>().Select(r => r[0]));
+                    Dados.Select(conexao, "SELECT primeiro || '|' || dia FROM Amostragem").Rows.Cast<System.Data.DataRow>().Select(r => r[0]));
             }
         }
     }

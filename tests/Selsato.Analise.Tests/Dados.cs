@@ -13,7 +13,7 @@ namespace Selsato.Analise.Tests
     /// The data directory of the tests (the DataDirectory setting), laid out as the installer
     /// leaves it, and farm files made from the Selsato Desktop stand-in.
     /// </summary>
-    static class Dados
+    static partial class Dados
     {
         public static string Pasta { get { return ApplicationEnvironment.Current.GetDataDirectory(); } }
 
