@@ -12,6 +12,7 @@ using Galrovik.Data;
 using Galrovik.Feedback;
 using Selsato.Tests;
 using Xunit;
+using static Selsato.Tests.Campos;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
@@ -68,17 +69,6 @@ namespace Galrovik.UI.MVC.DVX.Tests
                         nomes.Add(leitor.GetString(0));
                 return nomes;
             }
-        }
-
-        static T Field<T>(object owner, string name)
-        {
-            for (var type = owner.GetType(); type != null; type = type.BaseType)
-            {
-                var field = type.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly);
-                if (field != null)
-                    return (T)field.GetValue(owner);
-            }
-            throw new MissingFieldException(name);
         }
 
         void Clica(object view, string button, params string[] answers)

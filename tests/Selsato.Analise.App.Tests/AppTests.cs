@@ -24,6 +24,7 @@ using Selsato.Tests;
 using Xunit;
 using Xunit.Abstractions;
 using Xunit.Sdk;
+using static Selsato.Tests.Campos;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
@@ -132,17 +133,6 @@ namespace Selsato.Analise.App.Tests
             _ui = new UiThread(() => typeof(PrincipalView).Assembly.EntryPoint.Invoke(null, null));
             Assert.True(UiThread.Until(() => PrincipalController.Current.PrincipalView != anterior && _ui.Invoke(() => ((Form)PrincipalController.Current.PrincipalView).Visible)));
             _janela = (PrincipalView)PrincipalController.Current.PrincipalView;
-        }
-
-        static T Field<T>(object owner, string name)
-        {
-            for (var type = owner.GetType(); type != null; type = type.BaseType)
-            {
-                var field = type.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly);
-                if (field != null)
-                    return (T)field.GetValue(owner);
-            }
-            throw new MissingFieldException(name);
         }
 
         static IEnumerable<ToolStripItem> Itens(ToolStrip strip)

@@ -16,6 +16,7 @@ using Selsato.Analise.Views.Indicador;
 using Selsato.Analise.Views.IndiceZootecnico;
 using Selsato.Tests;
 using Xunit;
+using static Selsato.Tests.Campos;
 using Painel = Selsato.Analise.Views.PainelDinamicoMatrizes.Show;
 
 namespace Selsato.Analise.App.Tests

@@ -12,6 +12,7 @@ using Microsoft.Win32;
 using Selsato.Painel;
 using Selsato.Tests;
 using Xunit;
+using static Selsato.Tests.Campos;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
@@ -47,11 +48,6 @@ namespace Selsato.Painel.Tests
             using (var key = hive.OpenSubKey(UninstallKey, true).CreateSubKey(productCode))
                 key.SetValue(name, value);
             return productCode;
-        }
-
-        static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
         }
 
         static IEnumerable<Control> Descendants(Control control)
