@@ -325,14 +325,9 @@ namespace Selsato.Analise.App.Tests
             catch (System.Net.Sockets.SocketException) { return false; }
         }
 
-        /// <summary>The Extrator's processes (under Mono every program runs as mono-sgen).</summary>
         static Process[] Extratores()
         {
-            return Process.GetProcesses().Where(p =>
-            {
-                try { return File.ReadAllText($"/proc/{p.Id}/cmdline").Contains("Selsato.Analise.Extrator.WinService.exe"); }
-                catch (IOException) { return false; }
-            }).ToArray();
+            return Processos.ComComando("Selsato.Analise.Extrator.WinService.exe");
         }
 
         static void EncerrarExtratores()

@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using Microsoft.Win32;
+using Selsato.Tests;
 using Xunit;
 
 namespace Selsato.Analise.Install.Tests
@@ -62,11 +63,7 @@ namespace Selsato.Analise.Install.Tests
 
         Process[] Extratores()
         {
-            return Process.GetProcesses().Where(p =>
-            {
-                try { return File.ReadAllText($"/proc/{p.Id}/cmdline").Contains(Extrator); }
-                catch (IOException) { return false; }
-            }).ToArray();
+            return Processos.ComComando(Extrator);
         }
 
         /// <summary>
