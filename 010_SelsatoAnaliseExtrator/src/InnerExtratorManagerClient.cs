@@ -48,16 +48,22 @@ namespace Selsato.Analise.Extrator
         {
             if (_currentChannel == null)
             {
-                // Handlers are attached again on every reinit, since each fault clears the
-                // channel.
-                InnerDuplexChannel.Faulted += InnerDuplexChannel_Faulted;
-                this.InnerChannel.Opened += InnerChannel_Opened;
-                _currentChannel = this.CreateChannel();
-                InnerDuplexChannel.Open();
-                // Mono's duplex client leaves an ambient transaction on the thread that makes and
-                // opens it, which the SQLite connections opened after it would join and keep
-                // locked; the programs use no ambient transaction.
-                System.Transactions.Transaction.Current = null;
+                try
+                {
+                    // Handlers are attached again on every reinit, since each fault clears the
+                    // channel.
+                    InnerDuplexChannel.Faulted += InnerDuplexChannel_Faulted;
+                    this.InnerChannel.Opened += InnerChannel_Opened;
+                    _currentChannel = this.CreateChannel();
+                    InnerDuplexChannel.Open();
+                }
+                finally
+                {
+                    // Mono's duplex client leaves an ambient transaction on the thread that makes
+                    // and opens it, also when that fails, which the SQLite connections opened
+                    // after it would join and keep locked; the programs use no ambient transaction.
+                    System.Transactions.Transaction.Current = null;
+                }
             }
         }
 

@@ -96,7 +96,7 @@ namespace Selsato.Analise.Extrator
                 if (log != null)
                 {
                     log.Mensagem = string.Empty;
-                    log.Status = StatusExecucao.NaoExecutado.ToString();
+                    log.Status = Galrovik.ConvertHelper.ValueAsString(JobStatus.Pendent);
                     log.DataInicioExecucao = DateTime.Now;
                     log.DataExecucao = null;
 
@@ -117,7 +117,7 @@ namespace Selsato.Analise.Extrator
                 if (log != null)
                 {
                     log.Mensagem = string.Empty;
-                    log.Status = StatusExecucao.NaoExecutado.ToString();
+                    log.Status = Galrovik.ConvertHelper.ValueAsString(JobStatus.Pendent);
                     log.DataInicioExecucao = null;
                     log.DataExecucao = null;
 

@@ -8,14 +8,16 @@ namespace Selsato.Analise.Extrator
 {
     /// <summary>
     /// The manager the Extrator hosts: one instance for all clients. Toggle from Parado runs the
-    /// pending jobs in the background (ExecutorCommand toggles back when its queue is done); from
-    /// Executando it answers Parado. Each client that called InitCallback is told every change.
+    /// pending jobs in the background (ExecutorCommand toggles back when its queue is done), unless
+    /// a run is still going; from Executando it answers Parado. Each client that called
+    /// InitCallback is told every change.
     /// </summary>
     [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single, ConcurrencyMode = ConcurrencyMode.Multiple)]
     public class ExtratorManager : IExtratorManager
     {
         ExtratorServiceStatus _status = ExtratorServiceStatus.Parado;
         readonly List<IExtratorManagerCallback> _callbacks = new List<IExtratorManagerCallback>();
+        Thread _execucao;
 
         public ExtratorServiceStatus GetStatus()
         {
@@ -28,8 +30,13 @@ namespace Selsato.Analise.Extrator
             {
                 if (_status == ExtratorServiceStatus.Parado)
                 {
-                    _status = ExtratorServiceStatus.Executando;
-                    new Thread(Executa) { IsBackground = true }.Start();
+                    // A run stopped with Parar goes on to its end, whose Toggle leaves it Parado.
+                    if (_execucao == null || !_execucao.IsAlive)
+                    {
+                        _status = ExtratorServiceStatus.Executando;
+                        _execucao = new Thread(Executa) { IsBackground = true };
+                        _execucao.Start();
+                    }
                 }
                 else
                 {

@@ -81,9 +81,10 @@ INSERT INTO Indicador VALUES (3, 2, 4, 'Produção média por vaca', 'Produção
 INSERT INTO Indicador VALUES (4, 2, 2, 'Vacas em lactação', 'Vacas em lactação no rebanho', 'Producao.PercentualLactacao', 'C', '%', 75, 85);
 
 -- Extractor jobs ('jobfactory.generic': GenericJobFactory). Dashboard.Matriz is the code the
--- dynamic cow panel waits for before it shows FMatrizes.
+-- dynamic cow panel waits for before it shows FMatrizes. Inseminated, implanted and covered cows
+-- get their situation's code as sub-situation, the one the domain gives each of them.
 INSERT INTO Job VALUES (1, 'Dashboard.Matriz', 'Matrizes', 'Vacas com situação de produção e reprodução', 'jobfactory.generic',
-  'SELECT A.CDFAZENDA, A.CDANIMAL, A.NUMERO, A.NOME, A.CDSETOR, S.NOME, A.TIPO, A.CATEGORIA, TRIM(A.SITPRODUCAO), TRIM(A.SITREPRODUCAO), TRIM(A.SUBSITREPRODUCAO), A.GRAUSANGUE, CAST(''@datRef'' AS DATE) - A.DATAPARTO, IIF(A.SITPRODUCAO = ''LC'', CAST(''@datRef'' AS DATE) - A.DATAPARTO, NULL), (SELECT FIRST 1 C.PRODUCAO FROM CONTROLELEITEIRO C WHERE C.CDANIMAL = A.CDANIMAL ORDER BY C.DATA DESC) FROM ANIMAL A LEFT JOIN SETOR S ON S.CDSETOR = A.CDSETOR WHERE A.CDFAZENDA = @uidFazenda',
+  'SELECT A.CDFAZENDA, A.CDANIMAL, A.NUMERO, A.NOME, A.CDSETOR, S.NOME, A.TIPO, A.CATEGORIA, TRIM(A.SITPRODUCAO), TRIM(A.SITREPRODUCAO), IIF(A.SITREPRODUCAO IN (''IS'', ''IM'', ''CB''), TRIM(A.SITREPRODUCAO), TRIM(A.SUBSITREPRODUCAO)), A.GRAUSANGUE, CAST(''@datRef'' AS DATE) - A.DATAPARTO, IIF(A.SITPRODUCAO = ''LC'', CAST(''@datRef'' AS DATE) - A.DATAPARTO, NULL), (SELECT FIRST 1 C.PRODUCAO FROM CONTROLELEITEIRO C WHERE C.CDANIMAL = A.CDANIMAL ORDER BY C.DATA DESC) FROM ANIMAL A LEFT JOIN SETOR S ON S.CDSETOR = A.CDSETOR WHERE A.CDFAZENDA = @uidFazenda',
   'FMatrizes', 'DELETE FROM FMatrizes WHERE uidFazenda = @uidFazenda', 'A', 2, NULL, 1, 1);
 INSERT INTO Job VALUES (2, 'Reproducao.Inseminacoes', 'Inseminações', 'Inseminações e seus diagnósticos', 'jobfactory.generic',
   'SELECT A.CDFAZENDA, A.CDSETOR, I.CDANIMAL, I.DATA, I.PRENHE FROM INSEMINACAO I JOIN ANIMAL A ON A.CDANIMAL = I.CDANIMAL WHERE A.CDFAZENDA = @uidFazenda AND I.DATA BETWEEN ''@startDate'' AND ''@endDate''',

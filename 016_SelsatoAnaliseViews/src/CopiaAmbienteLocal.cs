@@ -64,7 +64,7 @@ namespace Selsato.Analise.Views {
             // 
             this.lblArquivos.Location = new System.Drawing.Point(12, 12);
             this.lblArquivos.Name = "lblArquivos";
-            this.lblArquivos.Size = new System.Drawing.Size(400, 16);
+            this.lblArquivos.Size = new System.Drawing.Size(390, 16);
             this.lblArquivos.Text = "Arquivos das fazendas (um por linha):";
             // 
             // txtArquivos
@@ -80,7 +80,7 @@ namespace Selsato.Analise.Views {
             // btnProcurar
             // 
             this.btnProcurar.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-            this.btnProcurar.Location = new System.Drawing.Point(412, 168);
+            this.btnProcurar.Location = new System.Drawing.Point(412, 3);
             this.btnProcurar.Name = "btnProcurar";
             this.btnProcurar.Size = new System.Drawing.Size(100, 26);
             this.btnProcurar.Text = "Procurar...";

@@ -278,10 +278,10 @@ namespace Selsato.Analise.Views
                 var ambiente = AnaliseEnviromentManager.Current.AmbienteCorrente;
                 // Checked sectors are read every time, but they replace the environment's
                 // selection only when validating.
-                var setores = this.cbbSetores.Properties.Items.Where(ite => ite.CheckState == CheckState.Checked).Select(ite => (Setor)ite.Value).ToArray();
+                var setores = this.cbbSetores.Properties.Items.Where(ite => ite.CheckState == CheckState.Checked).Select(ite => (Setor)ite.Value).ToList();
                 if (displayValidations)
                 {
-                    if (setores.Length == 0)
+                    if (setores.Count == 0)
                     {
                         // With no sector checked, this aborts the refresh. In DoShowView it also
                         // stops the view from being shown.

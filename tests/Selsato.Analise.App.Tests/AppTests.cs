@@ -30,42 +30,6 @@ using static Selsato.Tests.Campos;
 
 namespace Selsato.Analise.App.Tests
 {
-    /// <summary>
-    /// Stand-in for the Extrator's service (012, built by the Extrator work): the pending jobs the
-    /// test sets.
-    /// </summary>
-    public class ExtratorService : IExtratorService
-    {
-        public static List<JobExecucao> Pendentes = new List<JobExecucao>();
-        public IEnumerable<JobExecucao> FindAllPendingJobs() => Pendentes;
-        public void ResetJobLog(JobExecucao jobExecucao) => throw new NotSupportedException();
-        public void ResetJobLog(int uidJobLog) => throw new NotSupportedException();
-        public void MarcaLogExecucaoIniciado(JobExecucao jobExecucao) => throw new NotSupportedException();
-        public void MarcaLogExecucaoFinalizadoSucesso(JobExecucao jobExecucao) => throw new NotSupportedException();
-        public void MarcaLogExecucaoFinalizadoErro(JobExecucao jobExecucao, Exception exception) => throw new NotSupportedException();
-    }
-
-    /// <summary>
-    /// Stand-in for the Extrator's run information (012): the runs the test sets; a job is done for
-    /// a farm when its JobLog row in config.db says so.
-    /// </summary>
-    public class ExecucaoInfoService : IExecucaoInfoService
-    {
-        public static ExecucaoInfoDetalhada Info = new ExecucaoInfoDetalhada { Execucoes = new JobExecucao[0] };
-        public ExecucaoInfo GetExecucaoInfoResumida(Ambiente ambiente) => Info;
-        public ExecucaoInfoDetalhada GetExecucaoInfoDetalhada(Ambiente ambiente) => Info;
-        public JobExecucao GetExecucaoEmAndamento(Ambiente ambiente, Indicador indicador)
-        {
-            using (var config = Dados.Sqlite("config.db"))
-            using (var cmd = new SQLiteCommand("SELECT COUNT(*) FROM JobLog L JOIN Job J ON J.uidJob = L.uidJob WHERE J.codigo = @codigo AND L.uidFazenda = @fazenda AND L.statusExecucao = 'S'", config))
-            {
-                cmd.Parameters.AddWithValue("@codigo", indicador.Codigo);
-                cmd.Parameters.AddWithValue("@fazenda", ambiente.Fazenda.UID);
-                return Convert.ToInt32(cmd.ExecuteScalar()) > 0 ? new JobExecucao { UidFazenda = ambiente.Fazenda.UID } : null;
-            }
-        }
-    }
-
     /// <summary>An analysis screen that counts its refreshes.</summary>
     public class Analise : AnaliseView
     {
@@ -99,7 +63,6 @@ namespace Selsato.Analise.App.Tests
             CultureInfo.DefaultThreadCurrentCulture = CultureInfo.CurrentCulture = new CultureInfo("pt-BR");
             Dados.Reset();
             AnaliseEnviromentManager.Current.ResetAmbientes();
-            ExecucaoInfoService.Info = Execucao("Matrizes", JobStatus.Success);
         }
 
         public void Dispose()
@@ -111,26 +74,40 @@ namespace Selsato.Analise.App.Tests
             _ui.Dispose();
         }
 
-        static ExecucaoInfoDetalhada Execucao(string job, JobStatus status)
+        /// <summary>
+        /// The farm's three jobs logged in config.db's JobLog as the Extrator leaves them after the
+        /// farm's last change (a day before fim): job N ended N - 1 minutes after fim with the N-th
+        /// status, so no job is pending.
+        /// </summary>
+        static void Processada(string fdb, DateTime fim, int fazenda = 1, string status = "SSS")
         {
-            var log = new LogExecucao { DataInicioExecucao = SInicio, DataExecucao = SInicio.AddMinutes(5), Status = status, Mensagem = status == JobStatus.Error ? "falhou" : null };
-            return new ExecucaoInfoDetalhada
-            {
-                DataInicio = SInicio, DataFim = SInicio.AddMinutes(5), StatusExecucao = status == JobStatus.Error ? StatusExecucao.Erro : StatusExecucao.Sucesso,
-                Execucoes = new[] { new JobExecucao { Job = new GenericJob { Nome = job }, LogUltimaExecucao = log } }
-            };
+            ApplicationBroker.Current.CreateAmbienteService().SetUltimaDataAlteracao(fdb, fim.AddDays(-1));
+            using (var config = Dados.Sqlite("config.db"))
+                for (var job = 1; job <= 3; job++)
+                    using (var cmd = new SQLiteCommand("INSERT INTO JobLog (uidJob, uidFazenda, dataInicioExecucao, dataExecucao, statusExecucao, logExecucao) VALUES (@job, @fazenda, @inicio, @fim, @status, '')", config))
+                    {
+                        cmd.Parameters.AddWithValue("@job", job);
+                        cmd.Parameters.AddWithValue("@fazenda", fazenda);
+                        cmd.Parameters.AddWithValue("@inicio", fim.AddMinutes(-10));
+                        cmd.Parameters.AddWithValue("@fim", fim.AddMinutes(job - 1));
+                        cmd.Parameters.AddWithValue("@status", status.Substring(job - 1, 1));
+                        cmd.ExecuteNonQuery();
+                    }
         }
+
+        /// <summary>What Main runs once the validity check lets it.</summary>
+        static void Programa() => typeof(PrincipalView).Assembly.GetType("Selsato.Analise.Program").GetMethod("Iniciar", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
 
         static string Fazenda(string arquivo, string nome = "Fazenda Boa Vista")
         {
             return Dados.CriarFazenda(arquivo, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "fazenda.sql")).Replace("Fazenda Boa Vista", nome));
         }
 
-        /// <summary>Starts the program as Main does, on a Windows Forms thread.</summary>
+        /// <summary>Starts the program as Main does after its validity check, on a Windows Forms thread.</summary>
         void Iniciar()
         {
             var anterior = PrincipalController.Current.PrincipalView;
-            _ui = new UiThread(() => typeof(PrincipalView).Assembly.EntryPoint.Invoke(null, null));
+            _ui = new UiThread(Programa);
             Assert.True(UiThread.Until(() => PrincipalController.Current.PrincipalView != anterior && _ui.Invoke(() => ((Form)PrincipalController.Current.PrincipalView).Visible)));
             _janela = (PrincipalView)PrincipalController.Current.PrincipalView;
         }
@@ -159,9 +136,22 @@ namespace Selsato.Analise.App.Tests
         string[] Setores(CheckState estado) => _ui.Invoke(() => Field<CheckedComboBoxEdit>(_janela, "cbbSetores").Properties.Items.Where(i => i.CheckState == estado).Select(i => i.Description).ToArray());
 
         [Fact]
+        public void MainComAValidadeVencidaAvisaEAcabaAntesDeTudo()
+        {
+            var anterior = PrincipalController.Current.PrincipalView;
+            Processada(Fazenda(Path.Combine(Dados.Pasta, "dados001.fdb")), SInicio);
+            _ui = new UiThread(() => typeof(PrincipalView).Assembly.EntryPoint.Invoke(null, null));
+
+            Assert.True(_ui.Join());
+            Assert.Equal(new[] { "A data atual é superior à data de vencimento da aplicação.\nEntre em contato com a equipe de suporte." }, _ui.Messages);
+            Assert.Same(anterior, PrincipalController.Current.PrincipalView);
+            Assert.Null(AnaliseEnviromentManager.Current.AmbienteCorrente);
+        }
+
+        [Fact]
         public void InicioMostraAFazendaCorrenteSeusSetoresAValidadeEOExtratorDesconectado()
         {
-            Fazenda(Path.Combine(Dados.Pasta, "dados001.fdb"));
+            Processada(Fazenda(Path.Combine(Dados.Pasta, "dados001.fdb")), SInicio);
             Iniciar();
 
             Assert.Equal("Fazenda Boa Vista", _ui.Invoke(() => Field<NavButton>(_janela, "navBtnSelecionaAmbiente").Caption));
@@ -179,7 +169,7 @@ namespace Selsato.Analise.App.Tests
         [Fact]
         public void SemFazendaOProgramaPedeUmaEAcabaSeNenhumaForEscolhida()
         {
-            _ui = new UiThread(() => typeof(PrincipalView).Assembly.EntryPoint.Invoke(null, null));
+            _ui = new UiThread(Programa);
 
             var seleciona = Dialogo<Seleciona>();
             Assert.Empty(_ui.Invoke(() => Field<GridControl>(seleciona, "grcAmbientes").Rows.Cast<DataGridViewRow>().ToList()));
@@ -192,7 +182,7 @@ namespace Selsato.Analise.App.Tests
         [Fact]
         public void SelecionaObtemFazendasLocaisEExigeUmSetorAntesDeTornarAFazendaCorrente()
         {
-            Fazenda(Path.Combine(Dados.Pasta, "dados001.fdb"));
+            Processada(Fazenda(Path.Combine(Dados.Pasta, "dados001.fdb")), SInicio);
             var origem = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "origem-" + Guid.NewGuid().ToString("N"))).FullName;
             var nova = Fazenda(Path.Combine(origem, "dados009.fdb"), "Fazenda Santa Rita");
             Iniciar();
@@ -238,7 +228,7 @@ namespace Selsato.Analise.App.Tests
         [Fact]
         public void SelecionaBaixaFazendasDoSelsatoWeb()
         {
-            Fazenda(Path.Combine(Dados.Pasta, "dados001.fdb"));
+            Processada(Fazenda(Path.Combine(Dados.Pasta, "dados001.fdb")), SInicio);
             // The SelsatoWeb stand-in at the app's SelsatoWebUrl, with a user and the backups of
             // his two farms (and another user's farm).
             var web = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "web-" + Guid.NewGuid().ToString("N"))).FullName;
@@ -278,8 +268,10 @@ namespace Selsato.Analise.App.Tests
                     Assert.Equal(DateTime.Today, ApplicationBroker.Current.CreateAmbienteService().GetUltimaDataAlteracao(Path.Combine(Dados.Pasta, arquivo)).Date);
                 Assert.Equal(new[] { "Fazenda Boa Vista", "Fazenda Esperança", "Fazenda Santa Rita" },
                     _ui.Invoke(() => Field<GridControl>(seleciona, "grcAmbientes").Rows.Cast<DataGridViewRow>().Select(r => ((Ambiente)r.DataBoundItem).Nome).OrderBy(n => n).ToArray()));
+                // Cancelled after the download, the dialog leaves the current farm as it was.
                 Botao(seleciona, "Cancelar");
                 abrir.Wait();
+                Assert.Equal("Fazenda Boa Vista", AnaliseEnviromentManager.Current.AmbienteCorrente?.Nome);
             }
             finally
             {
@@ -289,9 +281,10 @@ namespace Selsato.Analise.App.Tests
         }
 
         [Fact]
-        public void BotaoDeStatusMostraOUltimoProcessamentoEAbreOsDetalhes()
+        public void BotaoDeStatusMostraOUltimoProcessamentoEAbreOsDetalhesDaFazenda()
         {
-            Fazenda(Path.Combine(Dados.Pasta, "dados001.fdb"));
+            Processada(Fazenda(Path.Combine(Dados.Pasta, "dados001.fdb")), SInicio);
+            Processada(Fazenda(Path.Combine(Dados.Pasta, "dados002.fdb"), "Fazenda Santa Rita"), SInicio.AddDays(1), 2);
             Iniciar();
             var status = _ui.Invoke(() => Field<TileNavPane>(_janela, "mainNavPanel").Buttons.Last());
 
@@ -299,22 +292,23 @@ namespace Selsato.Analise.App.Tests
             // the windows of this process): one more now.
             var controller = ApplicationBroker.Current.CreateExecucaoInfoController();
             controller.GetType().GetMethod("TickTimer", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(controller, new object[] { null });
-            var fim = SInicio.AddMinutes(5).ToShortDateString() + " " + SInicio.AddMinutes(5).ToShortTimeString();
+            var fim = SInicio.AddMinutes(2).ToShortDateString() + " " + SInicio.AddMinutes(2).ToShortTimeString();
             Assert.True(UiThread.Until(() => _ui.Invoke(() => status.Caption) == "Processamento Concluído \nem " + fim));
             Assert.Equal($"Status do último processamento\r\nSituação: Concluído\nInício: {SInicio.ToShortDateString()} {SInicio.ToShortTimeString()}\nTérmino: {fim}".Replace("\r\n", Environment.NewLine),
                 _ui.Invoke(() => status.SuperTip.ToString()));
 
+            // The details list this farm's runs (config.db's JobLog holds both farms').
             var abrir = Clicar(status);
             var detalhes = Dialogo<ShowInfoDetalhada>();
             var grade = Field<GridControl>(detalhes, "grcExecucoes");
-            Func<string[]> linha = () => _ui.Invoke(() => grade.Rows[0].Cells.Cast<DataGridViewCell>().Select(c => Convert.ToString(c.FormattedValue)).ToArray());
-            Assert.Equal(new[] { "Matrizes", "Concluído", "" }, linha().Take(2).Concat(linha().Skip(4)));
-            Assert.Equal(new[] { SInicio, SInicio.AddMinutes(5) }, linha().Skip(2).Take(2).Select(DateTime.Parse));
+            Func<string[]> linhas = () => _ui.Invoke(() => grade.Rows.Cast<DataGridViewRow>().Select(r => string.Join("|", r.Cells.Cast<DataGridViewCell>().Select(c => Convert.ToString(c.FormattedValue)))).ToArray());
+            Assert.Equal(new[] { "Matrizes|Concluído", "Inseminações|Concluído", "Controle leiteiro|Concluído" }, linhas().Select(l => string.Join("|", l.Split('|').Take(2))));
+            Assert.Equal(new[] { SInicio.AddMinutes(-10), SInicio }, linhas()[0].Split('|').Skip(2).Take(2).Select(DateTime.Parse));
 
-            ExecucaoInfoService.Info = Execucao("Inseminações", JobStatus.Error);
+            using (var config = Dados.Sqlite("config.db"))
+                Dados.Executar(config, "UPDATE JobLog SET statusExecucao = 'E', logExecucao = 'falhou' WHERE uidFazenda = 1 AND uidJob = 2");
             Botao(detalhes, "Atualizar");
-            Assert.Equal(new[] { "Inseminações", "Erro" }, linha().Take(2));
-            Assert.Equal("falhou", linha()[4]);
+            Assert.Equal(new[] { "Inseminações", "Erro", "falhou" }, linhas()[1].Split('|').Where((c, i) => i != 2 && i != 3));
             Botao(detalhes, "Fechar");
             abrir.Wait();
         }
@@ -340,7 +334,7 @@ namespace Selsato.Analise.App.Tests
         [Fact]
         public void SetoresEAtualizarRecarregamAAnaliseCorrenteEExigemUmSetor()
         {
-            Fazenda(Path.Combine(Dados.Pasta, "dados001.fdb"));
+            Processada(Fazenda(Path.Combine(Dados.Pasta, "dados001.fdb")), SInicio);
             Iniciar();
             var analise = new Analise();
             // Shown, it loads its own data; the window refreshes what it shows from then on.
@@ -365,12 +359,24 @@ namespace Selsato.Analise.App.Tests
             _ui.Invoke(() => atualizar.PerformClick());
             Assert.Equal(new[] { "Selecione pelo menos um setor" }, _ui.Messages);
             Assert.Equal(2, analise.Atualizacoes);
+
+            // The farm dialog's ticks change the sectors the window stored: with none, it refuses.
+            var abrir = Clicar(_ui.Invoke(() => (ToolStripItem)Field<NavButton>(_janela, "navBtnSelecionaAmbiente")));
+            var seleciona = Dialogo<Seleciona>();
+            var caixa = _ui.Invoke(() => Field<CheckedListBoxControl>(seleciona, "cklSetores").Controls.OfType<CheckedListBox>().Single());
+            _ui.Invoke(() => caixa.SetItemChecked(0, false));
+            Botao(seleciona, "Ok");
+            Assert.Equal("Selecione pelo menos um setor " + Environment.NewLine + " ", _ui.Messages.Last());
+            _ui.Invoke(() => caixa.SetItemChecked(1, true));
+            Botao(seleciona, "Ok");
+            abrir.Wait();
+            Assert.Equal(new[] { "Lote 2" }, Setores(CheckState.Checked));
         }
 
         [Fact]
         public void AjudaEntregaManualEVideoAulasAoSistema()
         {
-            Fazenda(Path.Combine(Dados.Pasta, "dados001.fdb"));
+            Processada(Fazenda(Path.Combine(Dados.Pasta, "dados001.fdb")), SInicio);
             Iniciar();
 
             // Under Mono the system cannot open a URL (Process.Start(url) fails), so the click
@@ -391,7 +397,6 @@ namespace Selsato.Analise.App.Tests
         {
             EncerrarExtratores();
             Fazenda(Path.Combine(Dados.Pasta, "dados001.fdb"));
-            ExtratorService.Pendentes.Add(new JobExecucao { Job = new GenericJob { Nome = "Matrizes" } });
             try
             {
                 // With jobs pending the window starts the Extrator beside the program.
@@ -399,7 +404,6 @@ namespace Selsato.Analise.App.Tests
                 Assert.True(UiThread.Until(() => Extratores().Any() && Escuta(8731)));
                 _ui.Invoke(() => _janela.Close());
                 Assert.True(_ui.Join());
-                ExtratorService.Pendentes.Clear();
 
                 // Started again, the window reaches the running Extrator: Iniciar runs the jobs
                 // there, and its manager reports Executando, then Parado when the queue is done.
@@ -418,7 +422,6 @@ namespace Selsato.Analise.App.Tests
             }
             finally
             {
-                ExtratorService.Pendentes.Clear();
                 EncerrarExtratores();
             }
         }

@@ -31,11 +31,15 @@ namespace Selsato.Analise.App.Tests
 
         static void Invocar(object alvo, string metodo, object args) => alvo.GetType().GetMethod(metodo, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(alvo, new[] { args });
 
-        /// <summary>Starts the program on the processed farm (its last run ended now) and opens the module from the menu.</summary>
-        T Abrir<T>(string modulo)
+        /// <summary>
+        /// Starts the program on the processed farm (its last run ended now; status gives its jobs'
+        /// JobLog statuses) and opens the module from the menu.
+        /// </summary>
+        T Abrir<T>(string modulo, string status = "SSS")
         {
-            Dados.Extrair(Fazenda(Path.Combine(Dados.Pasta, "dados001.fdb")), 1);
-            ExecucaoInfoService.Info = new ExecucaoInfoDetalhada { DataInicio = DateTime.Now, Execucoes = new JobExecucao[0] };
+            var fdb = Fazenda(Path.Combine(Dados.Pasta, "dados001.fdb"));
+            Dados.Extrair(fdb, 1);
+            Processada(fdb, DateTime.Now.AddMinutes(-5), status: status);
             Iniciar();
             _ui.Invoke(() => Controles(Field<TileControl>(_janela.MenuView, "tileMenu")).OfType<Button>().Single(b => b.Text == modulo).PerformClick());
             return _ui.Invoke(() => (T)_janela.CurrentView);
@@ -56,22 +60,30 @@ namespace Selsato.Analise.App.Tests
             Assert.Equal(new[] { "Produção", "Reprodução" }, abas.Keys.OrderBy(k => k));
             var reproducao = resultados("Reprodução");
             Assert.StartsWith("Taxa de concepção (meta: 40 a 60 %) = ", reproducao[0]);
-            Assert.Equal("Vacas vazias (meta: 10 a 25 %) = 30,0 70,0", reproducao[1]);
+            Assert.Equal("Vacas vazias (meta: 10 a 25 %) = 70,0 30,0", reproducao[1]);
             var producao = resultados("Produção");
             Assert.Equal(new[] { "Produção", "Produção média por vaca (meta: 20 a 30 kg)", "Vacas em lactação (meta: 80 a 90 %)" }, producao.Select(r => r.Remove(r.IndexOf(" = "))));
-            Assert.EndsWith(" = 30,0 70,0", producao[2]);
+            Assert.EndsWith(" = 70,0 30,0", producao[2]);
 
             // Lote 1 only: the window refreshes the screen, which computes each group again.
             var setores = Field<CheckedComboBoxEdit>(_janela, "cbbSetores");
             _ui.Invoke(() => { setores.ShowPopup(); setores.Properties.Items[1].CheckState = CheckState.Unchecked; setores.ClosePopup(); });
-            Assert.Equal("Vacas em lactação (meta: 80 a 90 %) = 33,3 83,3", resultados("Produção")[2]);
+            Assert.Equal("Vacas em lactação (meta: 80 a 90 %) = 83,3 33,3", resultados("Produção")[2]);
             Assert.NotEqual(reproducao, resultados("Reprodução"));
+
+            // Cancelled, the farm dialog leaves the farm current: Atualizar computes it again.
+            var abrir = Clicar(_ui.Invoke(() => (ToolStripItem)Field<NavButton>(_janela, "navBtnSelecionaAmbiente")));
+            Botao(Dialogo<Views.Seleciona>(), "Cancelar");
+            abrir.Wait();
+            _ui.Invoke(() => Barra("Atualizar").PerformClick());
+            Assert.Empty(_ui.Messages);
+            Assert.Equal("Vacas em lactação (meta: 80 a 90 %) = 83,3 33,3", resultados("Produção")[2]);
         }
 
         [Fact]
         public void PainelDeMatrizesEsperaOJobDasMatrizesEMostraAsVacasPorSituacao()
         {
-            var painel = Abrir<Painel>("Painel dinâmico de matrizes");
+            var painel = Abrir<Painel>("Painel dinâmico de matrizes", "RSS");
             var grafico = Field<ChartControl>(painel, "chtMatrizes");
             var legendas = Field<GridControl>(painel, "grdLegendas");
             Func<int> pontos = () => _ui.Invoke(() => grafico.Series.Sum(s => s.Points.Count));
@@ -79,18 +91,23 @@ namespace Selsato.Analise.App.Tests
             // Until the Extrator has done Dashboard.Matriz for the farm, the panel waits for it.
             Assert.False(UiThread.Until(() => pontos() > 0, 2000));
             using (var config = Dados.Sqlite("config.db"))
-                Dados.Executar(config, "INSERT INTO JobLog (uidJob, uidFazenda, dataInicioExecucao, dataExecucao, statusExecucao) VALUES (1, 1, datetime('now'), datetime('now'), 'S')");
-            Assert.True(UiThread.Until(() => pontos() == 7));
-            Assert.True(UiThread.Until(() => _ui.Invoke(() => Linhas(legendas)).Count(l => !l.Contains("(0)")) == 6));
+                Dados.Executar(config, "UPDATE JobLog SET statusExecucao = 'S' WHERE uidJob = 1");
+            Assert.True(UiThread.Until(() => pontos() == 9));
+            Assert.True(UiThread.Until(() => _ui.Invoke(() => Linhas(legendas)).Count(l => !l.Contains("(0)")) == 8));
             Assert.Equal(16, _ui.Invoke(() => legendas.Rows.Count));
             Assert.Contains(_ui.Invoke(() => Linhas(legendas)), l => l.EndsWith(" Gestante com mais de uma confirmação de prenhez - Seca (2) True"));
+            Assert.Contains(_ui.Invoke(() => Linhas(legendas)), l => l.EndsWith(" Coberta - Em Lactação (1) True"));
 
-            // A click on a cow shows her detail.
+            // A click on a cow shows her detail, with her days in lactation if she is lactating.
             var detalhe = Field<Views.PainelDinamicoMatrizes.Detalhe>(painel, "detalhe");
-            var ponto = _ui.Invoke(() => Field<List<KeyValuePair<System.Drawing.RectangleF, SeriesPoint>>>(grafico, "_drawn").First());
-            _ui.Invoke(() => Invocar(grafico, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, (int)ponto.Key.X + 2, (int)ponto.Key.Y + 2, 0)));
-            Assert.True(_ui.Invoke(() => detalhe.Visible));
-            Assert.Same(ponto.Value.Tag, _ui.Invoke(() => detalhe.Model));
+            var desenhados = _ui.Invoke(() => Field<List<KeyValuePair<System.Drawing.RectangleF, SeriesPoint>>>(grafico, "_drawn").ToList());
+            foreach (var ponto in desenhados.GroupBy(p => ((Matriz)p.Value.Tag).SituacaoProducao.Codigo == SituacaoMatrizProducao.Codigos.Lactante).Select(g => g.First()))
+            {
+                _ui.Invoke(() => Invocar(grafico, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, (int)ponto.Key.X + 2, (int)ponto.Key.Y + 2, 0)));
+                Assert.True(_ui.Invoke(() => detalhe.Visible));
+                Assert.Same(ponto.Value.Tag, _ui.Invoke(() => detalhe.Model));
+                Assert.Equal(((Matriz)ponto.Value.Tag).SituacaoProducao.Codigo == SituacaoMatrizProducao.Codigos.Lactante, _ui.Invoke(() => Field<DevExpress.XtraVerticalGrid.Rows.PGridEditorRow>(detalhe, "rowDel").Visible));
+            }
 
             // The legend's check turns a series off; its link lists the series' cows.
             var serie = _ui.Invoke(() => legendas.Rows.Cast<DataGridViewRow>().Single(r => Linhas(legendas)[r.Index].Contains("Seca (2)")));
@@ -98,7 +115,7 @@ namespace Selsato.Analise.App.Tests
             clicar(_ui.Invoke(() => serie.Cells.OfType<DataGridViewCheckBoxCell>().Single()));
             Assert.False(_ui.Invoke(() => ((Series)serie.DataBoundItem).Visible));
             Assert.False(_ui.Invoke(() => detalhe.Visible));
-            Assert.Equal(5, _ui.Invoke(() => { grafico.Refresh(); return Field<List<KeyValuePair<System.Drawing.RectangleF, SeriesPoint>>>(grafico, "_drawn").Count; }));
+            Assert.Equal(7, _ui.Invoke(() => { grafico.Refresh(); return Field<List<KeyValuePair<System.Drawing.RectangleF, SeriesPoint>>>(grafico, "_drawn").Count; }));
             clicar(_ui.Invoke(() => serie.Cells.OfType<DataGridViewLinkCell>().Single()));
             var lista = _ui.Invoke(() => (Views.Dashboard.DetalheMatrizView)_janela.CurrentView);
             Assert.Equal(new[] { "105 Boneca Lote 2", "107 Faceira Lote 2" }, _ui.Invoke(() => Linhas(Field<GridControl>(lista, "grdMatrizes")).Select(l => string.Join(" ", l.Split(' ').Take(4))).OrderBy(l => l)));
@@ -112,11 +129,21 @@ namespace Selsato.Analise.App.Tests
             Func<string[]> indicadores = () => _ui.Invoke(() => grade.Rows.Cast<DataGridViewRow>().Select(r => $"{r.Cells["Nome"].Value} {r.Cells["Grupo"].FormattedValue} {r.Cells["LimiteSuperiorPadrao"].Value}").ToArray());
             Assert.Equal(new[] { "Taxa de concepção Reprodução 60", "Vacas vazias Reprodução 25", "Produção média por vaca Produção 30", "Vacas em lactação Produção 85" }, indicadores());
 
-            _ui.Invoke(() => grade.CurrentCell = grade.Rows[3].Cells["Nome"]);
+            // No editor for a new indicator: Novo is refused.
+            Nav(lista, "Novo");
+            Assert.Equal(new[] { "Não é possível incluir um novo indicador. Selecione um indicador e clique em Editar para definir as suas metas. " + Environment.NewLine + " " }, _ui.Messages);
+            Assert.Same(lista, _ui.Invoke(() => _janela.CurrentView));
+            _ui.Messages.Clear();
+
+            // The open editor shows the indicator of each Editar.
             Nav(lista, "Editar");
             var metas = _ui.Invoke(() => (MetasEdit)_janela.CurrentView);
             var edicao = Field<GridControl>(metas, "gridControl1");
+            Assert.Equal("Metas [Taxa de concepção]", metas.Title);
+            _ui.Invoke(() => grade.CurrentCell = grade.Rows[3].Cells["Nome"]);
+            Nav(lista, "Editar");
             Assert.Equal("Metas [Vacas em lactação]", metas.Title);
+            Assert.Equal("75 85", _ui.Invoke(() => $"{edicao.Rows[0].Cells[2].Value:0} {edicao.Rows[0].Cells[3].Value:0}"));
             Nav(metas, "Nova meta");
             Nav(metas, "Nova meta");
             _ui.Invoke(() =>

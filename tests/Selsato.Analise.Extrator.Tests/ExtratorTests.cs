@@ -90,11 +90,11 @@ namespace Selsato.Analise.Extrator.Tests
         }
 
         [Fact]
-        public void ProgramaAppServeOGerenciadorPorNetTcp()
+        public void ProgramaAppServeOGerenciadorPorNetTcpEPararNaoIniciaOutraExecucao()
         {
             Dados.CriarFazenda(Path.Combine(Dados.Pasta, "dados001.fdb"));
             using (var config = Dados.Sqlite("config.db"))
-                Dados.Executar(config, "UPDATE Job SET ativo = 0 WHERE uidJob <> 1");
+                Dados.Executar(config, "UPDATE Job SET ativo = 0 WHERE uidJob = 3");
             var analise = Analise.Criar(Dados.ConfigurarEndereco(), out var dominio);
             // Started as ExtratorManagerClient and the installer start it.
             var extrator = Process.Start(ApplicationEnvironment.Current.GetExtratorPath(), "app");
@@ -104,10 +104,13 @@ namespace Selsato.Analise.Extrator.Tests
                 analise.InitCallback();
 
                 Assert.Equal(ExtratorServiceStatus.Executando, analise.Toggle());
+                // Parar: the run goes on (5 s between its two jobs) and its end leaves the manager
+                // Parado, without another run; each change reaches the callback.
+                Assert.Equal(ExtratorServiceStatus.Parado, analise.Toggle());
 
-                // The run's end toggles the manager back, and each change reaches the callback.
-                Assert.True(Dados.Esperar(() => analise.Avisos.Length == 2));
-                Assert.Equal(new[] { ExtratorServiceStatus.Executando, ExtratorServiceStatus.Parado }, analise.Avisos);
+                Assert.True(Dados.Esperar(() => analise.Avisos.Length == 3));
+                System.Threading.Thread.Sleep(2000);
+                Assert.Equal(new[] { ExtratorServiceStatus.Executando, ExtratorServiceStatus.Parado, ExtratorServiceStatus.Parado }, analise.Avisos);
                 Assert.Equal(ExtratorServiceStatus.Parado, analise.GetStatus());
                 Assert.False(extrator.HasExited);
             }
@@ -139,8 +142,8 @@ namespace Selsato.Analise.Extrator.Tests
                 foreach (var log in new[] { logs[0], logs[1] })
                 {
                     Assert.Equal(DBNull.Value, log["dataExecucao"]);
-                    // Neither done, failed nor started: pending for every reader of the log.
-                    Assert.DoesNotContain(((string)log["statusExecucao"])[0], "SER");
+                    // Pending for every reader of the log.
+                    Assert.Equal("P", log["statusExecucao"]);
                     Assert.Equal("", log["logExecucao"]);
                 }
                 Assert.Equal("S", logs[2]["statusExecucao"]);

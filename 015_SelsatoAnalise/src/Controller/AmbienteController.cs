@@ -18,11 +18,12 @@ namespace Selsato.Analise.Controller
         {
             var ambientes = AnaliseEnviromentManager.Current.GetAmbientes();
             
+            var corrente = AnaliseEnviromentManager.Current.AmbienteCorrente;
             IView view = base.Show(SelecionaViewName, ambientes, ViewStyle.Dialog);
 
             // The selection is written back as the current environment; if the dialog returns no
-            // Ambiente, the current environment becomes null.
-            AnaliseEnviromentManager.Current.AmbienteCorrente = view.Model as Ambiente;
+            // Ambiente, the one current before it stays (obtaining farms in it resets the list).
+            AnaliseEnviromentManager.Current.AmbienteCorrente = view.Model as Ambiente ?? corrente;
             
             return view.Model as Ambiente;
         }
@@ -31,9 +32,10 @@ namespace Selsato.Analise.Controller
         {
             IView view = base.Show(CopiaAmbienteRemotoViewName, null, ViewStyle.Dialog);
             
-            // The model is read as an array below, so this cast yields null unless the view
-            // returns a single Ambiente.
-            AnaliseEnviromentManager.Current.AmbienteCorrente = view.Model as Ambiente;
+            // The model is read as an array below, so the current environment changes only if the
+            // view returns a single Ambiente.
+            if (view.Model is Ambiente)
+                AnaliseEnviromentManager.Current.AmbienteCorrente = view.Model as Ambiente;
 
             Ambiente[] retorno = view.Model as Ambiente[];
             // A null array or an empty array skips the reset; the environment list is reloaded
@@ -48,7 +50,8 @@ namespace Selsato.Analise.Controller
         {
             IView view = base.Show(CopiaAmbienteLocalViewName, null, ViewStyle.Dialog);
 
-            AnaliseEnviromentManager.Current.AmbienteCorrente = view.Model as Ambiente;
+            if (view.Model is Ambiente)
+                AnaliseEnviromentManager.Current.AmbienteCorrente = view.Model as Ambiente;
 
             Ambiente[] retorno = view.Model as Ambiente[];
             if (retorno?.Length > 0)

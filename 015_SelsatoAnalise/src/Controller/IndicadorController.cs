@@ -6,8 +6,22 @@ namespace Selsato.Analise.Controller
     /// <summary>
     /// CRUD for indicators keyed by their integer UID.
     /// </summary>
-    public class IndicadorController : CRUDController<int, Indicador>
+    public class IndicadorController : CRUDController<int, Indicador>, ICRUDControllerBase
     {
+        /// <summary>
+        /// The editor (MetasEdit) edits the goals of an existing indicator: a new one (Novo, a
+        /// null model) is refused.
+        /// </summary>
+        object ICRUDControllerBase.Edit(object model, ViewStyle viewStyle)
+        {
+            if (model is null)
+            {
+                Warning("Não é possível incluir um novo indicador. Selecione um indicador e clique em Editar para definir as suas metas.");
+                return null;
+            }
+            return Edit(model, viewStyle);
+        }
+
         protected override int DoGetUIDValue(Indicador model)
         {
             return model.UID;

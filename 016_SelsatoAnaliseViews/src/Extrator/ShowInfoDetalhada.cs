@@ -31,7 +31,8 @@ namespace Selsato.Analise.Extrator.Views {
         protected override void DoStart() {
             base.DoStart();
             var execucoes = (Model as ExecucaoInfoDetalhada)?.Execucoes ?? new JobExecucao[0];
-            bdsExecucoes.DataSource = execucoes.Select(e => new {
+            // The service lists every farm's runs, each with the farm it was asked for.
+            bdsExecucoes.DataSource = execucoes.Where(e => e.UidFazenda == e.Ambiente.Fazenda.UID).Select(e => new {
                 Job = e.Job?.Nome,
                 Status = e.LogUltimaExecucao.Status.GetEnumDescription(),
                 Inicio = e.LogUltimaExecucao.DataInicioExecucao,

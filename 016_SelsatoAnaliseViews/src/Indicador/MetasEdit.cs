@@ -38,6 +38,20 @@ namespace Selsato.Analise.Views.Indicador
 
         private readonly List<Meta> _metas = new List<Meta>();
 
+        /// <summary>
+        /// An open editor is given the next indicator here (CRUDControllerBase.Edit): it shows it
+        /// as when started.
+        /// </summary>
+        object Galrovik.UI.MVC.IView.Model
+        {
+            get => Model;
+            set
+            {
+                Model = (Selsato.Analise.Indicador)value;
+                DoStart();
+            }
+        }
+
         protected override void DoStart()
         {
             base.Title = "Metas [" + Model.Nome + "]";
@@ -50,6 +64,7 @@ namespace Selsato.Analise.Views.Indicador
             // both. SalvarMetas splits it back out.
             _metaPadrao.LimiteInferior = Model.LimiteInferiorPadrao;
             _metaPadrao.LimiteSuperior = Model.LimiteSuperiorPadrao;
+            _metas.Clear();
             _metas.Add(_metaPadrao);
             _metas.AddRange(Model.Metas);
 

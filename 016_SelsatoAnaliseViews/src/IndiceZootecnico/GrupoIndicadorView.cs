@@ -2,7 +2,6 @@ using Galrovik;
 using Galrovik.Data;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
-using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using System.Linq;
 using System.Windows.Forms;
@@ -57,12 +56,8 @@ namespace Selsato.Analise.Views.IndiceZootecnico
                 var view = new GridView { GridControl = grid };
                 view.OptionsBehavior.ReadOnly = true;
                 grid.MainView = view;
-                foreach (var coluna in resultados[r].Source.Columns.OrderBy(c => c.UID))
-                {
-                    var column = new GridColumn { FieldName = coluna.Code, Caption = coluna.Name, ToolTip = coluna.Title, Visible = coluna.Visible, Width = coluna.Width };
-                    column.DisplayFormat.FormatString = coluna.DisplayFormat;
-                    view.Columns.Add(column);
-                }
+                view.CreateColunnsFromSourceResult(resultados[r]);
+                view.ConfigureColunnsFromSourceResult(resultados[r]);
                 grid.DataSource = tabela;
 
                 var grp = new GroupControl { Text = titulos[r], Dock = DockStyle.Top, Height = 50 + 22 * System.Math.Min(tabela.Rows.Count, 8) };

@@ -15,7 +15,7 @@ namespace Selsato.Analise.Views.PainelDinamicoMatrizes {
             // With no model the grid is hidden. Because of the null check, the row rule below
             // reads SituacaoProducao only when a model exists.
             propMatriz.Visible = Model != null;
-			rowDel.Visible = Model == null || Model.SituacaoProducao.Codigo != Selsato.Analise.SituacaoMatrizProducao.Codigos.Lactante;
+			rowDel.Visible = Model == null || Model.SituacaoProducao.Codigo == Selsato.Analise.SituacaoMatrizProducao.Codigos.Lactante;
         }
     }
 }

@@ -144,11 +144,14 @@ namespace DevExpress.XtraEditors
         internal void Fill()
         {
             _filling = true;
+            // Under Mono a refilled list keeps drawing the old check boxes unless it is redrawn whole.
+            _list.BeginUpdate();
             _list.Items.Clear();
             _shown = (SortOrder == SortOrder.None ? Items.AsEnumerable() : SortOrder == SortOrder.Ascending
                 ? Items.OrderBy(i => i.Description) : Items.OrderByDescending(i => i.Description)).ToArray();
             foreach (var item in _shown)
                 _list.Items.Add(item.Description, item.CheckState);
+            _list.EndUpdate();
             _filling = false;
         }
 
