@@ -191,7 +191,7 @@ namespace Selsato.Coletor
 
         public Animal FindByUId(int Uid)
 		{
-			var f = new Filter<Animal>(a => a.UID == Uid && a.DataBaixa != null);
+			var f = new Filter<Animal>(a => a.UID == Uid && a.DataBaixa == null);
             Animal animal = null;			
 			if (!f.IsEmpty)
             {

@@ -86,7 +86,7 @@ namespace Selsato.Coletor
                 && a.Data.Day == dataDiagnostico.Day
                 && a.Data.Month == dataDiagnostico.Month
                 && a.Data.Year == dataDiagnostico.Year
-                && a.Resultado != resultado
+                && a.Resultado == resultado
                 && a.UID != idDiagnostico
                 && a.EnviadoWEB == 0
                 );

@@ -49,6 +49,7 @@ namespace Selsato.Coletor
                 BrincoEletronico = brincoEletr,
                 Data = dataParto,
                 TipoParto = tipoParto,
+                Ecc = ecc,
             };
             Save(partoNovo, DataOperation.Create);
             return true;

@@ -211,7 +211,8 @@ namespace Selsato.Coletor.Tests
             Assert.Equal(("Prenhe", 3m), (diagnosticos.FindAllByFazenda(_faz).Single().Resultado, diagnosticos.GetByFazendaAndBrincoAndData(_faz, "301", _hoje).ECC));
             Recusa("Escolha um resultado para o diagnóstico", () => diagnosticos.validaDadosDiagnostico(_faz, "302", _hoje, null, -1, null));
             Recusa(Ecc, () => diagnosticos.validaDadosDiagnostico(_faz, "302", _hoje, "Vazia", -1, 0));
-            Recusa("Já existe um diagnóstico para esse animal, na data informada!", () => diagnosticos.validaDadosDiagnostico(_faz, "301", _hoje, "Vazia", -1, null));
+            Recusa("Já existe um diagnóstico para esse animal, na data informada!", () => diagnosticos.validaDadosDiagnostico(_faz, "301", _hoje, "Prenhe", -1, null));
+            Aceita(() => diagnosticos.validaDadosDiagnostico(_faz, "301", _hoje, "Vazia", -1, null));
             Recusa(Futura, () => diagnosticos.validaDadosDiagnostico(_faz, "302", _hoje.AddDays(1), "Vazia", -1, null));
             Assert.Single(diagnosticos.FindAllByFazendaAndData(_faz, _hoje));
         }
@@ -220,7 +221,7 @@ namespace Selsato.Coletor.Tests
         public void PartoSecagemEDesmama_GravamListamEValidam()
         {
             var partos = Servico<IPartoService>("parto");
-            Aceita(() => partos.insereParto(_faz, "401", "982000000000401", _hoje, TipoParto.Normal.ToString(), 3));
+            Aceita(() => partos.insereParto(_faz, "401", "982000000000401", _hoje, TipoParto.Normal.ToString(), 4.5m));
             Recusa(Numero, () => partos.insereParto(_faz, "", null, _hoje, "Normal", null));
             Recusa("Tipo de parto é um campo obrigatório!", () => partos.insereParto(_faz, "402", null, _hoje, "", null));
             Recusa(Ecc, () => partos.validaDadosParto(_faz, "402", _hoje, -1, "Normal", 12));
@@ -233,7 +234,7 @@ namespace Selsato.Coletor.Tests
             parto.PesoCria1 = 35;
             Servico<IPartoService>("parto").Save(parto, DataOperation.Update);
             parto = partos.FindAllByFazenda(_faz).Single();
-            Assert.Equal(("Normal", "403", 35m), (parto.TipoParto, parto.NumCria1, parto.PesoCria1));
+            Assert.Equal(("Normal", "403", 35m, 4.5m), (parto.TipoParto, parto.NumCria1, parto.PesoCria1, parto.Ecc));
 
             var secagens = Servico<ISecagemService>("secagem");
             Aceita(() => secagens.insereSecagem(_faz, "401", null, _hoje, MotivoSecagem.Rotina.ToString()));
@@ -312,6 +313,8 @@ namespace Selsato.Coletor.Tests
             Assert.Equal("V2", servico.FindByBrincoEletronicoAndFazenda("982000000000002", _faz).Numero);
             Assert.Equal("V1", servico.FindByBrincoAndFazenda("V1", _faz).Numero);
             Assert.Null(servico.FindByBrincoAndFazenda("X1", _faz));
+            Assert.Equal("V1", servico.FindByUId((int)servico.FindByBrincoAndFazenda("V1", _faz).UID).Numero);
+            Assert.Null(servico.FindByUId((int)servico.FindAll().Single(a => a.Numero == "X1").UID));
             Assert.Null(servico.FindByBrincoAndFazenda("", _faz));
         }
 
