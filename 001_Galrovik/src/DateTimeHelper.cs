@@ -137,7 +137,7 @@ namespace Galrovik
                 if (dateTime.Value.Date == DateTime.Now.Date)
                     result = string.Format("Hoje às {0}", dateTime.Value.ToShortTimeString());
                 else
-                    result = dateTime.Value.ToString(@"d \de MMMM \de yyyy à\s hh:mm");
+                    result = dateTime.Value.ToString(@"d \de MMMM \de yyyy à\s HH:mm");
             }
             else
                 result = string.Empty;
@@ -180,7 +180,7 @@ namespace Galrovik
 
             if (indexSeparator > 0)
             {
-                var start = range.Substring(0, indexSeparator - 1);
+                var start = range.Substring(0, indexSeparator);
                 var end = range.Substring(indexSeparator + 1, range.Length - indexSeparator - 1);
 
                 // An empty side becomes MinDate or MaxDate. Text is parsed with the current

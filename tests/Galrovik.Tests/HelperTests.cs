@@ -39,12 +39,15 @@ namespace Galrovik.Tests
             Assert.False(DateTimeHelper.ValidateDate(2023, 2, 29));
             Assert.Equal("01:00:00", DateTimeHelper.FormatTime(90000));
             Assert.Equal("Hoje", DateTime.Now.ToNaturalDateString());
+            Assert.EndsWith("às 15:30", new DateTime(2024, 3, 1, 15, 30, 0).ToNaturalDateTimeString());
             Assert.Equal(string.Empty, ((DateTime?)null).ToShortDateTimeString());
 
             DateTime? inicio, fim;
             DateTimeHelper.GetDateRangeFromString(" - 2024-03-31", out inicio, out fim);
             Assert.Equal(DateTimeHelper.MinDate, inicio);
             Assert.Equal(new DateTime(2024, 3, 31, 23, 59, 59), fim);
+            DateTimeHelper.GetDateRangeFromString("2024/03/10-2024/03/15", out inicio, out fim);
+            Assert.Equal((new DateTime(2024, 3, 10), new DateTime(2024, 3, 15, 23, 59, 59)), (inicio.Value, fim.Value));
             DateTimeHelper.GetDateRangeFromString("2024-03-31", out inicio, out fim, "|");
             Assert.Null(inicio);
         }
