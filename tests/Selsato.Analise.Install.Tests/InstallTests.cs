@@ -98,24 +98,32 @@ namespace Selsato.Analise.Install.Tests
             const string produto = "{4B7E2C10-3D5A-4E6F-8A9B-0C1D2E3F4A51}";
             File.WriteAllText(Path.Combine(PastaDados, "dados.db"), "existente");
 
-            Assert.Equal(0, InstallUtil(produto));
+            try
+            {
+                Assert.Equal(0, InstallUtil(produto));
 
-            Assert.True(Directory.Exists(Path.Combine(PastaDados, "extrator")));
-            Assert.True(Directory.Exists(Path.Combine(PastaDados, "corrompidos")));
-            foreach (var config in new[] { "Selsato.Analise.Extrator.WinService.exe.config", "Selsato.Analise.UI.Win.App.exe.config" })
-                Assert.Contains($"<add key=\"DataDirectory\" value=\"{PastaDados}\"", File.ReadAllText(Path.Combine(Instalacao, config)));
-            // A template is copied only where the data directory lacks it.
-            Assert.Equal(File.ReadAllBytes(Path.Combine(Instalacao, "Templates", "config.db")), File.ReadAllBytes(Path.Combine(PastaDados, "config.db")));
-            Assert.Equal("existente", File.ReadAllText(Path.Combine(PastaDados, "dados.db")));
+                Assert.True(Directory.Exists(Path.Combine(PastaDados, "extrator")));
+                Assert.True(Directory.Exists(Path.Combine(PastaDados, "corrompidos")));
+                foreach (var config in new[] { "Selsato.Analise.Extrator.WinService.exe.config", "Selsato.Analise.UI.Win.App.exe.config" })
+                    Assert.Contains($"<add key=\"DataDirectory\" value=\"{PastaDados}\"", File.ReadAllText(Path.Combine(Instalacao, config)));
+                // A template is copied only where the data directory lacks it.
+                Assert.Equal(File.ReadAllBytes(Path.Combine(Instalacao, "Templates", "config.db")), File.ReadAllBytes(Path.Combine(PastaDados, "config.db")));
+                Assert.Equal("existente", File.ReadAllText(Path.Combine(PastaDados, "dados.db")));
 
-            var log = string.Concat(Directory.GetFiles(Path.Combine(_pasta, "eventlog", "Selsato.Analise"), "*.log").Select(File.ReadAllText));
-            foreach (var fonte in new[] { "Extrator", "Aplicação" })
-                Assert.Contains($"Source: Selsato.Analise=>{fonte}\nCategory: 0\n", log);
-            Assert.Equal(2, log.Split(new[] { "Log criado com sucesso." }, StringSplitOptions.None).Length - 1);
+                var log = string.Concat(Directory.GetFiles(Path.Combine(_pasta, "eventlog", "Selsato.Analise"), "*.log").Select(File.ReadAllText));
+                foreach (var fonte in new[] { "Extrator", "Aplicação" })
+                    Assert.Contains($"Source: Selsato.Analise=>{fonte}\nCategory: 0\n", log);
+                Assert.Equal(2, log.Split(new[] { "Log criado com sucesso." }, StringSplitOptions.None).Length - 1);
 
-            Assert.Equal(Extrator + " app", Ler(ValorRun, "SelsatoAnaliseExtrator"));
-            Assert.NotEmpty(Extratores());
-            Assert.Equal(Instalacao, Ler(Selsato.Painel.ApplicationEnvironment.GetInstallDirectoryFromProductCode, produto));
+                Assert.Equal(Extrator + " app", Ler(ValorRun, "SelsatoAnaliseExtrator"));
+                Assert.NotEmpty(Extratores());
+                Assert.Equal(Instalacao, Ler(Selsato.Painel.ApplicationEnvironment.GetInstallDirectoryFromProductCode, produto));
+            }
+            finally
+            {
+                // Leaves no Uninstall key (pointing at the deleted folder) nor Run value behind.
+                InstallUtil(produto, desinstalar: true);
+            }
         }
 
         [Fact]
