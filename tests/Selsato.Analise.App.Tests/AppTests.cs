@@ -396,7 +396,7 @@ namespace Selsato.Analise.App.Tests
         public void JanelaIniciaOExtratorComTarefasPendentesEOAcionaPeloSeuGerente()
         {
             EncerrarExtratores();
-            Fazenda(Path.Combine(Dados.Pasta, "dados001.fdb"));
+            var fazenda = Fazenda(Path.Combine(Dados.Pasta, "dados001.fdb"));
             try
             {
                 // With jobs pending the window starts the Extrator beside the program.
@@ -405,15 +405,18 @@ namespace Selsato.Analise.App.Tests
                 _ui.Invoke(() => _janela.Close());
                 Assert.True(_ui.Join());
 
-                // Started again, the window reaches the running Extrator: Iniciar runs the jobs
-                // there, and its manager reports Executando, then Parado when the queue is done.
+                // Started again with the jobs done, the window reaches the running Extrator; the
+                // farm changed, Iniciar runs the jobs there, and its manager reports Executando,
+                // then Parado when the queue is done.
+                Processada(fazenda, SInicio);
                 Iniciar();
                 Assert.True(UiThread.Until(() => NaBarra("Parado") && NaBarra("Iniciar")));
+                ApplicationBroker.Current.CreateAmbienteService().SetUltimaDataAlteracao(fazenda, DateTime.Now);
                 _ui.Invoke(() => Barra("Iniciar").PerformClick());
                 Assert.True(NaBarra("Executando") && NaBarra("Parar"));
                 Assert.True(UiThread.Until(() => NaBarra("Parado"), 60000));
                 using (var config = Dados.Sqlite("config.db"))
-                    Assert.Equal(new[] { "S", "S", "S" }, Dados.Select(config, "SELECT statusExecucao FROM JobLog ORDER BY uidJob").Rows.Cast<System.Data.DataRow>().Select(r => r[0]));
+                    Assert.Equal(new[] { "S1", "S1", "S1" }, Dados.Select(config, "SELECT statusExecucao || (logExecucao LIKE 'Execução da tarefa%') FROM JobLog ORDER BY uidJob").Rows.Cast<System.Data.DataRow>().Select(r => r[0]));
 
                 // Closed while the Extrator is reachable (closing toggles it), so nothing starts
                 // it again once it is ended below.
