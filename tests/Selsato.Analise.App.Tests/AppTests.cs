@@ -124,6 +124,9 @@ namespace Selsato.Analise.App.Tests
         /// <summary>Clicks on the Windows Forms thread without waiting, for an item that opens a dialog.</summary>
         Task Clicar(ToolStripItem item) => Task.Run(() => _ui.Invoke(() => item.PerformClick()));
 
+        /// <summary>Opens the farm dialog from the window's farm button, without waiting.</summary>
+        Task AbrirSeleciona() => Clicar(_ui.Invoke(() => (ToolStripItem)Field<NavButton>(_janela, "navBtnSelecionaAmbiente")));
+
         T Dialogo<T>() where T : Control
         {
             T dialogo = null;
@@ -187,7 +190,7 @@ namespace Selsato.Analise.App.Tests
             var nova = Fazenda(Path.Combine(origem, "dados009.fdb"), "Fazenda Santa Rita");
             Iniciar();
 
-            var abrir = Clicar(_ui.Invoke(() => (ToolStripItem)Field<NavButton>(_janela, "navBtnSelecionaAmbiente")));
+            var abrir = AbrirSeleciona();
             var seleciona = Dialogo<Seleciona>();
             var grade = Field<GridControl>(seleciona, "grcAmbientes");
             var local = _ui.Invoke(() => Field<PopupMenu>(seleciona, "ppmObterFazenda").Items.Cast<ToolStripItem>().Single(i => i.Text == "Local"));
@@ -244,7 +247,7 @@ namespace Selsato.Analise.App.Tests
             {
                 Assert.True(UiThread.Until(() => Escuta(8080)));
                 Iniciar();
-                var abrir = Clicar(_ui.Invoke(() => (ToolStripItem)Field<NavButton>(_janela, "navBtnSelecionaAmbiente")));
+                var abrir = AbrirSeleciona();
                 var seleciona = Dialogo<Seleciona>();
                 var online = Clicar(_ui.Invoke(() => Field<PopupMenu>(seleciona, "ppmObterFazenda").Items.Cast<ToolStripItem>().Single(i => i.Text == "Online")));
                 var copia = Dialogo<CopiaAmbienteRemoto>();
@@ -361,7 +364,7 @@ namespace Selsato.Analise.App.Tests
             Assert.Equal(2, analise.Atualizacoes);
 
             // The farm dialog's ticks change the sectors the window stored: with none, it refuses.
-            var abrir = Clicar(_ui.Invoke(() => (ToolStripItem)Field<NavButton>(_janela, "navBtnSelecionaAmbiente")));
+            var abrir = AbrirSeleciona();
             var seleciona = Dialogo<Seleciona>();
             var caixa = _ui.Invoke(() => Field<CheckedListBoxControl>(seleciona, "cklSetores").Controls.OfType<CheckedListBox>().Single());
             _ui.Invoke(() => caixa.SetItemChecked(0, false));

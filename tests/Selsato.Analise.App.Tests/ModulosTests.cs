@@ -72,7 +72,7 @@ namespace Selsato.Analise.App.Tests
             Assert.NotEqual(reproducao, resultados("Reprodução"));
 
             // Cancelled, the farm dialog leaves the farm current: Atualizar computes it again.
-            var abrir = Clicar(_ui.Invoke(() => (ToolStripItem)Field<NavButton>(_janela, "navBtnSelecionaAmbiente")));
+            var abrir = AbrirSeleciona();
             Botao(Dialogo<Views.Seleciona>(), "Cancelar");
             abrir.Wait();
             _ui.Invoke(() => Barra("Atualizar").PerformClick());
@@ -101,12 +101,13 @@ namespace Selsato.Analise.App.Tests
             // A click on a cow shows her detail, with her days in lactation if she is lactating.
             var detalhe = Field<Views.PainelDinamicoMatrizes.Detalhe>(painel, "detalhe");
             var desenhados = _ui.Invoke(() => Field<List<KeyValuePair<System.Drawing.RectangleF, SeriesPoint>>>(grafico, "_drawn").ToList());
-            foreach (var ponto in desenhados.GroupBy(p => ((Matriz)p.Value.Tag).SituacaoProducao.Codigo == SituacaoMatrizProducao.Codigos.Lactante).Select(g => g.First()))
+            foreach (var lactante in desenhados.GroupBy(p => ((Matriz)p.Value.Tag).SituacaoProducao.Codigo == SituacaoMatrizProducao.Codigos.Lactante))
             {
+                var ponto = lactante.First();
                 _ui.Invoke(() => Invocar(grafico, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, (int)ponto.Key.X + 2, (int)ponto.Key.Y + 2, 0)));
                 Assert.True(_ui.Invoke(() => detalhe.Visible));
                 Assert.Same(ponto.Value.Tag, _ui.Invoke(() => detalhe.Model));
-                Assert.Equal(((Matriz)ponto.Value.Tag).SituacaoProducao.Codigo == SituacaoMatrizProducao.Codigos.Lactante, _ui.Invoke(() => Field<DevExpress.XtraVerticalGrid.Rows.PGridEditorRow>(detalhe, "rowDel").Visible));
+                Assert.Equal(lactante.Key, _ui.Invoke(() => Field<DevExpress.XtraVerticalGrid.Rows.PGridEditorRow>(detalhe, "rowDel").Visible));
             }
 
             // The legend's check turns a series off; its link lists the series' cows.
