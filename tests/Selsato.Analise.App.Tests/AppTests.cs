@@ -38,10 +38,12 @@ namespace Selsato.Analise.App.Tests
     }
 
     /// <summary>
-    /// Runs the tests in the order they are written. The Extrator's test comes last: after the
-    /// window's client has reached an Extrator that is then ended, Mono no longer reads this
-    /// process's appSettings for a window started again in it (a program's process ends with its
-    /// window, so only tests meet this).
+    /// Runs the tests in the order they are written: this file's, the Extrator's test last among
+    /// them, then the modules'. Run after a module's test, the Extrator's test sees its second
+    /// window never reach the Extrator (Mono then reads the address as the setting's default for
+    /// it); after the Extrator's test, the first window's reconnect threads go on starting
+    /// Extrators for the rest of the run. A program's process ends with its window, so only tests
+    /// meet this.
     /// </summary>
     public class OrdemEscrita : ITestCaseOrderer
     {

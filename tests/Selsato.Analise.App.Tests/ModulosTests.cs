@@ -92,7 +92,8 @@ namespace Selsato.Analise.App.Tests
             Assert.False(UiThread.Until(() => pontos() > 0, 2000));
             using (var config = Dados.Sqlite("config.db"))
                 Dados.Executar(config, "UPDATE JobLog SET statusExecucao = 'S' WHERE uidJob = 1");
-            Assert.True(UiThread.Until(() => pontos() == 9));
+            // Up to a minute: the Extrator's test before it leaves threads starting Extrators.
+            Assert.True(UiThread.Until(() => pontos() == 9, 60000));
             Assert.True(UiThread.Until(() => _ui.Invoke(() => Linhas(legendas)).Count(l => !l.Contains("(0)")) == 8));
             Assert.Equal(16, _ui.Invoke(() => legendas.Rows.Count));
             Assert.Contains(_ui.Invoke(() => Linhas(legendas)), l => l.EndsWith(" Gestante com mais de uma confirmação de prenhez - Seca (2) True"));
