@@ -43,9 +43,8 @@ namespace Galrovik
 
         public string GeneralMessage
         {
-            // This is Exception.Message, which in the two-argument constructor is the second
-            // argument.
-            get { return this.Message; }
+            // The UserMessage's text, which in the two-argument constructor is the first argument.
+            get { return this.UserMessage.Text; }
         }
 
         public int ErrorCount()

@@ -124,8 +124,8 @@ namespace Galrovik
         {
             var timespan = TimeSpan.FromSeconds(totalSeconds);
 
-            // hh is the hours part without days, so 90000 seconds gives "01:00:00".
-            return timespan.ToString(@"hh\:mm\:ss");
+            // The hours count whole days too, so 90000 seconds gives "25:00:00".
+            return string.Format("{0:00}:{1:mm\\:ss}", Math.Floor(timespan.TotalHours), timespan);
         }
 
         public static string ToNaturalDateTimeString(this DateTime? dateTime)

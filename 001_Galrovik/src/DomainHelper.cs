@@ -44,7 +44,7 @@ namespace Galrovik
             if (domain != null)
                 return DomainHelper.GetUIDPropertyInfo(domain).GetValue(domain);
 
-            return true;
+            return null;
         }
 
         /// <summary>

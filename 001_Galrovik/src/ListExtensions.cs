@@ -15,9 +15,7 @@ namespace Galrovik {
             while (i < list.Count) {
                 var item = list[i];
                 if (match(item)) {
-                    // Remove deletes the first equal item, which may sit at an earlier index than
-                    // i when the list holds duplicates.
-                    list.Remove(item);
+                    list.RemoveAt(i);
                 } else i++;
             }
         }
@@ -74,13 +72,13 @@ namespace Galrovik {
 
         /// <summary>
         /// The sort delegate is compiled code, not an expression tree, so the ordering runs in
-        /// memory and cannot be translated by a query provider.
+        /// memory, over the query's results.
         /// </summary>
         public static IEnumerable<T> Sort<T>(this IQueryable<T> list, string propertyName, bool asc)
         {
           var sort = CreateSortExpression(typeof(T), propertyName);
-          if(!asc) return list.OrderByDescending(x => sort(x));
-          return list.OrderBy(x => sort(x));
+          if(!asc) return list.AsEnumerable().OrderByDescending(x => sort(x));
+          return list.AsEnumerable().OrderBy(x => sort(x));
         }
     }
 }

@@ -32,10 +32,11 @@ namespace Galrovik {
                     smtpClient.Credentials = cred;
                 }
                 if (!sendAsync) {
-                    smtpClient.Send(mailMessage);
+                    using (smtpClient) using (mailMessage) smtpClient.Send(mailMessage);
                 } else {
                     // SendAsync returns before delivery, so a delivery failure is not caught here
-                    // and does not reach the wrapped exception below.
+                    // and does not reach the wrapped exception below. Both are disposed once it ends.
+                    smtpClient.SendCompleted += (s, e) => { mailMessage.Dispose(); smtpClient.Dispose(); };
                     smtpClient.SendAsync(mailMessage, new object());
                 }
             } catch (Exception ex) {

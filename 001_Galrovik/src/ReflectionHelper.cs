@@ -225,9 +225,8 @@ namespace Galrovik {
         /// <param name="propertyInfo"></param>
         /// <returns></returns>
         public static Type GetPropertyType(PropertyInfo propertyInfo) {
-            // Uses the public getter's return type; a property without a public getter makes
-            // GetGetMethod return null, and this call throws.
-            return propertyInfo.GetGetMethod().ReturnType;
+            // Uses the getter's return type, public or not, as GetPropertyInfo finds both.
+            return propertyInfo.GetGetMethod(true).ReturnType;
         }
 
         public static Type GetPropertyType(Type objType, string propertyName) {

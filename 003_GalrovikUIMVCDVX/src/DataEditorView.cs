@@ -67,12 +67,14 @@ namespace Galrovik.UI.MVC.DVX
         {
             // The pending record is saved quietly first. If that save fails, the screen stays put
             // so no changes are lost.
+            bdsMain.EndEdit();
             if (SaveCurrent(true))
                 Controller.Add(GetViewStyle());
         }
 
         private void btnList_ElementClick(object sender, NavElementEventArgs e)
         {
+            bdsMain.EndEdit();
             if (SaveCurrent(true))
             {
                 Controller.List(GetViewStyle());

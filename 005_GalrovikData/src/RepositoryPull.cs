@@ -60,9 +60,10 @@ namespace Galrovik.Data
             var keyProperty = DbContext.GetUIdPropertyName<TDomain>();
             var query = GetQuery(includes).AsNoTracking();
             
-            // The key is written into a predicate string, so for uid 5 and key Id it reads p.Id ==
-            // 5; First throws when nothing matches.
-            return Filter<TDomain>.Create($"p.{keyProperty} == {uid}").Apply(query).First();
+            // The key value is a parameter of the predicate, so for key Id it reads p.Id == @0;
+            // First throws when nothing matches.
+            var predicate = System.Linq.Dynamic.Core.DynamicExpressionParser.ParseLambda<TDomain, bool>(System.Linq.Dynamic.Core.ParsingConfig.Default, false, $"{keyProperty} == @0", uid);
+            return Filter<TDomain>.Create(predicate).Apply(query).First();
         }
     }
 }

@@ -79,8 +79,7 @@ namespace Galrovik.Data
 		}
 
 		/// <summary>
-		/// Filtering and paging run before ordering, so a page is taken from unsorted results and
-		/// then sorted within itself.
+		/// Filtering runs first; a page is taken from the ordered results.
 		/// </summary>
 		public IQueryable<TDomain> Apply(IQueryable<TDomain> source)
 		{

@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
+using System.IO;
 using System.Linq;
+using System.Runtime.Serialization;
 using System.ServiceModel;
 using Galrovik.DataAnnotations;
 using Galrovik.Feedback;
@@ -22,6 +24,12 @@ namespace Galrovik.Tests
             var business = ExceptionManager.Publish(new BusinessException("Operação recusada", "Preço inválido"));
             Assert.Equal("Operação recusada", business.Text);
             Assert.Equal("Preço inválido", business.Errors.Single().Text);
+            // As a fault's detail, the message crosses the service boundary with its entries.
+            var serializer = new DataContractSerializer(typeof(UserMessage));
+            var stream = new MemoryStream();
+            serializer.WriteObject(stream, business);
+            stream.Position = 0;
+            Assert.Equal("Preço inválido", ((UserMessage)serializer.ReadObject(stream)).Errors.Single().Text);
 
             var detail = new UserMessage("Vindo do serviço", Kind.Warning);
             Assert.Same(detail, ExceptionManager.Publish(new FaultException<UserMessage>(detail, "falha")));

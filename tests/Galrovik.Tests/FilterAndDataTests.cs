@@ -76,6 +76,8 @@ namespace Galrovik.Tests
             queijo.Preco = 35;
             produtos().Save(queijo, DataOperation.Update);
             Assert.Equal(35, produtos().FindByUId(queijo.Id).Preco);
+            using (var contexto = new ExemploDataContext())
+                Assert.Equal("Queijo,Manteiga,Leite,Iogurte", Nomes(contexto.Produtos.Where(p => p.CategoriaId == categoria.Id).Sort("Nome", false)));
 
             Assert.Equal(4, produtos().Count(daCategoria));
             Assert.Equal("Queijo,Manteiga", Nomes(produtos().Find(Filter<Produto>.Create(p => p.CategoriaId == categoria.Id).AddWhereClause("Preco >= 20").AddOrderBy("Preco", OrderByDirection.Desc))));

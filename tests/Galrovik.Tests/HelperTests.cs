@@ -37,7 +37,7 @@ namespace Galrovik.Tests
             Assert.Equal(new DateTime(2024, 2, 1), dia.GetFirtsDay());
             Assert.True(DateTimeHelper.ValidateDate(2024, 2, 29));
             Assert.False(DateTimeHelper.ValidateDate(2023, 2, 29));
-            Assert.Equal("01:00:00", DateTimeHelper.FormatTime(90000));
+            Assert.Equal("25:00:00", DateTimeHelper.FormatTime(90000));
             Assert.Equal("Hoje", DateTime.Now.ToNaturalDateString());
             Assert.EndsWith("às 15:30", new DateTime(2024, 3, 1, 15, 30, 0).ToNaturalDateTimeString());
             Assert.Equal(string.Empty, ((DateTime?)null).ToShortDateTimeString());
@@ -91,6 +91,11 @@ namespace Galrovik.Tests
             IList<int> numeros = new List<int> { 1, 2, 3, 4, 5, 6 };
             numeros.RemoveWhere(n => n % 2 == 0);
             numeros.AddRange(new[] { 8, 7 });
+            Assert.Equal(new[] { 1, 3, 5, 8, 7 }, numeros);
+            // Of equal items, the one the predicate matches is removed: here the later repeats.
+            var vistos = new HashSet<int>();
+            numeros.AddRange(new[] { 1, 3 });
+            numeros.RemoveWhere(n => !vistos.Add(n));
             Assert.Equal(new[] { 1, 3, 5, 8, 7 }, numeros);
 
             var produtos = new[] { new Produto { Nome = "b" }, new Produto { Nome = "c" }, new Produto { Nome = "a" } }.AsQueryable();

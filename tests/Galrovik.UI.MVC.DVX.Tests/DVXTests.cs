@@ -273,7 +273,8 @@ namespace Galrovik.UI.MVC.DVX.Tests
             _ui.Answers.Enqueue("Yes");
             Assert.True(_ui.Invoke(() => controller.Confirmation("Continuar?")));
             _ui.Answers.Enqueue("No");
-            Assert.False(_ui.Invoke(() => controller.Confirmation("Continuar?")));
+            Assert.False(_ui.Invoke(() => controller.Confirmation("Continuar?", "2 registros")));
+            Assert.Equal("Continuar? \n 2 registros", Mensagens().Last());
         }
     }
 }

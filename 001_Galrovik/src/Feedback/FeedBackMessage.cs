@@ -40,6 +40,7 @@ namespace Galrovik.Feedback {
     {
       // Returns a copy; changing the array does not change the stored list.
       get { return _messages.ToArray(); }
+      private set { _messages = new List<Message>(value); }
     }
 
     private void UpdateKind()
