@@ -82,6 +82,8 @@ namespace Galrovik.Tests
             Assert.Equal(4, produtos().Count(daCategoria));
             Assert.Equal("Queijo,Manteiga", Nomes(produtos().Find(Filter<Produto>.Create(p => p.CategoriaId == categoria.Id).AddWhereClause("Preco >= 20").AddOrderBy("Preco", OrderByDirection.Desc))));
             Assert.Equal("Leite", Nomes(produtos().Find(Filter<Produto>.Create(p => p.CategoriaId == categoria.Id).AddOrderBy(p => p.Nome).AddRange(1, 1))));
+            // A page with no ordering given is taken in key order.
+            Assert.Equal("Leite", Nomes(produtos().Find(Filter<Produto>.Create(p => p.CategoriaId == categoria.Id).AddRange(1, 1))));
 
             produtos().Save(queijo, DataOperation.Delete);
             Assert.False(produtos().Exists(Filter<Produto>.Create(p => p.Id == queijo.Id)));
