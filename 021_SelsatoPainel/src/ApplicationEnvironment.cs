@@ -75,12 +75,14 @@ namespace Selsato.Painel
         {
             RegistryKey local = RegistryKey.OpenBaseKey(registryHive, registryView);
             const string rootUninstallKey = @"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall";
+            using (local)
             using (RegistryKey rk = local.OpenSubKey(rootUninstallKey))
             {
-                // A missing product subkey gives null here, so the read yields an empty string and
-                // the lookup fails.
-                RegistryKey sk = rk.OpenSubKey(productCode);
+                // A missing Uninstall key or product subkey gives null here, so the read yields an
+                // empty string and the lookup fails.
+                RegistryKey sk = rk?.OpenSubKey(productCode);
                 result = Convert.ToString(sk?.GetValue(keyValue));
+                sk?.Close();
 
                 if(!string.IsNullOrEmpty(result) && File.Exists(result))
                 {
@@ -96,7 +98,8 @@ namespace Selsato.Painel
             get
             {
                 // True only when the named value exists, whatever path it holds.
-                return Registry.CurrentUser.OpenSubKey(SAutoStartKey).GetValue(SAutoStartAppKey) != null;
+                using (RegistryKey rk = Registry.CurrentUser.OpenSubKey(SAutoStartKey))
+                    return rk.GetValue(SAutoStartAppKey) != null;
             }
             set
             {
@@ -110,6 +113,7 @@ namespace Selsato.Painel
                     rk.SetValue(SAutoStartAppKey, appPath);
                 else
                     rk.DeleteValue(SAutoStartAppKey, false);
+                rk.Close();
             }
         }
         /// <summary>

@@ -137,9 +137,10 @@ namespace Selsato.Painel
 
         protected override void OnFormClosing(FormClosingEventArgs e)
         {
-            if (!_forceClose)
+            if (!_forceClose && e.CloseReason == CloseReason.UserClosing)
             {
-                // Cancelling keeps the process and tray icon alive; the form is only hidden.
+                // Cancelling keeps the process and tray icon alive; the form is only hidden. Any
+                // other reason (session end, Application.Exit) lets it close.
                 e.Cancel = true;
                 Visible = false;
 

@@ -81,7 +81,8 @@ namespace Selsato.Painel
 
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
-            // Runs the message loop until Application.Exit is called from the Sair item.
+            // Runs the message loop until Application.Exit is called from the Sair item or the
+            // session ends.
             Application.Run(new MainForm(startOption == StartOption.Minimezed));
         }
 

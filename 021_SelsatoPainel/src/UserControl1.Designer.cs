@@ -84,7 +84,8 @@ namespace Selsato.Painel
         void CreateItemMenuStrip(MenuItem menuItem)
         {
             var toolStripItem = contextMenuStrip.Items.Add(menuItem.Title);
-            toolStripItem.Image = GetImagem(menuItem.ImagePath, "Icon");
+            if (!string.IsNullOrEmpty(menuItem.ImagePath))
+                toolStripItem.Image = GetImagem(menuItem.ImagePath, "Icon");
             toolStripItem.Click += (s, e) => ShowTarget(menuItem);
         }
 

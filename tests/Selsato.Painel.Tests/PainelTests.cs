@@ -134,6 +134,12 @@ namespace Selsato.Painel.Tests
                 foreach (var title in new[] { "Selsato Analise", "Selsato Desktop", "Site", "Suporte" })
                     Assert.NotNull(Tile(form, title));
 
+                // An item without an image loads, in the tray menu with no icon.
+                var menu = new Selsato.Painel.MainMenu { Groups = new[] { new GroupMenu { Title = "G", Items = new[] { new Selsato.Painel.MenuItem { Title = "Sem imagem" } } } } };
+                var control = ui.Invoke(() => new UserControl1());
+                ui.Invoke(() => typeof(UserControl1).GetMethod("LoadMenu", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { menu }));
+                Assert.Null(Field<ContextMenuStrip>(control, "contextMenuStrip").Items.Cast<ToolStripItem>().Single(i => i.Text == "Sem imagem").Image);
+
                 // A URL is handed to the system, which under Mono cannot open it.
                 Assert.IsType<System.ComponentModel.Win32Exception>(ui.Invoke(() => Record.Exception(() => Tile(form, "Site").PerformClick())));
 
@@ -187,6 +193,11 @@ namespace Selsato.Painel.Tests
                 Assert.True(UiThread.Until(() => ui.Balloons.Count == 1));
                 Assert.Contains("foi minimizado aqui", ui.Balloons.Single());
 
+                // The session's end closes it (Mono delivers no such close: the form is given one).
+                var shutdown = new FormClosingEventArgs(CloseReason.WindowsShutDown, false);
+                ui.Invoke(() => typeof(Form).GetMethod("OnFormClosing", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { shutdown }));
+                Assert.False(shutdown.Cancel);
+
                 // Escape on the tiles hides the window.
                 ui.Invoke(() => TrayItem(form, "Exibir").PerformClick());
                 var tile = Tile(form, "Site");
@@ -206,7 +217,7 @@ namespace Selsato.Painel.Tests
         {
             var exe = Path.Combine(AppContext.BaseDirectory, "Selsato.Painel.exe");
             RunPainel("i");
-            Assert.Equal(exe + " m", RunValueOutOfProcess());
+            Assert.Equal(exe + " m", OutOfProcess(RunValueCode));
 
             // "i" also started a minimized instance.
             Process instance = null;
@@ -214,18 +225,24 @@ namespace Selsato.Painel.Tests
             instance.Kill();
 
             RunPainel("u");
-            Assert.Equal("", RunValueOutOfProcess());
+            Assert.Equal("", OutOfProcess(RunValueCode));
         }
 
+        const string RunValueCode = "Microsoft.Win32.Registry.CurrentUser.OpenSubKey(@\"" + RunKey + "\").GetValue(\"Selsato.Painel\")";
+
         /// <summary>
-        /// Reads the Run value in a new process: Mono's registry keeps in each process what it
-        /// read, so the writes of the Painel's own process are not seen here.
+        /// Writes the value of <c>code</c> from a new process, with the Painel referenced and HOME
+        /// (which holds Mono's HKCU) given: Mono's registry keeps in each process what it read, so
+        /// the writes of the Painel's own process are not seen here.
         /// </summary>
-        string RunValueOutOfProcess()
+        string OutOfProcess(string code, string home = null)
         {
-            var script = Path.Combine(_dir, "run-value.cs");
-            File.WriteAllText(script, $"System.Console.Write(Microsoft.Win32.Registry.CurrentUser.OpenSubKey(@\"{RunKey}\").GetValue(\"Selsato.Painel\"));");
-            using (var process = Process.Start(new ProcessStartInfo("csharp", script) { UseShellExecute = false, RedirectStandardOutput = true }))
+            var script = Path.Combine(_dir, "script.cs");
+            File.WriteAllText(script, $"System.Console.Write({code});");
+            var info = new ProcessStartInfo("csharp", $"-r:\"{Path.Combine(AppContext.BaseDirectory, "Selsato.Painel.exe")}\" \"{script}\"") { UseShellExecute = false, RedirectStandardOutput = true };
+            if (home != null)
+                info.EnvironmentVariables["HOME"] = home;
+            using (var process = Process.Start(info))
             {
                 string value = process.StandardOutput.ReadToEnd();
                 process.WaitForExit();
@@ -261,6 +278,10 @@ namespace Selsato.Painel.Tests
             var code3 = RegisterProduct(Registry.CurrentUser, newCode(), "UninstallString", uninstaller);
             Assert.Equal(userDir, ApplicationEnvironment.GetInstallDirectoryFromProductCode(code3));
             Assert.Null(ApplicationEnvironment.GetInstallDirectoryFromProductCode(newCode()));
+
+            // A user without the Uninstall key: the lookups go on to the machine's UninstallString.
+            var code4 = RegisterProduct(Registry.LocalMachine, newCode(), "UninstallString", machineDir);
+            Assert.Equal(machineDir, OutOfProcess($"Selsato.Painel.ApplicationEnvironment.GetInstallDirectoryFromProductCode(\"{code4}\")", _dir));
 
             // GetTargetPath: a URL as it is, an installed Target with its folder, else null.
             Assert.Equal("https://x.test/a", new Selsato.Painel.MenuItem { Target = "https://x.test/a", ProductCode = code3 }.GetTargetPath());
