@@ -403,7 +403,7 @@ namespace Selsato.Coletor
                         Numero = aux.valorRef,
                         UIDFazenda = fazenda.UID,
                         BrincoEletronico = aux.valorBrinco,
-                        Categoria = "Em crescimento",
+                        Categoria = "Mamando",
                         Sexo = "F",
                         TipoAnimal = "A",
                         UIDCategoria = 5,

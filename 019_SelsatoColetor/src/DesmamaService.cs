@@ -30,9 +30,9 @@ namespace Selsato.Coletor
                 MessageBox.Show("Já existe um lançamento de desmama para esse animal, na data informada!", "Coletor SELSATO", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return false;
             }
-            // Compares against DateTime.Today, so a time later today still counts as today only if
-            // the date is today; any later day is rejected.
-            if(dataDesmama > DateTime.Today)
+            // Compares the date alone with DateTime.Today, so a time later today still counts as
+            // today; any later day is rejected.
+            if(dataDesmama.Date > DateTime.Today)
             {
                 MessageBox.Show("Data futura não permitida!", "Coletor SELSATO", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return false;

@@ -70,7 +70,7 @@ namespace Selsato.Coletor
                 MessageBox.Show("Já existe um diagnóstico para esse animal, na data informada!", "Coletor SELSATO", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return false;
             }
-            else if (dataDiagnostico > DateTime.Today)
+            else if (dataDiagnostico.Date > DateTime.Today)
             {
                 MessageBox.Show("Data futura não permitida!", "Coletor SELSATO", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return false;

@@ -167,9 +167,9 @@ namespace Selsato.Coletor
                 MessageBox.Show(Mensagens.MSG0041, Mensagens.MSG0006, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return false;
             }
-            // DateTime.Today carries no time part. Any value later than midnight at the start of
-            // today fails this check.
-            if (dataInseminacao > DateTime.Today)
+            // DateTime.Today carries no time part, so the date alone is compared: a time later
+            // today passes and any later day fails this check.
+            if (dataInseminacao.Date > DateTime.Today)
             {
                 MessageBox.Show(Mensagens.MSG0051, Mensagens.MSG0006, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return false;
@@ -299,6 +299,12 @@ namespace Selsato.Coletor
                 MessageBox.Show(Mensagens.MSG0022, Mensagens.MSG0006, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return false;
             }
+            // An edited record holds no null dose, so 0 also counts as missing.
+            if (doseAplicacao == null || doseAplicacao == 0)
+            {
+                MessageBox.Show(Mensagens.MSG0023, Mensagens.MSG0006, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return false;
+            }
             // Duplicates are per product. The same animal may get several applications on one day
             // only if each uses a different product.
             if (GetByFazendaAndBrincoAndDataAndProdutoComIDDiferente(idFaz, numero, dataAplicacao, produto.UID, idAplicacao) != null)
@@ -306,7 +312,7 @@ namespace Selsato.Coletor
                 MessageBox.Show(Mensagens.MSG0032, Mensagens.MSG0006, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return false;
             }
-            if (dataAplicacao > DateTime.Today)
+            if (dataAplicacao.Date > DateTime.Today)
             {
                 MessageBox.Show(Mensagens.MSG0051, Mensagens.MSG0006, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return false;
@@ -340,18 +346,18 @@ namespace Selsato.Coletor
     public class ParametroService: DataService<int, Parametro>, IParametroService
     {
         /// <summary>
-        /// Returns the Valor of the first setting matching the key and farm.
+        /// Returns the Valor of the first setting matching the key and farm, or null when none does.
         /// </summary>
         public string getParametroValueByChaveAndFazendaID(string chave, int? idFaz)
         {
             var filter = new Filter<Parametro>(a => a.Chave == chave && a.UIDFazenda == idFaz);
-            return Find(filter).FirstOrDefault().Valor;
+            return Find(filter).FirstOrDefault()?.Valor;
         }
 
         public string getParametroValueByChave(string chave)
         {
             var filter = new Filter<Parametro>(a => a.Chave == chave);
-            return Find(filter).FirstOrDefault().Valor;
+            return Find(filter).FirstOrDefault()?.Valor;
         }
 
         public Parametro getParametroByChaveAndFazendaID(string chave, int? idFaz)

@@ -70,7 +70,7 @@ namespace Selsato.Coletor
                 MessageBox.Show(Mensagens.MSG0036, Mensagens.MSG0006, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return false;
             }
-            if (dataControle > DateTime.Today)
+            if (dataControle.Date > DateTime.Today)
             {
                 MessageBox.Show(Mensagens.MSG0051, Mensagens.MSG0006, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return false;

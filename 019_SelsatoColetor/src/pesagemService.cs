@@ -94,9 +94,9 @@ namespace Selsato.Coletor
                 return false;
             }
 
-            // Compares against midnight today, so a date later today with a time part also counts
-            // as future.
-            if(dataPesagem > DateTime.Today)
+            // Compares the date alone with today, so a time later today still counts as today and
+            // only a later day is future.
+            if(dataPesagem.Date > DateTime.Today)
             {
                 MessageBox.Show("Data futura não permitida!", "Coletor SELSATO", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return false;

@@ -29,6 +29,7 @@ namespace Selsato.Coletor.Tests
         const string Numero = "Número é um campo obrigatório!", Futura = "Data futura não permitida!";
         const string Ecc = "O valor do ECC não pode ser menor do que 1 e maior que 10";
         const string PesoMaximo = "O peso informado é superior ao limite máximo cadastrado nos parâmetros da pesagem!";
+        const string Dose = "Informe a dose para a aplicação";
 
         readonly DateTime _hoje = DateTime.Today;
         readonly int _faz;
@@ -165,6 +166,8 @@ namespace Selsato.Coletor.Tests
             Aceita(() => servico.validaDadosPesagem(_faz, "105", _hoje, 1500, -1, 10));
             Recusa(PesoMaximo, () => servico.validaDadosPesagem(_faz, "105", _hoje, 1500.5m, -1, null));
             Recusa(Futura, () => servico.validaDadosPesagem(_faz, "105", _hoje.AddDays(1), 450, -1, null));
+            // Today with a time of day, as a date picker gives it, is not a future date.
+            Aceita(() => servico.validaDadosPesagem(_faz, "105", _hoje.AddHours(17), 450, -1, null));
 
             Servico<IAnimalService>("animal").Save(new Animal { UIDFazenda = _faz, Numero = "101", Categoria = "Vaca", Sexo = "F", TipoAnimal = "A", UIDCategoria = 7 }, DataOperation.Insert);
             var animal = Servico<IAnimalService>("animal").FindByBrincoAndFazenda("101", _faz);
@@ -190,6 +193,7 @@ namespace Selsato.Coletor.Tests
             Aceita(() => servico.validaDadosControle(_faz, "201", _hoje, null, 11, null, 11, -1, null));
             Aceita(() => servico.validaDadosControle(_faz, "201", _hoje, 13, null, null, 13, servico.FindAllByFazenda(_faz).Single().UID, null));
             Recusa(Futura, () => servico.validaDadosControle(_faz, "202", _hoje.AddDays(1), null, null, 9, 9, -1, null));
+            Aceita(() => servico.validaDadosControle(_faz, "202", _hoje.AddHours(17), null, null, 9, 9, -1, null));
         }
 
         [Fact]
@@ -205,6 +209,7 @@ namespace Selsato.Coletor.Tests
             Recusa("Já existe uma inseminação/cobrição para esse animal, na data informada!", () => inseminacoes.validaDadosInseminacao(_faz, "301", "T02", _hoje, -1, null));
             Recusa(Futura, () => inseminacoes.validaDadosInseminacao(_faz, "302", "T01", _hoje.AddDays(1), -1, null));
             Aceita(() => inseminacoes.validaDadosInseminacao(_faz, "302", "T01", _hoje, -1, 3));
+            Aceita(() => inseminacoes.validaDadosInseminacao(_faz, "302", "T01", _hoje.AddHours(17), -1, null));
 
             var diagnosticos = Servico<IDiagnosticoService>("diagnostico");
             diagnosticos.Save(new Diagnostico { UIDFazenda = _faz, Numero = "301", Data = _hoje, Resultado = "Prenhe", ECC = 3 }, DataOperation.Insert);
@@ -214,6 +219,7 @@ namespace Selsato.Coletor.Tests
             Recusa("Já existe um diagnóstico para esse animal, na data informada!", () => diagnosticos.validaDadosDiagnostico(_faz, "301", _hoje, "Prenhe", -1, null));
             Aceita(() => diagnosticos.validaDadosDiagnostico(_faz, "301", _hoje, "Vazia", -1, null));
             Recusa(Futura, () => diagnosticos.validaDadosDiagnostico(_faz, "302", _hoje.AddDays(1), "Vazia", -1, null));
+            Aceita(() => diagnosticos.validaDadosDiagnostico(_faz, "302", _hoje.AddHours(17), "Vazia", -1, null));
             Assert.Single(diagnosticos.FindAllByFazendaAndData(_faz, _hoje));
         }
 
@@ -254,6 +260,7 @@ namespace Selsato.Coletor.Tests
             Assert.Equal(180m, animais.FindByBrincoAndFazenda("501", _faz).UltimoPeso);
             Recusa("Já existe um lançamento de desmama para esse animal, na data informada!", () => desmamas.validaDadosDesmama(_faz, "501", _hoje, -1));
             Recusa(Futura, () => desmamas.validaDadosDesmama(_faz, "502", _hoje.AddDays(1), -1));
+            Aceita(() => desmamas.validaDadosDesmama(_faz, "502", _hoje.AddHours(17), -1));
         }
 
         [Fact]
@@ -270,11 +277,15 @@ namespace Selsato.Coletor.Tests
             Recusa("Já existe uma aplicação para esse animal, na data informada!", () => servico.insereAplicacao(_faz, vacina, 5, "601", null, _hoje));
             Aceita(() => servico.insereAplicacao(_faz, vermifugo, 10, "601", null, _hoje));
             Recusa(Futura, () => servico.insereAplicacao(_faz, vacina, 5, "602", null, _hoje.AddDays(1)));
+            Aceita(() => servico.validaDadosAplicacao(_faz, vacina, 5, "602", _hoje.AddHours(17), -1));
+            Recusa(Dose, () => servico.insereAplicacao(_faz, vacina, null, "602", null, _hoje));
             Assert.Equal(new[] { vacina.UID, vermifugo.UID }, servico.FindAllByFazendaAndData(_faz, _hoje).Select(a => a.UIDProduto));
             Assert.NotNull(servico.GetAplicaByBrincoAndFazenda(_faz, "601", _hoje));
 
             // Editing reloads the product by its id (broker's produto.service): an unknown one is refused.
             var aplicacao = servico.FindAllByFazenda(_faz).First();
+            aplicacao.Dose = 0;
+            Recusa(Dose, () => ((AplicacaoService)Servico<IAplicacaoService>("aplicacao")).editaAplicacao(aplicacao));
             aplicacao.Dose = 7;
             aplicacao.UIDProduto = 999;
             Recusa("Escolha um produto para a aplicação", () => ((AplicacaoService)Servico<IAplicacaoService>("aplicacao")).editaAplicacao(aplicacao));
@@ -412,6 +423,8 @@ namespace Selsato.Coletor.Tests
             Assert.Equal("800", novo.getParametroValueByChaveAndFazendaID("maxPeso", _faz));
             Assert.Equal(maxPeso.UID, novo.getParametroByFazendaAndValor(_faz, "800").UID);
             Assert.Equal("6", novo.getParametroByChaveAndFazendaID("versao", null).Valor);
+            Assert.Null(novo.getParametroValueByChaveAndFazendaID("versao", _faz));
+            Assert.Null(novo.getParametroValueByChave("inexistente"));
             Aceita(() => novo.validaParametroPeso(_faz, 800, "800"));
             Recusa(PesoMaximo, () => novo.validaParametroPeso(_faz, 800.5m, "800"));
             Recusa(PesoMaximo, () => Servico<IPesagemService>("pesagem").validaDadosPesagem(_faz, "101", _hoje, 900, -1, null));
