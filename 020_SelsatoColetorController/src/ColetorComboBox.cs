@@ -135,6 +135,7 @@ namespace Selsato.Coletor.Controller
             // collectionList is empty.
             if (collectionList != null && collectionList.Count > 0)
             {
+                Items.Clear();
                 Items.AddRange(items);
                 statusComboCarregando(false);
             }
@@ -176,9 +177,9 @@ namespace Selsato.Coletor.Controller
             }
             else
             {
-                // In DataSource mode the filter starts from the list currently bound, so a shorter
-                // text only narrows further; an empty text restores objetos.
-                var Matches = (List<Object>)DataSource;
+                // In DataSource mode the filter starts from objetos, so a shorter text brings back
+                // what a longer one left out; an empty text restores objetos.
+                var Matches = objetos;
                 Matches = Matches.Where(x => x.ToString().ToLower().Contains(this.Text.ToLower())).ToList();
 
                 if (this.Text != string.Empty)

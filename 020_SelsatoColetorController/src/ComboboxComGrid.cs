@@ -100,9 +100,9 @@ namespace Selsato.Coletor.Controller
         }
 
         /// <summary>
-        /// When focus moved into the grid, the list stays open. Otherwise the first visible row is
-        /// taken before VerificaValor runs, so the check sees the picked key rather than the
-        /// partial text.
+        /// When focus moved into the grid, the list stays open and the partial text is kept
+        /// unchecked. Otherwise the first visible row is taken before VerificaValor runs, so the
+        /// check sees the picked key rather than the partial text.
         /// </summary>
         private void tbxFiltro_Leave(object sender, EventArgs e)
         {
@@ -112,7 +112,7 @@ namespace Selsato.Coletor.Controller
                     EncontraAnimalEcarrega(0);
                 dgvLista.Visible = false;
             }
-            if (!VerificaValor(this.Text))
+            if (!dgvLista.Focused && !VerificaValor(this.Text))
             {
                 string valor = this.Text;
                 this.Text = "";

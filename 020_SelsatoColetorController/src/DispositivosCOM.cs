@@ -47,11 +47,12 @@ namespace Selsato.Coletor.Controller
         }
 
         /// <summary>
-        /// Rebuilds the port list on every call.
+        /// Rebuilds the port list on every call, closing the ports of the previous call first.
         /// </summary>
         public static void ConectarPortas()
         {
             IList<Dispositivo> lista = dispositivoService.FindAllDispositivos();
+            DesconectarPortas();
             SerialPortList = new List<SerialPort>();
 
             serialPort = new SerialPort();

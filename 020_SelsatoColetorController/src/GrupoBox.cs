@@ -27,7 +27,7 @@ namespace Selsato.Coletor.Controller
         {
             Size textSize = TextRenderer.MeasureText(this.Text, this.Font);
 
-            Rectangle borderRectangle = e.ClipRectangle;
+            Rectangle borderRectangle = this.ClientRectangle;
             // The border starts half a text height down so the caption sits across the top line;
             // for a 14px font it moves down 7px and loses 7px of height.
             borderRectangle.Y = (borderRectangle.Y + (textSize.Height / 2));
@@ -35,14 +35,18 @@ namespace Selsato.Coletor.Controller
            
             ControlPaint.DrawBorder(e.Graphics, borderRectangle, this._borderColor, ButtonBorderStyle.Solid);
 
-            Rectangle textRectangle = e.ClipRectangle;
+            Rectangle textRectangle = this.ClientRectangle;
             textRectangle.X = (textRectangle.X + 6);
             textRectangle.Width = textSize.Width;
             textRectangle.Height = textSize.Height;
             // Filling with BackColor first blanks the stretch of border behind the caption before
             // the text is drawn.
-            e.Graphics.FillRectangle(new SolidBrush(this.BackColor), textRectangle);
-            e.Graphics.DrawString(this.Text, this.Font, new SolidBrush(this.ForeColor), textRectangle);
+            using (var fundo = new SolidBrush(this.BackColor))
+            using (var texto = new SolidBrush(this.ForeColor))
+            {
+                e.Graphics.FillRectangle(fundo, textRectangle);
+                e.Graphics.DrawString(this.Text, this.Font, texto, textRectangle);
+            }
         }
     }
 }

@@ -43,7 +43,7 @@ namespace Selsato.Coletor.Controller
             // The caption height drives where the top border line goes.
             Size tSize = TextRenderer.MeasureText(this.Text, this.Font);
             
-            Rectangle borderRect = pe.ClipRectangle;
+            Rectangle borderRect = this.ClientRectangle;
             // Shifting down by half the caption height centres the top line on the text, e.g. a
             // 16px caption moves the border 8px down and trims 8px off its height.
             borderRect.Y = (borderRect.Y + (tSize.Height / 2));
@@ -51,15 +51,19 @@ namespace Selsato.Coletor.Controller
 
             ControlPaint.DrawBorder(pe.Graphics, borderRect, borderColor, ButtonBorderStyle.Solid);
 
-            Rectangle textRect = pe.ClipRectangle;
-            // The caption starts 6px in from the left edge of the painted area.
+            Rectangle textRect = this.ClientRectangle;
+            // The caption starts 6px in from the left edge of the control.
             textRect.X = (textRect.X + 6);
             textRect.Width = tSize.Width;
             textRect.Height = tSize.Height;
             // The caption area is painted with the control background so the border line does not
             // show through the text.
-            pe.Graphics.FillRectangle(new SolidBrush(this.BackColor), textRect);
-            pe.Graphics.DrawString(this.Text, this.Font, new SolidBrush(this.ForeColor), textRect);
+            using (var fundo = new SolidBrush(this.BackColor))
+            using (var texto = new SolidBrush(this.ForeColor))
+            {
+                pe.Graphics.FillRectangle(fundo, textRect);
+                pe.Graphics.DrawString(this.Text, this.Font, texto, textRect);
+            }
         }
         #endregion Methods 
     } 

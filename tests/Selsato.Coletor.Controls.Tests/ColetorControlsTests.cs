@@ -293,6 +293,22 @@ namespace Selsato.Coletor.Controls.Tests
             Assert.Equal("João Silva,Ana Souza,Maria Lima", itens());
             Assert.Equal(new[] { Cadastrar, Cadastrar }, _ui.Messages.Skip(antes));
             Assert.Equal("João Silva,Ana Souza,Maria Lima", string.Join(",", pessoas.FindAllByFazenda(_faz).Select(p => p.Nome)));
+            // Without a linked combo, the list reloaded after an insertion also replaces the items.
+            var solo = _ui.Invoke(() =>
+            {
+                var s = new ColetorComboBox { funcaoInsercao = pessoas.InserePessoaByCombo, Top = 200 };
+                form.Controls.Add(s);
+                s.collectionList = pessoas.FindAllByFazenda(_faz).ToList<object>();
+                s.AtualizaListaAsync();
+                return s;
+            });
+            Func<string> itensSolo = () => _ui.Invoke(() => string.Join(",", solo.Items.Cast<object>()));
+            Assert.True(UiThread.Until(() => itensSolo() == "João Silva,Ana Souza,Maria Lima"), itensSolo());
+            _ui.Answers.Enqueue("Yes");
+            _ui.Invoke(() => { solo.Focus(); Digita(solo, "Rui Costa"); outro.Focus(); });
+            Assert.True(UiThread.Until(() => itensSolo().EndsWith("Rui Costa")));
+            Assert.Equal("João Silva,Ana Souza,Maria Lima,Rui Costa", itensSolo());
+            antes = _ui.Messages.Count;
 
             // The grid combo lists key and value, filters on both and takes the first key left;
             // a key not listed is registered through its callback.
@@ -303,24 +319,39 @@ namespace Selsato.Coletor.Controls.Tests
             Assert.Equal("102 - Estrela", _ui.Invoke(() => string.Join(",", lista.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value))));
             _ui.Invoke(() => outro.Focus());
             Assert.Equal("102", _ui.Invoke(() => grade.Text));
-            Assert.Equal(antes + 2, _ui.Messages.Count);
+            // Down moves the focus into the list, keeping what was typed. Windows raises the filter's
+            // Leave once the list has the focus (Mono raises it before), so it is raised here after.
+            _ui.Invoke(() =>
+            {
+                grade.Text = "estr";
+                lista.Focus();
+                typeof(ComboboxComGrid).GetMethod("tbxFiltro_Leave", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grade, new object[] { filtro, EventArgs.Empty });
+            });
+            Assert.Equal(("estr", true, antes), _ui.Invoke(() => (grade.Text, lista.Focused, _ui.Messages.Count)));
             _ui.Answers.Enqueue("Yes");
             _ui.Invoke(() => { filtro.Focus(); grade.Text = ""; Digita(filtro, "777"); outro.Focus(); });
             Assert.True(UiThread.Until(() => _ui.Invoke(() => grade.Text) == "777"));
             Assert.Equal("101,102,777", string.Join(",", animais.FindAllByFazenda(_faz).Select(a => a.Numero)));
 
-            // The group boxes draw their border in their colour.
+            // The group boxes draw their border in their colour along their edges, also when only
+            // a strip across them is repainted: inside the strip, only the sides.
             var cores = _ui.Invoke(() => new GroupBox[] { new GrupoBox(), new myGroupBox { BorderColor = Color.Red } }.Select(caixa =>
             {
                 caixa.Text = "Animal";
                 form.Controls.Add(caixa);
+                var faixa = new Rectangle(0, 40, caixa.Width, 10);
                 using (var imagem = new Bitmap(caixa.Width, caixa.Height))
+                using (var parte = new Bitmap(caixa.Width, caixa.Height))
+                using (var g = Graphics.FromImage(parte))
                 {
                     caixa.DrawToBitmap(imagem, new Rectangle(Point.Empty, caixa.Size));
-                    return imagem.GetPixel(0, caixa.Height / 2).Name + "," + imagem.GetPixel(caixa.Width - 1, caixa.Height - 1).Name;
+                    g.SetClip(faixa);
+                    typeof(Control).GetMethod("OnPaint", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(caixa, new object[] { new PaintEventArgs(g, faixa) });
+                    int dentro = Enumerable.Range(1, caixa.Width - 2).Count(x => Enumerable.Range(faixa.Top, faixa.Height).Any(y => parte.GetPixel(x, y).A > 0));
+                    return imagem.GetPixel(0, caixa.Height / 2).Name + "," + imagem.GetPixel(caixa.Width - 1, caixa.Height - 1).Name + "," + parte.GetPixel(0, 45).Name + "," + dentro;
                 }
             }).ToArray());
-            Assert.Equal(new[] { "ffde9417,ffde9417", "ffff0000,ffff0000" }, cores);
+            Assert.Equal(new[] { "ffde9417,ffde9417,ffde9417,0", "ffff0000,ffff0000,ffff0000,0" }, cores);
             _ui.Invoke(() => form.Close());
         }
 
