@@ -52,7 +52,7 @@ namespace Selsato.Analise.Config.Install
         private void UpdateInstallLocation(RegistryKey root, string productCode, string installPath)
         {
             string uninstallParent = @"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall";
-            using (RegistryKey key = Registry.LocalMachine.OpenSubKey(uninstallParent, true))
+            using (RegistryKey key = root.CreateSubKey(uninstallParent))
             {
                 RegistryKey key2 = key.OpenSubKey(productCode, true);
                 try
@@ -70,6 +70,7 @@ namespace Selsato.Analise.Config.Install
                 {
                     key2.SetValue("DisplayName", "Selsato Analises");
                     key2.SetValue("InstallLocation", installPath);
+                    key2.Close();
                 }
             }
         }
@@ -77,7 +78,7 @@ namespace Selsato.Analise.Config.Install
         private void RemoveInstallLocation(RegistryKey root, string productCode)
         {
             string uninstallParent = @"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall";
-            using (RegistryKey key = Registry.LocalMachine.OpenSubKey(uninstallParent, true))
+            using (RegistryKey key = root.OpenSubKey(uninstallParent, true))
             {
                 try
                 {
@@ -175,7 +176,7 @@ namespace Selsato.Analise.Config.Install
 
             if (add)
             {
-                my.SetValue("SelsatoAnaliseExtrator", extratorPath + " app");
+                my.SetValue("SelsatoAnaliseExtrator", "\"" + extratorPath + "\" app");
 
                 Process.Start(extratorPath, "app");
             }

@@ -18,7 +18,8 @@ namespace Selsato.Analise.Install.Tests
         const string SUninstall = @"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\";
 
         readonly string _pasta = Path.Combine(Path.GetTempPath(), "selsato-instalacao-" + Guid.NewGuid().ToString("N"));
-        string Instalacao => Path.Combine(_pasta, "Selsato");
+        // With a space, as the default program folder has.
+        string Instalacao => Path.Combine(_pasta, "Selsato Analise");
         string PastaDados => Path.Combine(_pasta, "dados");
         string Extrator => Path.Combine(Instalacao, "Selsato.Analise.Extrator.WinService.exe");
 
@@ -122,7 +123,7 @@ namespace Selsato.Analise.Install.Tests
                     Assert.Contains($"Source: Selsato.Analise=>{fonte}\nCategory: 0\n", log);
                 Assert.Equal(2, log.Split(new[] { "Log criado com sucesso." }, StringSplitOptions.None).Length - 1);
 
-                Assert.Equal(Extrator + " app", Ler(ValorRun, "SelsatoAnaliseExtrator"));
+                Assert.Equal("\"" + Extrator + "\" app", Ler(ValorRun, "SelsatoAnaliseExtrator"));
                 Assert.NotEmpty(Extratores());
                 Assert.Equal(Instalacao, Ler(Selsato.Painel.ApplicationEnvironment.GetInstallDirectoryFromProductCode, produto));
             }
