@@ -123,15 +123,22 @@ namespace Selsato.Analise.Extrator
             {
                 _threadReconnect = new Thread(() =>
                 {
-                    while (true)
+                    try
                     {
-                        TryCreateProcess();
-                        if (GetStatus() != ExtratorServiceStatus.Desconectado)
+                        while (true)
                         {
-                            Connected?.Invoke(this, new EventArgs());
-                            break;
+                            TryCreateProcess();
+                            if (GetStatus() != ExtratorServiceStatus.Desconectado)
+                            {
+                                Connected?.Invoke(this, new EventArgs());
+                                break;
+                            }
+                            Thread.Sleep(1000);
                         }
-                        Thread.Sleep(1000);
+                    }
+                    catch (ThreadInterruptedException)
+                    {
+                        // TryFinish ends the reconnect.
                     }
                     _threadReconnect = null;
                 });
@@ -146,18 +153,29 @@ namespace Selsato.Analise.Extrator
             if (_threadFinish == null)
             {
                 // Toggles only when running, waits until the service leaves Executando, then kills
-                // the first process with the extractor's name.
+                // the first process with the extractor's name. A reconnect or a failed Toggle ends
+                // it without killing.
                 _threadFinish = new Thread(() =>
                 {
-                    ExtratorServiceStatus status = GetStatus();
-                    if (status == ExtratorServiceStatus.Executando)
-                        status = Toggle();
-                    while (status == ExtratorServiceStatus.Executando)
+                    try
                     {
-                        Thread.Sleep(1000);
-                        status = GetStatus();
+                        ExtratorServiceStatus status = GetStatus();
+                        if (status == ExtratorServiceStatus.Executando)
+                            status = Toggle();
+                        while (status == ExtratorServiceStatus.Executando)
+                        {
+                            Thread.Sleep(1000);
+                            status = GetStatus();
+                        }
+                        TryFinishProcess();
                     }
-                    TryFinishProcess();
+                    catch (ThreadInterruptedException)
+                    {
+                    }
+                    catch (Exception ex)
+                    {
+                        ExceptionManager.Publish(ex);
+                    }
                     _threadFinish = null;
                 });
                 _threadFinish.Start();

@@ -50,12 +50,12 @@ namespace Selsato.Analise.Extrator
             {
                 try
                 {
-                    // Handlers are attached again on every reinit, since each fault clears the
-                    // channel.
-                    InnerDuplexChannel.Faulted += InnerDuplexChannel_Faulted;
-                    this.InnerChannel.Opened += InnerChannel_Opened;
+                    // Each reinit opens a new channel, with its handlers, since each fault
+                    // aborts the channel.
                     _currentChannel = this.CreateChannel();
-                    InnerDuplexChannel.Open();
+                    ((ICommunicationObject)_currentChannel).Faulted += InnerDuplexChannel_Faulted;
+                    ((ICommunicationObject)_currentChannel).Opened += InnerChannel_Opened;
+                    ((ICommunicationObject)_currentChannel).Open();
                 }
                 finally
                 {
@@ -69,7 +69,7 @@ namespace Selsato.Analise.Extrator
 
         private void FinalizeChannel()
         {
-            InnerDuplexChannel.Abort();
+            (_currentChannel as ICommunicationObject)?.Abort();
             _currentChannel = null;
         }
 

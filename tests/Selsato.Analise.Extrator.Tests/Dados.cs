@@ -74,6 +74,8 @@ namespace Selsato.Analise.Extrator.Tests
 
         public void InitCallback() { _cliente.InitCallback(); }
 
+        public void TryFinish() { _cliente.TryFinish(); }
+
         public void OnAtualizaStatus(ExtratorServiceStatus novoStatus)
         {
             lock (_avisos)

@@ -124,6 +124,39 @@ namespace Selsato.Analise.Extrator.Tests
         }
 
         [Fact]
+        public void EncerrarDuranteAReconexaoNaoEncerraOClienteQueVoltaAConectar()
+        {
+            var analise = Analise.Criar(Dados.ConfigurarEndereco(), out var dominio);
+            try
+            {
+                // Iniciar while disconnected starts an Extrator and asks for it each second;
+                // Encerrar during that wait ends the wait, and Iniciar again connects.
+                Assert.Equal(ExtratorServiceStatus.Desconectado, analise.Toggle());
+                System.Threading.Thread.Sleep(500);
+                analise.TryFinish();
+                // Under Mono TryFinish finds no Extrator by its name (README): it is ended here,
+                // before it listens (a connection it closed would hold its port for a minute).
+                EncerrarExtratores();
+                analise.Toggle();
+                Assert.True(Dados.Esperar(() => analise.GetStatus() == ExtratorServiceStatus.Parado));
+            }
+            finally
+            {
+                EncerrarExtratores();
+                AppDomain.Unload(dominio);
+            }
+        }
+
+        static void EncerrarExtratores()
+        {
+            foreach (var extrator in Selsato.Tests.Processos.ComComando(ApplicationEnvironment.Current.GetExtratorPath()))
+            {
+                extrator.Kill();
+                extrator.WaitForExit();
+            }
+        }
+
+        [Fact]
         public void ResetaOLogPelaChaveOuPelaFazendaEJob()
         {
             using (var config = Dados.Sqlite("config.db"))
