@@ -21,9 +21,10 @@ namespace Selsato.Analise.Extrator
 
         public IEnumerable<LogExecucaoDAL> FindAllLogsExecucao()
         {
-            var context = new DataContextConfig();
-
-            return context.LogsExecucao.ToArray();
+            using (var context = new DataContextConfig())
+            {
+                return context.LogsExecucao.ToArray();
+            }
         }
 
         /// <summary>
@@ -62,26 +63,28 @@ namespace Selsato.Analise.Extrator
 
         public void UpdteLogExecucao(LogExecucaoDAL logExecucao)
         {
-            var ctx = new DataContextConfig();
-            // A log is matched by farm and job, not by its key, so each farm is taken to have at
-            // most one log per job.
-            var logSaved = ctx.LogsExecucao.FirstOrDefault(l => l.UIDFazenda == logExecucao.UIDFazenda && l.UIDJob == logExecucao.UIDJob);
-            if (logSaved != null)
+            using (var ctx = new DataContextConfig())
             {
-                logSaved.Mensagem = logExecucao.Mensagem;
-                logSaved.Status = logExecucao.Status;
-                logSaved.DataExecucao = logExecucao.DataExecucao;
+                // A log is matched by farm and job, not by its key, so each farm is taken to have at
+                // most one log per job.
+                var logSaved = ctx.LogsExecucao.FirstOrDefault(l => l.UIDFazenda == logExecucao.UIDFazenda && l.UIDJob == logExecucao.UIDJob);
+                if (logSaved != null)
+                {
+                    logSaved.Mensagem = logExecucao.Mensagem;
+                    logSaved.Status = logExecucao.Status;
+                    logSaved.DataExecucao = logExecucao.DataExecucao;
 
-                // The entity is marked Modified by hand because automatic change detection is off
-                // in DataContextConfig.
-                ctx.Entry(logSaved).State = System.Data.Entity.EntityState.Modified;
+                    // The entity is marked Modified by hand because automatic change detection is off
+                    // in DataContextConfig.
+                    ctx.Entry(logSaved).State = System.Data.Entity.EntityState.Modified;
+                }
+                else
+                {
+                    // With no log for this farm and job, the passed object itself is inserted.
+                    ctx.LogsExecucao.Add(logExecucao);
+                }
+                ctx.SaveChanges();
             }
-            else
-            {
-                // With no log for this farm and job, the passed object itself is inserted.
-                ctx.LogsExecucao.Add(logExecucao);
-            }
-            ctx.SaveChanges();
         }
 
         /// <summary>
