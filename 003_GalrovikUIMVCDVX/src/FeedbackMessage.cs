@@ -69,7 +69,10 @@ namespace Galrovik.UI.MVC.DVX
         public bool ShowConfirmation(string message, params string[] details)
         {
             // Returns true only when the user picks Yes; any other result counts as a refusal.
-            return MessageBox.Show(message + " " + Environment.NewLine + " " + string.Join(Environment.NewLine, details), "Confirmação", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes;
+            // Detail lines, when given, follow the message as Show lays them out.
+            if (details.Length > 0)
+                message = message + " " + Environment.NewLine + " " + string.Join(Environment.NewLine, details);
+            return MessageBox.Show(message, "Confirmação", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes;
         }
 
         public void ShowError(string message, string[] details)
