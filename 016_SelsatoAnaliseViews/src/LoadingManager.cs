@@ -77,6 +77,7 @@ namespace Selsato.Analise.Views {
                 if (wc.ReferencesCount == 0 | force) {
                     parentControl.Controls.Remove(wc);
                     ControlsLoading.Remove(parentControl);
+                    wc.Dispose();
                 }
             }
         }
@@ -115,6 +116,10 @@ namespace Selsato.Analise.Views {
                 this.Controls.Add(pb);
                 pb.Image = Selsato.Analise.Properties.Resources.wait_2;
                 pb.SizeMode = PictureBoxSizeMode.StretchImage;
+                // Disposing the overlay disposes the picture box, which lets go of its image
+                // without disposing it.
+                var imagem = pb.Image;
+                Disposed += (s, e) => imagem.Dispose();
                 pb.Size = new System.Drawing.Size(100, 70);
                 if (imagePosition == Position.TopLeft) {
                     pb.Location = new Point(5, 5);

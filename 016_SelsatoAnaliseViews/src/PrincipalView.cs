@@ -79,7 +79,7 @@ namespace Selsato.Analise.Views
             // is not already running.
             if (pendingJobs > 0 && extratorServiceStatus != ExtratorServiceStatus.Ready)
             {
-                proxy.Toggle();
+                this.extratorServiceStatus = proxy.Toggle();
             }
         }
 
@@ -227,7 +227,14 @@ namespace Selsato.Analise.Views
             // Closing the popup with Cancel leaves the data as it was.
             if (e.CloseMode != PopupCloseMode.Cancel)
             {
-                RefreshViews(true);
+                try
+                {
+                    RefreshViews(true);
+                }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(ex.Message);
+                }
             }
         }
 

@@ -138,6 +138,15 @@ namespace Selsato.Analise.App.Tests
 
         void Botao(Control view, string caption) => _ui.Invoke(() => Field<TileNavPane>(view, "buttonsPanel").Buttons.Single(b => b.Caption == caption).PerformClick());
 
+        /// <summary>Opens a copy dialog from the farm dialog's item and cancels it: the current farm stays.</summary>
+        void CancelarCopia<T>(ToolStripItem item) where T : Control
+        {
+            var obter = Clicar(item);
+            Botao(Dialogo<T>(), "Cancelar");
+            obter.Wait();
+            Assert.Equal("Fazenda Boa Vista", AnaliseEnviromentManager.Current.AmbienteCorrente?.Nome);
+        }
+
         string[] Setores(CheckState estado) => _ui.Invoke(() => Field<CheckedComboBoxEdit>(_janela, "cbbSetores").Properties.Items.Where(i => i.CheckState == estado).Select(i => i.Description).ToArray());
 
         [Fact]
@@ -169,6 +178,18 @@ namespace Selsato.Analise.App.Tests
             Assert.NotNull(Barra("Desconectado"));
             Assert.True(_ui.Invoke(() => Barra("Iniciar").Available));
             Assert.False(_ui.Invoke(() => Barra("Encerrar do serviço").Available));
+
+            // A loading overlay goes, when it ends, with its picture's image.
+            var (espera, imagem) = _ui.Invoke(() =>
+            {
+                LoadingManager.Current.Start();
+                var painel = _janela.Controls.OfType<TransparentPanel>().Single();
+                var figura = painel.Controls.OfType<PictureBox>().Single().Image;
+                LoadingManager.Current.End();
+                return (painel, figura);
+            });
+            Assert.True(espera.IsDisposed);
+            Assert.Throws<ArgumentException>(() => imagem.Width);
         }
 
         [Fact]
@@ -196,6 +217,7 @@ namespace Selsato.Analise.App.Tests
             var seleciona = Dialogo<Seleciona>();
             var grade = Field<GridControl>(seleciona, "grcAmbientes");
             var local = _ui.Invoke(() => Field<PopupMenu>(seleciona, "ppmObterFazenda").Items.Cast<ToolStripItem>().Single(i => i.Text == "Local"));
+            CancelarCopia<CopiaAmbienteLocal>(local);
             var obter = Clicar(local);
             var copia = Dialogo<CopiaAmbienteLocal>();
             Botao(copia, "Ok");
@@ -251,7 +273,9 @@ namespace Selsato.Analise.App.Tests
                 Iniciar();
                 var abrir = AbrirSeleciona();
                 var seleciona = Dialogo<Seleciona>();
-                var online = Clicar(_ui.Invoke(() => Field<PopupMenu>(seleciona, "ppmObterFazenda").Items.Cast<ToolStripItem>().Single(i => i.Text == "Online")));
+                var item = _ui.Invoke(() => Field<PopupMenu>(seleciona, "ppmObterFazenda").Items.Cast<ToolStripItem>().Single(i => i.Text == "Online"));
+                CancelarCopia<CopiaAmbienteRemoto>(item);
+                var online = Clicar(item);
                 var copia = Dialogo<CopiaAmbienteRemoto>();
                 var fazendas = Field<CheckedListBox>(copia, "cklFazendas");
                 Action<string> entrar = senha => _ui.Invoke(() =>
@@ -363,6 +387,10 @@ namespace Selsato.Analise.App.Tests
             _ui.Invoke(() => itens[0].CheckState = CheckState.Unchecked);
             _ui.Invoke(() => atualizar.PerformClick());
             Assert.Equal(new[] { "Selecione pelo menos um setor" }, _ui.Messages);
+            Assert.Equal(2, analise.Atualizacoes);
+            // So does closing the sector box with none.
+            _ui.Invoke(() => { setores.ShowPopup(); setores.ClosePopup(); });
+            Assert.Equal(2, _ui.Messages.Count(m => m == "Selecione pelo menos um setor"));
             Assert.Equal(2, analise.Atualizacoes);
 
             // The farm dialog's ticks change the sectors the window stored: with none, it refuses.

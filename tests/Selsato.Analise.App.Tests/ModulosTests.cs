@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -8,6 +9,7 @@ using DevExpress.XtraBars.Navigation;
 using DevExpress.XtraCharts;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Views.Grid;
 using Galrovik;
 using Galrovik.UI.MVC.DVX;
 using Selsato.Analise.Extrator;
@@ -64,6 +66,13 @@ namespace Selsato.Analise.App.Tests
             var producao = resultados("Produção");
             Assert.Equal(new[] { "Produção", "Produção média por vaca (meta: 20 a 30 kg)", "Vacas em lactação (meta: 80 a 90 %)" }, producao.Select(r => r.Remove(r.IndexOf(" = "))));
             Assert.EndsWith(" = 70,0 30,0", producao[2]);
+
+            // A right-click on a grid opens the export menu for that grid.
+            Func<string, object> exportacao = campo => typeof(XtraGridExtension).GetField(campo, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            var vazias = _ui.Invoke(() => Controles(abas["Reprodução"]).OfType<GridControl>().First());
+            _ui.Invoke(() => Invocar(vazias, "OnMouseDown", new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0)));
+            Assert.Same(vazias, exportacao("grid"));
+            _ui.Invoke(() => ((ContextMenuStrip)exportacao("popup")).Close());
 
             // Lote 1 only: the window refreshes the screen, which computes each group again.
             var setores = Field<CheckedComboBoxEdit>(_janela, "cbbSetores");
@@ -171,6 +180,25 @@ namespace Selsato.Analise.App.Tests
             Assert.Same(lista, _ui.Invoke(() => _janela.CurrentView));
             Nav(lista, "Atualizar");
             Assert.Equal("Vacas em lactação Produção 88", indicadores()[3]);
+        }
+    }
+
+    public class GradeTests
+    {
+        [Fact]
+        public void ColunasDaGradeTomamAColunaDaFonteDeMesmoCodigoOuDoCodigoAntesDoSufixo()
+        {
+            var fonte = new FonteDados();
+            foreach (var coluna in new[] { ("producaoMedia", 0), ("producao", 0), ("mes", 1) })
+                fonte.Columns.Add(new Coluna { Code = coluna.Item1, Name = coluna.Item1.ToUpper(), Visible = true, GroupOrder = coluna.Item2 });
+            var visao = new GridView { GridControl = new GridControl() };
+            visao.Columns.AddField("producao");
+            visao.Columns.AddField("mes_mae");
+
+            visao.ConfigureColunnsFromSourceResult(new SourceResult(fonte, new DataTable(), new DataTable()));
+
+            Assert.Equal(new[] { "PRODUCAO", "MES" }, visao.Columns.Select(c => c.Caption));
+            Assert.Equal(0, visao.Columns[1].GroupIndex);
         }
     }
 }

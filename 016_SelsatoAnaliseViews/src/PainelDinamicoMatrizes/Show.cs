@@ -275,7 +275,9 @@ namespace Selsato.Analise.Views.PainelDinamicoMatrizes
         {
             base.DoRefreshData();
 
-            new Thread(CarregaDados).Start();
+            // A background thread, so its wait for the data does not keep the program running
+            // once its window is closed.
+            new Thread(CarregaDados) { IsBackground = true }.Start();
         }
 
         void ConfiguraTextoLegendas()

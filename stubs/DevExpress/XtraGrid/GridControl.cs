@@ -336,6 +336,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                     if (!_filtering)
                         _source = _grid.DataSource;
                 };
+                _grid.MouseDown += (s, e) => MouseDown?.Invoke(this, e);
                 _grid.CellFormatting += Grid_CellFormatting;
                 _grid.CellPainting += Grid_CellPainting;
                 _grid.CellBeginEdit += (s, e) =>
@@ -363,7 +364,8 @@ namespace DevExpress.XtraGrid.Views.Grid
         public string GroupPanelText { get; set; }
         public int DetailHeight { get; set; }
 
-        public event MouseEventHandler MouseDown { add => _grid.MouseDown += value; remove => _grid.MouseDown -= value; }
+        /// <summary>The grid's MouseDown, raised with the view as its sender (as DevExpress does).</summary>
+        public event MouseEventHandler MouseDown;
         public event RowCellCustomDrawEventHandler CustomDrawCell;
         public event CancelEventHandler ShowingEditor;
 

@@ -46,7 +46,9 @@ namespace Selsato.Analise.Extrator.Controller
         }
         public void RegisterUpdateExecucaoInfoObserver(IUpdateExecucaoInfoObserver observer)
         {
-            _observers.Add(observer);
+            // TickTimer reads the list on a pool thread, so both take its lock.
+            lock (_observers)
+                _observers.Add(observer);
 
             //executando uma única vez o serviço para monitorar o status da execução
             if (_timer == null)
@@ -70,8 +72,11 @@ namespace Selsato.Analise.Extrator.Controller
             ExecucaoInfo execucaoInfo = ExecucaoInfoService.GetExecucaoInfoResumida(ambiente); 
                 
             // Observers are only ever added, never removed, so every registered observer keeps
-            // receiving updates.
-            foreach (var observer in _observers)
+            // receiving updates. They are called on a copy, so one may register meanwhile.
+            IUpdateExecucaoInfoObserver[] observers;
+            lock (_observers)
+                observers = _observers.ToArray();
+            foreach (var observer in observers)
             {
                 observer.Update(execucaoInfo);
             }

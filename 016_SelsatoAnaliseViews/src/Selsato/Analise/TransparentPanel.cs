@@ -43,6 +43,13 @@ namespace Selsato.Analise
             }
         }
 
+        /// <summary>
+        /// The background is left unpainted, so what lies beneath shows through the tint.
+        /// </summary>
+        protected override void OnPaintBackground(PaintEventArgs e)
+        {
+        }
+
         protected override void OnPaint(PaintEventArgs e)
         {
             // The percentage becomes alpha by integer division, so 50 gives 50*255/100 = 127.

@@ -14,7 +14,7 @@ namespace Selsato.Analise
 {
     /// <summary>
     /// The menu, bar manager, dialog and target grid are static, so all grids share one export
-    /// menu. Exports go to the grid from the most recent EnableGridExport call.
+    /// menu. Exports go to the grid last right-clicked.
     /// </summary>
     public static class XtraGridExtension
     {
@@ -68,9 +68,10 @@ namespace Selsato.Analise
                 //Se alias tiver indicação de parentesco, remove
                 string[] columnName = gc.FieldName.Split('_');
 
-                // The first source column whose Code starts with the text before the first
-                // underscore wins, so the order of Source.Columns decides overlapping prefixes.
-                var column = srcColumns.FirstOrDefault(c => c.Code.StartsWith(columnName[0]));
+                // The source column of the same Code, else the first whose Code starts with the
+                // text before the first underscore, so the order of Source.Columns decides
+                // overlapping prefixes.
+                var column = srcColumns.FirstOrDefault(c => c.Code == gc.FieldName) ?? srcColumns.FirstOrDefault(c => c.Code.StartsWith(columnName[0]));
 
                 if (column != null)
                 {
@@ -115,7 +116,8 @@ namespace Selsato.Analise
             int index = 0;
             foreach (Coluna gc in sourceResult.Source.GetGroupedColumns())
             {
-                gridView.Columns.ColumnByFieldName(gc.Code).GroupIndex = index++;
+                // A grid field may carry the alias suffix after the Code, as matched above.
+                (gridView.Columns.ColumnByFieldName(gc.Code) ?? gridView.Columns.Cast<GridColumn>().First(c => c.FieldName.Split('_')[0] == gc.Code)).GroupIndex = index++;
             }
         }
 
@@ -140,6 +142,7 @@ namespace Selsato.Analise
         {
             if (e.Button == MouseButtons.Right)
             {
+                grid = ((GridView)sender).GridControl;
                 // The menu opens at the screen cursor position, not at the event coordinates.
                 popup.ShowPopup(Cursor.Position);
             }
@@ -161,14 +164,18 @@ namespace Selsato.Analise
             grid = gridView.GridControl;
 
             popup.Manager = barManager;
+            // A view set up again keeps one handler.
+            gridView.MouseDown -= new MouseEventHandler(grid_MouseDown);
             gridView.MouseDown += new MouseEventHandler(grid_MouseDown);
 
             saveFileDialog.StartPosition = FormStartPosition.CenterScreen;
 
             barManager.Form = gridView.GridControl;
 
-            // Old links are cleared so that repeated calls do not list Excel and CSV twice.
+            // Old links and items are cleared so that repeated calls do not list Excel and CSV
+            // twice nor keep the old items.
             popup.ClearLinks();
+            barManager.Items.Clear();
 
             addItem("Excel", Resources.exporttoxls, btnExportarExcel_ItemClick);
             addItem("CSV", Resources.exporttocsv, btnExportarCSV_ItemClick);
