@@ -103,8 +103,9 @@ namespace Selsato.Analise
 
         public string MakeSourceQuery(Ambiente ambiente, IndicadorBase indicadorBase, DateTime startDate, DateTime endDate)
         {
-            var query = this.Query.Replace("/*WHERE*/", "WHERE " + this.Where );
-            query = query.Replace("/*AND*/", "AND " + this.Where);
+            // Without a Where condition the markers are removed, not left as a bare keyword.
+            var query = this.Query.Replace("/*WHERE*/", string.IsNullOrEmpty(this.Where) ? string.Empty : "WHERE " + this.Where );
+            query = query.Replace("/*AND*/", string.IsNullOrEmpty(this.Where) ? string.Empty : "AND " + this.Where);
             
             return TrataParametros(query, ambiente, indicadorBase, startDate, endDate);
         }

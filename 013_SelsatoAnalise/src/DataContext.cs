@@ -18,7 +18,7 @@ namespace Selsato.Analise
         /// Connection pooling is off and the connect timeout is 7 seconds, so each context opens a
         /// fresh connection and a damaged file fails fast.
         /// </summary>
-        const string SConnectionStringTemplate = "User=SYSDBA;Password=masterkey;Database={0};Port=3050;Dialect=3;Charset=NONE;Conection timeout=7;Conection lifetime=0;Pooling=false;Packet Size = 8192;Server Type=1;READONLY=YES;";
+        const string SConnectionStringTemplate = "User=SYSDBA;Password=masterkey;Database={0};Port=3050;Dialect=3;Charset=NONE;Connection timeout=7;Conection lifetime=0;Pooling=false;Packet Size = 8192;Server Type=1;READONLY=YES;";
         static DbConnection GetConnection(string dbPath)
         {
             var connectionString = string.Format(SConnectionStringTemplate, dbPath);

@@ -181,10 +181,11 @@ namespace Selsato.Analise
             foreach (Ambiente ambiente in ambientes)
             {
                 // The copy keeps the source file name, so an existing file with that name in the
-                // data folder is overwritten.
+                // data folder is overwritten; a file already there is not copied onto itself.
                 var caminhoFdb = Path.Combine(pastaDados, Path.GetFileName(ambiente.DataBasePath));
 
-                File.Copy(ambiente.DataBasePath, caminhoFdb, true);
+                if (Path.GetFullPath(ambiente.DataBasePath) != Path.GetFullPath(caminhoFdb))
+                    File.Copy(ambiente.DataBasePath, caminhoFdb, true);
 
                 var pastaIndice = Path.Combine(pastaDados, "extrator");
                 if (Directory.Exists(pastaIndice))

@@ -23,8 +23,8 @@ namespace Selsato.Analise
 
             client.BaseAddress = new Uri(baseUrl);
             client.DefaultRequestHeaders.Accept.Clear();
-            // JSON is requested, yet GetObjectFromXml parses the reply as XML.
-            client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
+            // XML is requested, as GetObjectFromXml parses the reply as XML.
+            client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/xml"));
 
             return client;
         }

@@ -86,6 +86,8 @@ namespace Selsato.Analise.Tests
                 "WHERE uidFazenda = 3 AND uidSetor IN (4,6) AND data BETWEEN '2026-01-01' AND '2026-01-31' GROUP BY mes, uidSetor", metricas);
             Assert.Equal($"SELECT Sreprod_parto.*, 100.0 * gemeos / partos taxa FROM ({metricas}) Sreprod_parto", fonte.MakeFatoCommandText(metricas));
             Assert.Equal("TFreprod_parto7", fonte.FatoTableName);
+            fonte.Where = null;
+            Assert.Equal("SELECT *, 'Partos d''água' indicador FROM FPartos ", fonte.MakeSourceQuery(ambiente, indicador, inicio, fim));
         }
     }
 }
