@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Linq.Dynamic.Core;
 using System.Linq.Expressions;
 using System.Data.Entity;
 
@@ -62,7 +63,7 @@ namespace Galrovik.Data
             
             // The key value is a parameter of the predicate, so for key Id it reads p.Id == @0;
             // First throws when nothing matches.
-            var predicate = System.Linq.Dynamic.Core.DynamicExpressionParser.ParseLambda<TDomain, bool>(System.Linq.Dynamic.Core.ParsingConfig.Default, false, $"{keyProperty} == @0", uid);
+            var predicate = DynamicExpressionParser.ParseLambda<TDomain, bool>(ParsingConfig.Default, false, $"{keyProperty} == @0", uid);
             return Filter<TDomain>.Create(predicate).Apply(query).First();
         }
     }

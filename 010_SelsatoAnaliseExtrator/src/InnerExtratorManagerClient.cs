@@ -53,9 +53,10 @@ namespace Selsato.Analise.Extrator
                     // Each reinit opens a new channel, with its handlers, since each fault
                     // aborts the channel.
                     _currentChannel = this.CreateChannel();
-                    ((ICommunicationObject)_currentChannel).Faulted += InnerDuplexChannel_Faulted;
-                    ((ICommunicationObject)_currentChannel).Opened += InnerChannel_Opened;
-                    ((ICommunicationObject)_currentChannel).Open();
+                    var channel = (ICommunicationObject)_currentChannel;
+                    channel.Faulted += InnerDuplexChannel_Faulted;
+                    channel.Opened += InnerChannel_Opened;
+                    channel.Open();
                 }
                 finally
                 {
