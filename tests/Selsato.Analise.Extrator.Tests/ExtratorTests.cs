@@ -136,23 +136,14 @@ namespace Selsato.Analise.Extrator.Tests
                 analise.TryFinish();
                 // Under Mono TryFinish finds no Extrator by its name (README): it is ended here,
                 // before it listens (a connection it closed would hold its port for a minute).
-                EncerrarExtratores();
+                Selsato.Tests.Processos.Encerrar(ApplicationEnvironment.Current.GetExtratorPath());
                 analise.Toggle();
                 Assert.True(Dados.Esperar(() => analise.GetStatus() == ExtratorServiceStatus.Parado));
             }
             finally
             {
-                EncerrarExtratores();
+                Selsato.Tests.Processos.Encerrar(ApplicationEnvironment.Current.GetExtratorPath());
                 AppDomain.Unload(dominio);
-            }
-        }
-
-        static void EncerrarExtratores()
-        {
-            foreach (var extrator in Selsato.Tests.Processos.ComComando(ApplicationEnvironment.Current.GetExtratorPath()))
-            {
-                extrator.Kill();
-                extrator.WaitForExit();
             }
         }
 

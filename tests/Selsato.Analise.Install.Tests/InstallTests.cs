@@ -27,11 +27,7 @@ namespace Selsato.Analise.Install.Tests
         {
             // The installed Extrator needs its port: an Extrator a window of the App tests started
             // as their process ended (Mono's reconnect there never reaches it) would hold it.
-            foreach (var extrator in Processos.ComComando("Selsato.Analise.Extrator.WinService.exe"))
-            {
-                extrator.Kill();
-                extrator.WaitForExit();
-            }
+            Processos.Encerrar("Selsato.Analise.Extrator.WinService.exe");
             var origem = AppDomain.CurrentDomain.BaseDirectory;
             foreach (var arquivo in Directory.GetFiles(origem, "*", SearchOption.AllDirectories))
             {

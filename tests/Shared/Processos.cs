@@ -18,5 +18,15 @@ namespace Selsato.Tests
                 catch (IOException) { return false; }
             }).ToArray();
         }
+
+        /// <summary>Kills the processes whose command line holds <c>trecho</c>, waiting for each to end.</summary>
+        public static void Encerrar(string trecho)
+        {
+            foreach (var processo in ComComando(trecho))
+            {
+                processo.Kill();
+                processo.WaitForExit();
+            }
+        }
     }
 }
