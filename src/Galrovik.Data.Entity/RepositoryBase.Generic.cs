@@ -36,7 +36,7 @@ namespace Galrovik.Data
 
         protected DbSet<TDomain> DbSet
         {
-            get { return ((DbContext)DbContext).Set<TDomain>(); }
+            get { return DbContext.Set<TDomain>(); }
         }
     }
 }

@@ -19,7 +19,7 @@ namespace Galrovik.UI.MVC.DVX
                 // Created on first access and then reused, so the main view must already exist the
                 // first time Current is read.
                 if (SCurrent == null)
-                    SCurrent = new FeedbackMessage((Control)(object)PrincipalController.Current.PrincipalView);
+                    SCurrent = new FeedbackMessage((Control)PrincipalController.Current.PrincipalView);
 
                 return SCurrent;
             }

@@ -15,9 +15,7 @@ namespace Galrovik.UI.MVC
         /// </summary>
         public IView CreateView(string viewName, object model)
         {
-            var view = ApplicationBroker.Current.Create<IView>(viewName);
-
-            return view;
+            return ApplicationBroker.Current.Create<IView>(viewName);
         }
 
         public IView Show(string viewName, object model, ViewStyle viewStyle)

@@ -94,7 +94,7 @@ namespace Galrovik
 
         public static double? ToDouble(object fieldValue)
         {
-            return ConvertHelper.ToDouble(fieldValue, (double?)null);
+            return ConvertHelper.ToDouble(fieldValue, null);
         }
 
         /// <summary>
@@ -210,7 +210,7 @@ namespace Galrovik
             {
                 // This reads the enum's underlying number as a character code. For example, a
                 // member with value 65 gives "A", so members are expected to hold char codes.
-                return Convert.ToString(Convert.ToChar((object)value));
+                return Convert.ToString(Convert.ToChar(value));
             }
 
             else if (value == null)
@@ -235,7 +235,7 @@ namespace Galrovik
         }
 
         public static object ToObject(object value)  {
-            return ConvertHelper.ToObject(value, (object)null);
+            return ConvertHelper.ToObject(value, null);
         }
 
         public static bool IsInteger(string value)

@@ -62,9 +62,7 @@ namespace Galrovik
         {
             // The first public property marked [Key] is used. First() throws
             // InvalidOperationException when there is none.
-            var p = domainType.GetProperties().Where(property => property.GetCustomAttribute<KeyAttribute>() != null).First();
-
-            return p;
+            return domainType.GetProperties().Where(property => property.GetCustomAttribute<KeyAttribute>() != null).First();
         }
     }
 }

@@ -66,8 +66,7 @@ namespace Galrovik {
           MemberExpression field = Expression.Property(convertedParameter, property);
           UnaryExpression body = Expression.TypeAs(field, typeof(object));
           LambdaExpression lambda = Expression.Lambda(body, parameter);
-          Func<object, object> sort = (Func<Object, Object>)lambda.Compile();
-          return sort;
+          return (Func<Object, Object>)lambda.Compile();
         }
 
         /// <summary>
