@@ -6,7 +6,7 @@ namespace Galrovik
     {
         protected override UserMessage DoPublish(ExceptionContextInfo exInfo)
         {
-            BusinessException byEx = (BusinessException)exInfo.Excepction;
+            BusinessException byEx = (BusinessException)exInfo.Exception;
             return byEx.UserMessage;
         }
     }

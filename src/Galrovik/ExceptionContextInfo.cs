@@ -16,7 +16,7 @@ namespace Galrovik
 
         public ExceptionContextInfo(Exception exception)
         {
-            this.Excepction = exception;
+            this.Exception = exception;
         }
 
         public ExceptionContextInfo AddInfo(string key, string value)
@@ -27,14 +27,14 @@ namespace Galrovik
             return this;
         }
 
-        public ExceptionContextInfo AddAditionalInfo(string key, string value)
+        public ExceptionContextInfo AddAdditionalInfo(string key, string value)
         {
             // This also throws on a duplicate key.
             this.AdditionalInfo.Add(key, value);
             return this;
         }
 
-        public Exception Excepction { get; private set; }
+        public Exception Exception { get; private set; }
 
         /// <summary>
         /// The layout is: Info pairs, the top message, each inner exception numbered from 1 in
@@ -48,9 +48,9 @@ namespace Galrovik
             foreach (var item in this.Info)
                 message.AppendLine(item.Key + " => " + item.Value);
 
-            message.AppendLine("Mensagem: " + this.Excepction.Message);
+            message.AppendLine("Mensagem: " + this.Exception.Message);
 
-            var innerException = this.Excepction.InnerException;
+            var innerException = this.Exception.InnerException;
             int index = 1;
 
             while(innerException != null)
@@ -67,7 +67,7 @@ namespace Galrovik
 
             message.AppendLine("----------------------------------------------------------------------------");
             message.AppendLine("Trace:");
-            message.AppendLine(this.Excepction.ToString());
+            message.AppendLine(this.Exception.ToString());
             message.AppendLine("----------------------------------------------------------------------------");
 
             return message.ToString();

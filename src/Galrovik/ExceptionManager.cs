@@ -29,7 +29,7 @@ namespace Galrovik
 
         public static UserMessage Publish(ExceptionContextInfo exInfo)
         {
-            return CreateHandler(exInfo.Excepction).Publish(exInfo);
+            return CreateHandler(exInfo.Exception).Publish(exInfo);
         }
 
         public static FaultException CreateFaultException(Exception ex)

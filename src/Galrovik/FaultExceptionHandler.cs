@@ -8,7 +8,7 @@ namespace Galrovik
     {
         protected override UserMessage DoPublish(ExceptionContextInfo exInfo)
         {
-            Exception ex = exInfo.Excepction;
+            Exception ex = exInfo.Exception;
 
             // Only faults carrying a UserMessage detail are returned as they are. Any other fault
             // becomes the generic unexpected-error message.

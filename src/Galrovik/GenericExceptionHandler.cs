@@ -9,7 +9,7 @@ namespace Galrovik
     {
         protected override UserMessage DoPublish(ExceptionContextInfo exInfo)
         {
-            Exception ex = exInfo.Excepction;
+            Exception ex = exInfo.Exception;
 
             Object details = null;
 
