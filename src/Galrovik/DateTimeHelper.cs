@@ -71,7 +71,7 @@ namespace Galrovik
             return new DateTime(year, month, 1);
         }
 
-        public static DateTime GetFirtsDay(this DateTime dateTime)
+        public static DateTime GetFirstDay(this DateTime dateTime)
         {
             return DateTimeHelper.GetFirstDay(dateTime.Year, dateTime.Month);
         }

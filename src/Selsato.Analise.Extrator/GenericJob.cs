@@ -151,7 +151,7 @@ namespace Selsato.Analise.Extrator
         {
             // The range covers whole months, from the first month of the period through the
             // reference month.
-            var dataInicio = PeriodoExecucao.GetDataInicio(args.DataReferencia).GetFirtsDay();
+            var dataInicio = PeriodoExecucao.GetDataInicio(args.DataReferencia).GetFirstDay();
             var dataFim = args.DataReferencia.GetLastDay();
             DataTable resultado = new DataTable();
             for (DateTime data = dataInicio; data <= dataFim; data = data.AddMonths(1))

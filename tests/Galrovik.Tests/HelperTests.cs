@@ -34,7 +34,7 @@ namespace Galrovik.Tests
             var dia = new DateTime(2024, 2, 10, 13, 45, 0);
             Assert.Equal(new DateTime(2024, 2, 10), dia.AddFirstHour());
             Assert.Equal(new DateTime(2024, 2, 29, 23, 59, 59), dia.GetLastDay());
-            Assert.Equal(new DateTime(2024, 2, 1), dia.GetFirtsDay());
+            Assert.Equal(new DateTime(2024, 2, 1), dia.GetFirstDay());
             Assert.True(DateTimeHelper.ValidateDate(2024, 2, 29));
             Assert.False(DateTimeHelper.ValidateDate(2023, 2, 29));
             Assert.Equal("25:00:00", DateTimeHelper.FormatTime(90000));
