@@ -22,7 +22,7 @@ namespace Galrovik.Tests
             Assert.Throws<ApplicationException>(() => CryptoHelper.Decrypt("não é base64"));
 
             Assert.Equal("texto", CryptoHelper.Encrypt("texto", "galrovik.emptyCrypto"));
-            Assert.Equal(cifrado, CryptoHelper.Dencrypt(cifrado, "galrovik.emptyCrypto"));
+            Assert.Equal(cifrado, CryptoHelper.Decrypt(cifrado, "galrovik.emptyCrypto"));
         }
 
         [Fact]

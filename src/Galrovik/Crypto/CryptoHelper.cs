@@ -19,7 +19,7 @@ namespace Galrovik.Crypto
             return CryptoFactory.CreateDefault().Decrypt(message);
         }
 
-        public static String Dencrypt(String message, String cryptoClass)
+        public static String Decrypt(String message, String cryptoClass)
         {
             return CryptoFactory.Create(cryptoClass).Decrypt(message);
         }
