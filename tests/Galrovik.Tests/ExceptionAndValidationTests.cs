@@ -71,7 +71,7 @@ namespace Galrovik.Tests
         {
             public PedidoValidator(Pedido pedido) : base(pedido) { }
 
-            protected override void DoValidade(Pedido domain, ValidatorArgs args)
+            protected override void DoValidate(Pedido domain, ValidatorArgs args)
             {
                 if (domain.Sigla == "XX")
                     args.AddWarningMessage("Sigla {0} reservada", domain.Sigla);

@@ -21,7 +21,7 @@ namespace Galrovik.Validation
         /// Only public instance properties with at least one ValidationAttribute are checked.
         /// CollectionValidationItemAttribute is excluded here.
         /// </summary>
-        protected override void DoValidade(ValidatorArgs args)
+        protected override void DoValidate(ValidatorArgs args)
         {
             foreach (var property in _domain.GetType().GetProperties(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance).Where(p => p.GetCustomAttributes<ValidationAttribute>(false).Any()).Select(p => p).ToArray())
             { 

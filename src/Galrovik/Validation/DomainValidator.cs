@@ -11,12 +11,12 @@ namespace Galrovik.Validation
             Domain = domain;
         }
 
-        protected override void DoValidade(ValidatorArgs args)
+        protected override void DoValidate(ValidatorArgs args)
         {
-            DoValidade(Domain, args);
+            DoValidate(Domain, args);
         }
 
-        protected abstract void DoValidade(TDomain domain, ValidatorArgs args);
+        protected abstract void DoValidate(TDomain domain, ValidatorArgs args);
 
         /// <summary>
         /// Calls the typed overload directly with Domain, which does the same work as the base
@@ -27,7 +27,7 @@ namespace Galrovik.Validation
             var messages = new UserMessage();
 
             var args = new ValidatorArgs(messages);
-            DoValidade(Domain, args);
+            DoValidate(Domain, args);
   
             return messages;
         }

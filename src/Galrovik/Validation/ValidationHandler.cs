@@ -42,17 +42,17 @@ namespace Galrovik.Validation
 
     public abstract class Validator : IValidator
     {
-        protected abstract void DoValidade(ValidatorArgs args);
+        protected abstract void DoValidate(ValidatorArgs args);
 
         public void Validate(ValidatorArgs args) {
-            DoValidade(args);
+            DoValidate(args);
         }
 
         public virtual Galrovik.Feedback.UserMessage Validate()
         {
             var messages = new UserMessage();
             var args = new ValidatorArgs(messages);
-            DoValidade(args);
+            DoValidate(args);
             return messages;
         }
     }
