@@ -67,7 +67,7 @@ namespace Galrovik.Feedback {
     /// <summary>
     /// Recupera um conjunto de mensagens de sucessos.
     /// </summary>
-    public Message[] successes
+    public Message[] Successes
     {
       get { return _messages.Where(m => m.Kind == Kind.Success).ToArray(); }
     }

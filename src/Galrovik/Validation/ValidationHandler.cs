@@ -94,10 +94,7 @@ namespace Galrovik.Validation
         AddMessage(message, Kind.Error, args);
       }
 
-      /// <summary>
-      /// Despite its name, this adds a Success message.
-      /// </summary>
-      public void AddErrorSuccess(string message, params object[] args)
+      public void AddSuccessMessage(string message, params object[] args)
       {
         AddMessage(message, Kind.Success, args);
       }
