@@ -32,7 +32,7 @@ namespace Galrovik
         {
             // Falls back to "red" only when the "theme" key is absent. An empty value is returned
             // as it is.
-            get { return this.Read("theme", defaulValue: "red"); }
+            get { return this.Read("theme", defaultValue: "red"); }
         }
         public string ApplicationVersion
         {
@@ -43,12 +43,12 @@ namespace Galrovik
         /// The default is used only when the key is missing. A key that is present but empty
         /// returns the empty string, unlike TempDirectory, which treats empty as missing.
         /// </summary>
-        public string Read(string key, string defaulValue)
+        public string Read(string key, string defaultValue)
         {
             string value = ConfigurationManager.AppSettings[key];
 
             if (null == value)
-                return defaulValue;
+                return defaultValue;
             else
                 return value;
         }
@@ -98,8 +98,8 @@ namespace Galrovik
         }
     }
 
-    public static class ApplicationEnvrironmentExtension {
-        public static string GetStatandardCryptoKey(this ApplicationEnvironment appEnvironment)
+    public static class ApplicationEnvironmentExtension {
+        public static string GetStandardCryptoKey(this ApplicationEnvironment appEnvironment)
         {
             // Returns the empty string when the key is absent.
             return Convert.ToString(appEnvironment.Read("StatandardCryptoKey", ""));

@@ -10,10 +10,10 @@ namespace Galrovik
     {
         static JsonHelper()
         {
-            DefaultEnconding = Encoding.UTF8;
+            DefaultEncoding = Encoding.UTF8;
         }
 
-        public static Encoding DefaultEnconding { get; set; }
+        public static Encoding DefaultEncoding { get; set; }
 
         public static string Serialize(object obj, Encoding encoding) 
         {
@@ -29,7 +29,7 @@ namespace Galrovik
 
         public static string Serialize(object obj)
         {
-            return JsonHelper.Serialize(obj, JsonHelper.DefaultEnconding);
+            return JsonHelper.Serialize(obj, JsonHelper.DefaultEncoding);
         }
 
         public static T Deserialize<T>(string json, Encoding encoding)
@@ -47,7 +47,7 @@ namespace Galrovik
 
         public static T Deserialize<T>(string json)
         {
-            return JsonHelper.Deserialize<T>(json, JsonHelper.DefaultEnconding);
+            return JsonHelper.Deserialize<T>(json, JsonHelper.DefaultEncoding);
         }
 
         public static T DeserializeFromFile<T>(string fileName) {

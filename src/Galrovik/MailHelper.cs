@@ -50,15 +50,15 @@ namespace Galrovik {
         /// <summary>
         /// Envia o e-mail para o destinatário com parâmetros informados. Utilizar ApplicationEnvironment para valores padrões.
         /// </summary>
-        /// <param name="smptServer">Servidor SMTP</param>
+        /// <param name="smtpServer">Servidor SMTP</param>
         /// <param name="user">Usuário autenticação</param>
         /// <param name="password">Senha autenticação</param>
         /// <param name="toMail">E-mail destinatário</param>
         /// <param name="fromMail">E-mail remetente</param>
         /// <param name="subject">Assunto do e-mail</param>
         /// <param name="message">Mensagem do e-mail</param>
-        public static void Send(string smptServer, string user, string password, string toMail, string fromMail, string subject, string message) {
-            Send(smptServer, user, password, toMail, fromMail, subject, message, false);
+        public static void Send(string smtpServer, string user, string password, string toMail, string fromMail, string subject, string message) {
+            Send(smtpServer, user, password, toMail, fromMail, subject, message, false);
         }
 
         /// <summary>
@@ -86,15 +86,15 @@ namespace Galrovik {
         /// <summary>
         /// Envia o e-mail de forma assíncrona para o destinatário com parâmetros informados. Utilizar ApplicationEnvironment para valores padrões.
         /// </summary>
-        /// <param name="smptServer">Servidor SMTP</param>
+        /// <param name="smtpServer">Servidor SMTP</param>
         /// <param name="user">Usuário autenticação</param>
         /// <param name="password">Senha autenticação</param>
         /// <param name="toMail">E-mail destinatário</param>
         /// <param name="fromMail">E-mail remetente</param>
         /// <param name="subject">Assunto do e-mail</param>
         /// <param name="message">Mensagem do e-mail</param>
-        public static void SendAsync(string smptServer, string user, string password, string toMail, string fromMail, string subject, string message) {
-            Send(smptServer, user, password, toMail, fromMail, subject, message, true);
+        public static void SendAsync(string smtpServer, string user, string password, string toMail, string fromMail, string subject, string message) {
+            Send(smtpServer, user, password, toMail, fromMail, subject, message, true);
         }
 
         /// <summary>

@@ -13,7 +13,7 @@ namespace Galrovik
     {
         #region Manipulação de texto
 
-        static Dictionary<string, string> SPluralSufixMap;
+        static Dictionary<string, string> SPluralSuffixMap;
 
         /// <summary>
         /// Null is returned unchanged, and so is any text no longer than maxLength.
@@ -44,15 +44,15 @@ namespace Galrovik
 
         static StringExtension()
         {
-            SPluralSufixMap = new Dictionary<string, string>();
-            SPluralSufixMap.Add("res", "r");
-            SPluralSufixMap.Add("les", "l");
-            SPluralSufixMap.Add("oes", "ao");
-            SPluralSufixMap.Add("as", "a");
-            SPluralSufixMap.Add("es", "e");
-            SPluralSufixMap.Add("is", "i");
-            SPluralSufixMap.Add("os", "o");
-            SPluralSufixMap.Add("us", "u");
+            SPluralSuffixMap = new Dictionary<string, string>();
+            SPluralSuffixMap.Add("res", "r");
+            SPluralSuffixMap.Add("les", "l");
+            SPluralSuffixMap.Add("oes", "ao");
+            SPluralSuffixMap.Add("as", "a");
+            SPluralSuffixMap.Add("es", "e");
+            SPluralSuffixMap.Add("is", "i");
+            SPluralSuffixMap.Add("os", "o");
+            SPluralSuffixMap.Add("us", "u");
         }
 
         /// <summary>
@@ -64,10 +64,10 @@ namespace Galrovik
         {
             string _word = word.ToLower();
 
-            foreach (var key in SPluralSufixMap.Keys)
+            foreach (var key in SPluralSuffixMap.Keys)
             {
                 if (_word.EndsWith(key))
-                    return (word.Substring(0, word.Length - key.Length)) + SPluralSufixMap[key];
+                    return (word.Substring(0, word.Length - key.Length)) + SPluralSuffixMap[key];
             }
 
             return word;

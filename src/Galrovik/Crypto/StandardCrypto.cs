@@ -6,7 +6,7 @@ namespace Galrovik.Crypto
 {
     public class StandardCrypto : ICrypto
     {
-        private static String SSecurityKey = ApplicationEnvrironmentExtension.GetStatandardCryptoKey(ApplicationEnvironment.Current);
+        private static String SSecurityKey = ApplicationEnvironmentExtension.GetStandardCryptoKey(ApplicationEnvironment.Current);
 
         public static String Encrypt(String toEncrypt, bool useHashing)
         {
@@ -48,7 +48,7 @@ namespace Galrovik.Crypto
             try
             {
                 byte[] keyArray;
-                byte[] toEncryptArray = Convert.FromBase64String(cipherString);
+                byte[] toDecryptArray = Convert.FromBase64String(cipherString);
 
                 String key = SSecurityKey;
 
@@ -67,7 +67,7 @@ namespace Galrovik.Crypto
                 tdes.Padding = PaddingMode.PKCS7;
 
                 ICryptoTransform cTransform = tdes.CreateDecryptor();
-                byte[] resultArray = cTransform.TransformFinalBlock(toEncryptArray, 0, toEncryptArray.Length);
+                byte[] resultArray = cTransform.TransformFinalBlock(toDecryptArray, 0, toDecryptArray.Length);
                 tdes.Clear();
                 return UTF8Encoding.UTF8.GetString(resultArray);
             }
