@@ -12,7 +12,7 @@ namespace Galrovik.Data
         /// <summary>
         /// Set only for a context created here, so Dispose never disposes one that was handed in.
         /// </summary>
-        DbContext _internalDbContex;
+        DbContext _internalDbContext;
 
         protected DbContext DbContext
         {
@@ -24,7 +24,7 @@ namespace Galrovik.Data
                     {
                         // Created lazily from the name; throws if neither a name nor a context was
                         // supplied.
-                        _internalDbContex = _dbContext = ApplicationBroker.Current.Create<DbContext>(DataContextName);
+                        _internalDbContext = _dbContext = ApplicationBroker.Current.Create<DbContext>(DataContextName);
                     }
                     else
                     {
@@ -47,8 +47,8 @@ namespace Galrovik.Data
 
         public void Dispose()
         {
-            if (_internalDbContex != null)
-                _internalDbContex.Dispose();
+            if (_internalDbContext != null)
+                _internalDbContext.Dispose();
         }
     }
 }

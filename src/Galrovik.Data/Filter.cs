@@ -227,9 +227,9 @@ namespace Galrovik.Data
 			return this;
 		}
 
-		public Filter<TDomain> AddOrderBy(String properyName, OrderByDirection sortDirection = OrderByDirection.Asc)
+		public Filter<TDomain> AddOrderBy(String propertyName, OrderByDirection sortDirection = OrderByDirection.Asc)
 		{
-			OrderByList.Add(new InternalOrderBy(properyName, sortDirection));
+			OrderByList.Add(new InternalOrderBy(propertyName, sortDirection));
 			return this;
 		}
 
