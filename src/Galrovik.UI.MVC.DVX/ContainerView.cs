@@ -25,8 +25,8 @@ namespace Galrovik.UI.MVC.DVX
         }
         #endregion
 
-        #region IContainerViw
-        void IContainerView.AtachView(IView view)
+        #region IContainerView
+        void IContainerView.AttachView(IView view)
         {
             Text = view.Title;
 

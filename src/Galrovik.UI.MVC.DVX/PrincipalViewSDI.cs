@@ -43,7 +43,7 @@ namespace Galrovik.UI.MVC.DVX
             {
                 using (var container = new ContainerView())
                 {
-                    ((IContainerView)container).AtachView(view);
+                    ((IContainerView)container).AttachView(view);
                     container.ShowDialog(this);
                     // Closed by the window's own button.
                     if (control.Parent != null)

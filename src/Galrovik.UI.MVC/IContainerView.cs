@@ -5,6 +5,6 @@ namespace Galrovik.UI.MVC
     /// </summary>
     public interface IContainerView
     {
-        void AtachView(IView view);
+        void AttachView(IView view);
     }
 }
