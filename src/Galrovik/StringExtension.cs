@@ -248,29 +248,27 @@ namespace Galrovik
             keyword = keyword.ToLower();
             if (value.Contains(keyword)) return new SoundexResult(true, 100.0);
 
-            // valueArr holds the keyword's words and keywordArr holds the value's words, despite
-            // the names.
-            var valueArr = keyword.Split(new[] { " " }, StringSplitOptions.RemoveEmptyEntries).Where(s => s.Length > 2).ToArray();
-            var keywordArr = value.Split(new[] { " " }, StringSplitOptions.RemoveEmptyEntries).Where(s => s.Length > 2).ToArray();
+            var keywordArr = keyword.Split(new[] { " " }, StringSplitOptions.RemoveEmptyEntries).Where(s => s.Length > 2).ToArray();
+            var valueArr = value.Split(new[] { " " }, StringSplitOptions.RemoveEmptyEntries).Where(s => s.Length > 2).ToArray();
 
             // When either side has no word longer than 2 characters, the result is not similar
             // with relevance 0.
-            if (valueArr.Length > 0 && keywordArr.Length > 0)
+            if (keywordArr.Length > 0 && valueArr.Length > 0)
             {
                 int matches = 0;
 
-                foreach (var valuePart in valueArr)
+                foreach (var keywordPart in keywordArr)
                 {
                     //verifica se valor direto ou singular contém cadeia de caracteres de parametro
-                    if (value.Contains(valuePart) || value.Contains(valuePart.ToSingular()))
+                    if (value.Contains(keywordPart) || value.Contains(keywordPart.ToSingular()))
                         matches++;
                     else
                     {
-                        foreach (var keywordPart in keywordArr)
+                        foreach (var valuePart in valueArr)
                         {
-                            var valuePartCode = Compute(valuePart, MaxSoundexChars - 2);
                             var keywordPartCode = Compute(keywordPart, MaxSoundexChars - 2);
-                            if (valuePartCode == keywordPartCode)
+                            var valuePartCode = Compute(valuePart, MaxSoundexChars - 2);
+                            if (keywordPartCode == valuePartCode)
                             {
                                 matches++;
                                 break;
@@ -279,7 +277,7 @@ namespace Galrovik
                     }
                 }
 
-                var percent = (matches / Convert.ToDouble(valueArr.Length)) * 100;
+                var percent = (matches / Convert.ToDouble(keywordArr.Length)) * 100;
 
                 return new SoundexResult(matches > 0, percent);
             }
