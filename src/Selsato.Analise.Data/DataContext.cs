@@ -79,7 +79,7 @@ namespace Selsato.Analise
             // Table names are taken as given, without plurals, to match the Firebird schema.
             modelBuilder.Conventions.Remove<PluralizingTableNameConvention>();
 
-            modelBuilder.Configurations.Add(new AnimalConfiguraton());
+            modelBuilder.Configurations.Add(new AnimalConfiguration());
             modelBuilder.ComplexType<TipoReproducao>();
             // The complex type TipoReproducao is stored inline in Animal under the columns named
             // here.

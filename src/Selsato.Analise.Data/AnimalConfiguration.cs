@@ -2,12 +2,12 @@ using System.Data.Entity.ModelConfiguration;
 
 namespace Selsato.Analise
 {
-    public class AnimalConfiguraton : EntityTypeConfiguration<Animal>
+    public class AnimalConfiguration : EntityTypeConfiguration<Animal>
     {
         /// <summary>
         /// UID is the key; every other column follows the default conventions.
         /// </summary>
-        public AnimalConfiguraton()
+        public AnimalConfiguration()
         {
             this.HasKey(a => a.UID);
         }
