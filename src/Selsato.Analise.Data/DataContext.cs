@@ -66,7 +66,7 @@ namespace Selsato.Analise
         /// <summary>
         /// Uses the environment that is current at construction time.
         /// </summary>
-        public DataContext() : this(AnaliseEnviromentManager.Current.AmbienteCorrente)
+        public DataContext() : this(AnaliseEnvironmentManager.Current.AmbienteCorrente)
         {
         }
 

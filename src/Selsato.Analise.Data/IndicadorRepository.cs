@@ -31,7 +31,7 @@ namespace Selsato.Analise
         {
             // Only targets of the current farm are compared and changed; targets of other farms on
             // the same indicator are left as they are.
-            int uidFazenda = AnaliseEnviromentManager.Current.AmbienteCorrente.Fazenda.UID;
+            int uidFazenda = AnaliseEnvironmentManager.Current.AmbienteCorrente.Fazenda.UID;
 
             Indicador indicadorSalvo = FindByUId(indicador.UID, x => x.Metas, x => x.Grupo);
             indicadorSalvo.LimiteInferiorPadrao = indicador.LimiteInferiorPadrao;

@@ -280,9 +280,9 @@ namespace Selsato.Analise.Views
 
         private void AssignParametrosAmbiente(Boolean displayValidations)
         {
-            if (AnaliseEnviromentManager.Current.AmbienteCorrente != null)
+            if (AnaliseEnvironmentManager.Current.AmbienteCorrente != null)
             {
-                var ambiente = AnaliseEnviromentManager.Current.AmbienteCorrente;
+                var ambiente = AnaliseEnvironmentManager.Current.AmbienteCorrente;
                 // Checked sectors are read every time, but they replace the environment's
                 // selection only when validating.
                 var setores = this.cbbSetores.Properties.Items.Where(ite => ite.CheckState == CheckState.Checked).Select(ite => (Setor)ite.Value).ToList();
@@ -299,7 +299,7 @@ namespace Selsato.Analise.Views
                 }
 
                 // Recuperar última data de atualização
-                var executionInfo = ApplicationBroker.Current.CreateExecucaoInfoService().GetExecucaoInfoResumida(AnaliseEnviromentManager.Current.AmbienteCorrente);
+                var executionInfo = ApplicationBroker.Current.CreateExecucaoInfoService().GetExecucaoInfoResumida(AnaliseEnvironmentManager.Current.AmbienteCorrente);
                 // If the last execution has no end date, the current time is used as the reference
                 // date.
                 ambiente.DataReferencia = executionInfo.DataFim.HasValue ? executionInfo.DataFim.Value : DateTime.Now;
@@ -363,7 +363,7 @@ namespace Selsato.Analise.Views
 
         private void ExibeAmbienteCorrente()
         {
-            var ambiente = AnaliseEnviromentManager.Current.AmbienteCorrente;
+            var ambiente = AnaliseEnvironmentManager.Current.AmbienteCorrente;
             // Assumes an environment is already current. OnLoad calls this unconditionally.
             this.navBtnSelecionaAmbiente.Caption = ambiente.Nome;
             var setores = ambiente.Fazenda.Setores;

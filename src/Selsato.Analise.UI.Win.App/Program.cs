@@ -38,11 +38,11 @@ namespace Selsato.Analise
 
             PrincipalController.Current.Init(new PrincipalView());
 
-            AnaliseEnviromentManager.Current.AmbienteCorrente = AnaliseEnviromentManager.Current.GetAmbientes().FirstOrDefault();
-            if (AnaliseEnviromentManager.Current.AmbienteCorrente == null)
+            AnaliseEnvironmentManager.Current.AmbienteCorrente = AnaliseEnvironmentManager.Current.GetAmbientes().FirstOrDefault();
+            if (AnaliseEnvironmentManager.Current.AmbienteCorrente == null)
                 ApplicationBroker.Current.CreateAmbienteController().Seleciona();
 
-            if (AnaliseEnviromentManager.Current.AmbienteCorrente != null)
+            if (AnaliseEnvironmentManager.Current.AmbienteCorrente != null)
                 PrincipalController.Current.Run();
         }
     }

@@ -52,7 +52,7 @@ namespace Selsato.Analise.Views {
             base.DoStart();
             Ambientes = Model as Ambiente[];
             bdsAmbiente.DataSource = Ambientes;
-            var ambienteCorrente = AnaliseEnviromentManager.Current.AmbienteCorrente;
+            var ambienteCorrente = AnaliseEnvironmentManager.Current.AmbienteCorrente;
         }
         /// <summary>
         /// Rebuilds the sector list for the focused farm. Ticks come from that farm's
@@ -88,7 +88,7 @@ namespace Selsato.Analise.Views {
         private void grcAmbientes_Load(object sender, EventArgs e) {
             // The grid is sorted by name, so the array index is converted to a row handle before
             // focusing.
-            var i = grvAmbientes.GetRowHandle(Array.IndexOf(Ambientes, AnaliseEnviromentManager.Current.AmbienteCorrente));
+            var i = grvAmbientes.GetRowHandle(Array.IndexOf(Ambientes, AnaliseEnvironmentManager.Current.AmbienteCorrente));
             grvAmbientes.FocusedRowHandle = i;
         }
         /// <summary>
@@ -125,8 +125,8 @@ namespace Selsato.Analise.Views {
             // An empty or null copy keeps the current list; otherwise the manager is reset and the
             // dialog rebound through DoStart.
             if (ambientes != null && ambientes.Length > 0) {
-                AnaliseEnviromentManager.Current.ResetAmbientes();
-                var ambs = AnaliseEnviromentManager.Current.GetAmbientes();
+                AnaliseEnvironmentManager.Current.ResetAmbientes();
+                var ambs = AnaliseEnvironmentManager.Current.GetAmbientes();
                 Model = ambs;
                 DoStart();
             }

@@ -33,7 +33,7 @@ namespace Selsato.Analise
         {
             // The new target starts today, belongs to the farm of the current environment, and is
             // added to Metas before it is returned.
-            Meta m = new Meta() { Indicador = this, InicioVigencia = System.DateTime.Now.Date, UIDFazenda = AnaliseEnviromentManager.Current.AmbienteCorrente.Fazenda.UID };
+            Meta m = new Meta() { Indicador = this, InicioVigencia = System.DateTime.Now.Date, UIDFazenda = AnaliseEnvironmentManager.Current.AmbienteCorrente.Fazenda.UID };
             Metas.Add(m);
             return m;
         }
@@ -44,7 +44,7 @@ namespace Selsato.Analise
         /// </summary>
         public Meta FindMetaPeriodo(System.DateTime dataReferencia)
         {
-            int uidFazenda = AnaliseEnviromentManager.Current.AmbienteCorrente.Fazenda.UID;
+            int uidFazenda = AnaliseEnvironmentManager.Current.AmbienteCorrente.Fazenda.UID;
             // The list is sorted newest first, so the first start date on or before the reference
             // date is the one in force. For example, with targets starting 01/01 and 01/06 and a
             // reference of 15/03, the 01/01 target is chosen.

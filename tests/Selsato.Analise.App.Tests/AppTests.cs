@@ -64,7 +64,7 @@ namespace Selsato.Analise.App.Tests
         {
             CultureInfo.DefaultThreadCurrentCulture = CultureInfo.CurrentCulture = new CultureInfo("pt-BR");
             Dados.Reset();
-            AnaliseEnviromentManager.Current.ResetAmbientes();
+            AnaliseEnvironmentManager.Current.ResetAmbientes();
         }
 
         public void Dispose()
@@ -144,7 +144,7 @@ namespace Selsato.Analise.App.Tests
             var obter = Clicar(item);
             Botao(Dialogo<T>(), "Cancelar");
             obter.Wait();
-            Assert.Equal("Fazenda Boa Vista", AnaliseEnviromentManager.Current.AmbienteCorrente?.Nome);
+            Assert.Equal("Fazenda Boa Vista", AnaliseEnvironmentManager.Current.AmbienteCorrente?.Nome);
         }
 
         string[] Setores(CheckState estado) => _ui.Invoke(() => Field<CheckedComboBoxEdit>(_janela, "cbbSetores").Properties.Items.Where(i => i.CheckState == estado).Select(i => i.Description).ToArray());
@@ -159,7 +159,7 @@ namespace Selsato.Analise.App.Tests
             Assert.True(_ui.Join());
             Assert.Equal(new[] { "A data atual é superior à data de vencimento da aplicação.\nEntre em contato com a equipe de suporte." }, _ui.Messages);
             Assert.Same(anterior, PrincipalController.Current.PrincipalView);
-            Assert.Null(AnaliseEnviromentManager.Current.AmbienteCorrente);
+            Assert.Null(AnaliseEnvironmentManager.Current.AmbienteCorrente);
         }
 
         [Fact]
@@ -202,7 +202,7 @@ namespace Selsato.Analise.App.Tests
             Botao(seleciona, "Cancelar");
 
             Assert.True(_ui.Join());
-            Assert.Null(AnaliseEnviromentManager.Current.AmbienteCorrente);
+            Assert.Null(AnaliseEnvironmentManager.Current.AmbienteCorrente);
         }
 
         [Fact]
@@ -245,7 +245,7 @@ namespace Selsato.Analise.App.Tests
             Botao(seleciona, "Ok");
             abrir.Wait();
 
-            Assert.Equal("Fazenda Santa Rita", AnaliseEnviromentManager.Current.AmbienteCorrente.Nome);
+            Assert.Equal("Fazenda Santa Rita", AnaliseEnvironmentManager.Current.AmbienteCorrente.Nome);
             Assert.Equal("Fazenda Santa Rita", _ui.Invoke(() => Field<NavButton>(_janela, "navBtnSelecionaAmbiente").Caption));
             Assert.Equal(new[] { "Lote 2" }, Setores(CheckState.Checked));
             Assert.Equal(new[] { "Lote 1" }, Setores(CheckState.Unchecked));
@@ -300,7 +300,7 @@ namespace Selsato.Analise.App.Tests
                 // Cancelled after the download, the dialog leaves the current farm as it was.
                 Botao(seleciona, "Cancelar");
                 abrir.Wait();
-                Assert.Equal("Fazenda Boa Vista", AnaliseEnviromentManager.Current.AmbienteCorrente?.Nome);
+                Assert.Equal("Fazenda Boa Vista", AnaliseEnvironmentManager.Current.AmbienteCorrente?.Nome);
             }
             finally
             {
@@ -375,7 +375,7 @@ namespace Selsato.Analise.App.Tests
             // Closing the sector box applies its checks and refreshes; cancelling it undoes them.
             _ui.Invoke(() => { setores.ShowPopup(); itens[1].CheckState = CheckState.Unchecked; setores.ClosePopup(); });
             Assert.Equal(1, analise.Atualizacoes);
-            Assert.Equal(new[] { "Lote 1" }, AnaliseEnviromentManager.Current.AmbienteCorrente.SetoresSelecionados.Select(s => s.Nome));
+            Assert.Equal(new[] { "Lote 1" }, AnaliseEnvironmentManager.Current.AmbienteCorrente.SetoresSelecionados.Select(s => s.Nome));
             _ui.Invoke(() => { setores.ShowPopup(); itens[0].CheckState = CheckState.Unchecked; setores.CancelPopup(); });
             Assert.Equal(1, analise.Atualizacoes);
             Assert.Equal(new[] { "Lote 1" }, Setores(CheckState.Checked));

@@ -21,7 +21,7 @@ namespace Selsato.Analise.Tests
             Dados.Reset();
             Dados.Extrair(Dados.CriarFazenda(Path.Combine(Dados.Pasta, "dados001.fdb")), 1);
             _ambiente = ApplicationBroker.Current.CreateAmbienteService().GetAmbientes().Single();
-            AnaliseEnviromentManager.Current.AmbienteCorrente = _ambiente;
+            AnaliseEnvironmentManager.Current.AmbienteCorrente = _ambiente;
         }
 
         Ambiente Setor(int uidSetor)

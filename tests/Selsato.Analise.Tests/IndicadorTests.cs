@@ -13,7 +13,7 @@ namespace Selsato.Analise.Tests
         public IndicadorTests()
         {
             Dados.Reset();
-            AnaliseEnviromentManager.Current.AmbienteCorrente = Fazenda(1);
+            AnaliseEnvironmentManager.Current.AmbienteCorrente = Fazenda(1);
         }
 
         static Ambiente Fazenda(int uid)
@@ -57,11 +57,11 @@ namespace Selsato.Analise.Tests
             NovaMeta(indicador, new DateTime(2025, 1, 1), 45, 65);
             NovaMeta(indicador, new DateTime(2025, 7, 1), 50, 70);
             ApplicationBroker.Current.CreateIndicadorService().SalvarMetas(indicador);
-            AnaliseEnviromentManager.Current.AmbienteCorrente = Fazenda(2);
+            AnaliseEnvironmentManager.Current.AmbienteCorrente = Fazenda(2);
             var outraFazenda = service.FindByCodigo(STaxaConcepcao);
             NovaMeta(outraFazenda, new DateTime(2025, 1, 1), 30, 50);
             ApplicationBroker.Current.CreateIndicadorService().SalvarMetas(outraFazenda);
-            AnaliseEnviromentManager.Current.AmbienteCorrente = Fazenda(1);
+            AnaliseEnvironmentManager.Current.AmbienteCorrente = Fazenda(1);
 
             indicador = ApplicationBroker.Current.CreateIndicadorService().FindByCodigo(STaxaConcepcao);
             Assert.Equal(3, indicador.Metas.Count);

@@ -16,14 +16,14 @@ namespace Selsato.Analise.Controller
 
         public Ambiente Seleciona()
         {
-            var ambientes = AnaliseEnviromentManager.Current.GetAmbientes();
+            var ambientes = AnaliseEnvironmentManager.Current.GetAmbientes();
             
-            var corrente = AnaliseEnviromentManager.Current.AmbienteCorrente;
+            var corrente = AnaliseEnvironmentManager.Current.AmbienteCorrente;
             IView view = base.Show(SelecionaViewName, ambientes, ViewStyle.Dialog);
 
             // The selection is written back as the current environment; if the dialog returns no
             // Ambiente, the one current before it stays (obtaining farms in it resets the list).
-            AnaliseEnviromentManager.Current.AmbienteCorrente = view.Model as Ambiente ?? corrente;
+            AnaliseEnvironmentManager.Current.AmbienteCorrente = view.Model as Ambiente ?? corrente;
             
             return view.Model as Ambiente;
         }
@@ -35,13 +35,13 @@ namespace Selsato.Analise.Controller
             // The model is read as an array below, so the current environment changes only if the
             // view returns a single Ambiente.
             if (view.Model is Ambiente)
-                AnaliseEnviromentManager.Current.AmbienteCorrente = view.Model as Ambiente;
+                AnaliseEnvironmentManager.Current.AmbienteCorrente = view.Model as Ambiente;
 
             Ambiente[] retorno = view.Model as Ambiente[];
             // A null array or an empty array skips the reset; the environment list is reloaded
             // only after at least one copy.
             if (retorno?.Length > 0)
-                AnaliseEnviromentManager.Current.ResetAmbientes();
+                AnaliseEnvironmentManager.Current.ResetAmbientes();
 
             return retorno;
         }
@@ -51,11 +51,11 @@ namespace Selsato.Analise.Controller
             IView view = base.Show(CopiaAmbienteLocalViewName, null, ViewStyle.Dialog);
 
             if (view.Model is Ambiente)
-                AnaliseEnviromentManager.Current.AmbienteCorrente = view.Model as Ambiente;
+                AnaliseEnvironmentManager.Current.AmbienteCorrente = view.Model as Ambiente;
 
             Ambiente[] retorno = view.Model as Ambiente[];
             if (retorno?.Length > 0)
-                AnaliseEnviromentManager.Current.ResetAmbientes();
+                AnaliseEnvironmentManager.Current.ResetAmbientes();
 
             return retorno;
         }

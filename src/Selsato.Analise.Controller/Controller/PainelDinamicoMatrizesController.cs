@@ -75,7 +75,7 @@ namespace Selsato.Analise.Controller
         /// </summary>
         public IEnumerable<Matriz> GetMatrizes()
         {
-            return Galrovik.ApplicationBroker.Current.CreateMatrizSourceService().FindMatrizes(AnaliseEnviromentManager.Current.AmbienteCorrente);
+            return Galrovik.ApplicationBroker.Current.CreateMatrizSourceService().FindMatrizes(AnaliseEnvironmentManager.Current.AmbienteCorrente);
         }
         #endregion
     }

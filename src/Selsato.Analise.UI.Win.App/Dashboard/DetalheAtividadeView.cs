@@ -24,7 +24,7 @@ namespace Selsato.Analise.Views.Dashboard
         }
         protected override void DoStart()
         {
-            var ambiente = AnaliseEnviromentManager.Current.AmbienteCorrente;
+            var ambiente = AnaliseEnvironmentManager.Current.AmbienteCorrente;
             var agora = DateTime.Now;
             // Rolling window of twelve calendar months ending at the current moment.
             var periodoCorrente = new Periodo(agora.AddMonths(-12), agora);

@@ -33,7 +33,7 @@ namespace Selsato.Analise.Views.IndiceZootecnico
 
         protected override void DoRefreshData()
         {
-            var ambiente = AnaliseEnviromentManager.Current.AmbienteCorrente;
+            var ambiente = AnaliseEnvironmentManager.Current.AmbienteCorrente;
             var grupo = ApplicationBroker.Current.CreateGrupoIndicadorService().FindAll().Single(g => g.Codigo == CodigoGrupo);
             var resultados = ApplicationBroker.Current.CreateGrupoIndicadorService()
                 .ApurarResultadosGrupo(ambiente, CodigoGrupo, new Periodo(ambiente.DataReferencia.AddMonths(-12), ambiente.DataReferencia)).ToList();

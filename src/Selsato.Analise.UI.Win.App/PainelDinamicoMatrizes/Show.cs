@@ -210,7 +210,7 @@ namespace Selsato.Analise.Views.PainelDinamicoMatrizes
 
         void CarregaDados()
         {
-            var ambiente = AnaliseEnviromentManager.Current.AmbienteCorrente;
+            var ambiente = AnaliseEnvironmentManager.Current.AmbienteCorrente;
             var execucaoService = ApplicationBroker.Current.CreateExecucaoInfoService();
 
             var indicador = new Analise.Indicador();

@@ -25,7 +25,7 @@ namespace Selsato.Analise.Extrator.Controller
 
         public IView ShowInfoDetalhada()
         {
-            Ambiente ambiente = AnaliseEnviromentManager.Current.AmbienteCorrente;
+            Ambiente ambiente = AnaliseEnvironmentManager.Current.AmbienteCorrente;
             ExecucaoInfoDetalhada model = Galrovik.ApplicationBroker.Current.CreateExecucaoInfoService().GetExecucaoInfoDetalhada(ambiente);
 
             return base.Show(ShowInfoDetalhadaViewName, model,ViewStyle.Dialog);
@@ -39,7 +39,7 @@ namespace Selsato.Analise.Extrator.Controller
         /// </summary>
         public void RefreshModel(IView view)
         {
-            Ambiente ambiente = AnaliseEnviromentManager.Current.AmbienteCorrente;
+            Ambiente ambiente = AnaliseEnvironmentManager.Current.AmbienteCorrente;
             ExecucaoInfoDetalhada model = Galrovik.ApplicationBroker.Current.CreateExecucaoInfoService().GetExecucaoInfoDetalhada(ambiente);
 
             view.Start(this, model);
@@ -67,7 +67,7 @@ namespace Selsato.Analise.Extrator.Controller
         private void TickTimer(object state)
         {
             var ExecucaoInfoService = Galrovik.ApplicationBroker.Current.CreateExecucaoInfoService();
-            var ambiente = AnaliseEnviromentManager.Current.AmbienteCorrente;
+            var ambiente = AnaliseEnvironmentManager.Current.AmbienteCorrente;
 
             ExecucaoInfo execucaoInfo = ExecucaoInfoService.GetExecucaoInfoResumida(ambiente); 
                 

@@ -3,18 +3,18 @@ namespace Selsato.Analise
     /// <summary>
     /// Process-wide singleton holding the selected environment and a cached list of environments.
     /// </summary>
-    public class AnaliseEnviromentManager
+    public class AnaliseEnvironmentManager
     {
         private Ambiente _ambienteCorrente;
         private Ambiente[] _ambientes;
 
-        private AnaliseEnviromentManager()
+        private AnaliseEnvironmentManager()
         {
         }
 
-        static AnaliseEnviromentManager SCurrent = new AnaliseEnviromentManager();
+        static AnaliseEnvironmentManager SCurrent = new AnaliseEnvironmentManager();
 
-        public static AnaliseEnviromentManager Current
+        public static AnaliseEnvironmentManager Current
         {
             get
             {
