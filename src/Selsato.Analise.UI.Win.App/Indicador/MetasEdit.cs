@@ -12,7 +12,7 @@ using DevExpress.XtraBars.Navigation;
 
 namespace Selsato.Analise.Views.Indicador
 {
-    public partial class MetasEdit : _metaEdit, Galrovik.UI.MVC.IDataEditorView
+    public partial class MetasEdit : MetasEditBase, Galrovik.UI.MVC.IDataEditorView
     {
         public MetasEdit() : base()
         {

@@ -8,9 +8,9 @@ namespace Selsato.Analise.Views.Indicador
     /// Closes the generic ChildView over IndicadorController and the Indicador model so MetasEdit
     /// can derive from a plain type.
     /// </summary>
-    public class _metaEdit : ChildView<IndicadorController, Selsato.Analise.Indicador>
+    public class MetasEditBase : ChildView<IndicadorController, Selsato.Analise.Indicador>
     {
-        public _metaEdit(): base()
+        public MetasEditBase(): base()
         {
         }
     }
