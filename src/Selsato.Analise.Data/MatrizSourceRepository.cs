@@ -57,7 +57,7 @@ namespace Selsato.Analise
                 TipoAnimal = m.NomeTipoAnimal,
                 SituacaoProducao = SituacaoMatrizProducao.GetByCodigo(m.CodigoSituacaoProdutiva?.Trim()),
                 SituacaoReproducao = SituacaoMatrizReproducaoBase.GetByCodigo(m.CodigoSituacaoReprodutiva?.Trim()),
-                SubSituacaoReproducao = SituacaoMatrizReproducaoBase.GetByCodigoSubSitucao(m.CodigoSituacaoReprodutiva?.Trim(), m.CodigoSubSituacaoReprodutiva?.Trim())
+                SubSituacaoReproducao = SituacaoMatrizReproducaoBase.GetByCodigoSubSituacao(m.CodigoSituacaoReprodutiva?.Trim(), m.CodigoSubSituacaoReprodutiva?.Trim())
             });
             return result;
         }

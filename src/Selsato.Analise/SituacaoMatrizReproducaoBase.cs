@@ -33,11 +33,11 @@ namespace Selsato.Analise
         private const string SImplantada = "IM";
         private const string SCoberta = "CB";
         private const string SGestante = "GE";
-        private const string SGestatemMaisUmaConfirmacaoPrenhez = "GEM";
-        private const string SGestatemUmaConfirmacaoPrenhez = "GEU";
+        private const string SGestanteMaisUmaConfirmacaoPrenhez = "GEM";
+        private const string SGestanteUmaConfirmacaoPrenhez = "GEU";
         private const string SVazia = "VZ";
         private const string SVaziaNormal = "VZN";
-        private const string SVaziaAtrazada = "VZA";
+        private const string SVaziaAtrasada = "VZA";
         private const string SVaziaPev = "VZP";
         private const string SNaoSeAplica = "NA";
         /// <summary>
@@ -48,11 +48,11 @@ namespace Selsato.Analise
             {SImplantada, Codigos.Implantada},
             {SCoberta, Codigos.Coberta},
             {SGestante, Codigos.Gestante},
-            {SGestatemMaisUmaConfirmacaoPrenhez, Codigos.GestanteMaisUmaConfirmacaoPrenhez},
-            {SGestatemUmaConfirmacaoPrenhez, Codigos.GestanteUmaConfirmacaoPrenhez},
+            {SGestanteMaisUmaConfirmacaoPrenhez, Codigos.GestanteMaisUmaConfirmacaoPrenhez},
+            {SGestanteUmaConfirmacaoPrenhez, Codigos.GestanteUmaConfirmacaoPrenhez},
             {SVazia, Codigos.Vazia},
             {SVaziaNormal, Codigos.VaziaNormal},
-            {SVaziaAtrazada, Codigos.VaziaAtrasada},
+            {SVaziaAtrasada, Codigos.VaziaAtrasada},
             {SVaziaPev, Codigos.VaziaPEV},
             {SNaoSeAplica, Codigos.Nenhum},
             {string.Empty, Codigos.Nenhum}};
@@ -99,17 +99,17 @@ namespace Selsato.Analise
         /// Resolves a sub-status inside its parent. A null or empty sub-code, or NA, gives the
         /// empty sub-status.
         /// </summary>
-        public static SubSituacaoMatrizReproducao GetByCodigoSubSitucao(string codigoSituacao, string codigoSubSituacao)
+        public static SubSituacaoMatrizReproducao GetByCodigoSubSituacao(string codigoSituacao, string codigoSubSituacao)
         {
             var situacao = GetByCodigo(codigoSituacao);
             if (!string.IsNullOrEmpty(codigoSubSituacao))
             {
-                var codSubSitucaoEnum = GetCodigoEnum(codigoSubSituacao);
-                if (codSubSitucaoEnum != Codigos.Nenhum)
+                var codSubSituacaoEnum = GetCodigoEnum(codigoSubSituacao);
+                if (codSubSituacaoEnum != Codigos.Nenhum)
                 {
                     // The sub-code must belong to the given parent status. For example, VZN under
                     // GE throws an ArgumentException.
-                    return situacao.SubSituacoes.FirstOrDefault(ss => ss.Codigo == codSubSitucaoEnum) ??
+                    return situacao.SubSituacoes.FirstOrDefault(ss => ss.Codigo == codSubSituacaoEnum) ??
                         throw new ArgumentException($"Código da subsituação de reprodução inválido. Código situação: {codigoSituacao}, Código subsituação {codigoSubSituacao} ");
                 }
             }

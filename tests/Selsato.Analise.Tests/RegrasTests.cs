@@ -26,11 +26,11 @@ namespace Selsato.Analise.Tests
             Assert.Throws<KeyNotFoundException>(() => SituacaoMatrizReproducaoBase.GetByCodigo("VZN"));
             Assert.Throws<ArgumentException>(() => SituacaoMatrizReproducaoBase.GetByCodigo("ZZ"));
 
-            Assert.Equal(Codigos.GestanteUmaConfirmacaoPrenhez, SituacaoMatrizReproducaoBase.GetByCodigoSubSitucao("GE", "GEU").Codigo);
-            Assert.Equal(Codigos.Inseminada, SituacaoMatrizReproducaoBase.GetByCodigoSubSitucao("IS", "IS").Codigo);
-            Assert.Equal(Codigos.Nenhum, SituacaoMatrizReproducaoBase.GetByCodigoSubSitucao("GE", "NA").Codigo);
-            Assert.Equal(Codigos.Nenhum, SituacaoMatrizReproducaoBase.GetByCodigoSubSitucao("VZ", null).Codigo);
-            Assert.Throws<ArgumentException>(() => SituacaoMatrizReproducaoBase.GetByCodigoSubSitucao("GE", "VZN"));
+            Assert.Equal(Codigos.GestanteUmaConfirmacaoPrenhez, SituacaoMatrizReproducaoBase.GetByCodigoSubSituacao("GE", "GEU").Codigo);
+            Assert.Equal(Codigos.Inseminada, SituacaoMatrizReproducaoBase.GetByCodigoSubSituacao("IS", "IS").Codigo);
+            Assert.Equal(Codigos.Nenhum, SituacaoMatrizReproducaoBase.GetByCodigoSubSituacao("GE", "NA").Codigo);
+            Assert.Equal(Codigos.Nenhum, SituacaoMatrizReproducaoBase.GetByCodigoSubSituacao("VZ", null).Codigo);
+            Assert.Throws<ArgumentException>(() => SituacaoMatrizReproducaoBase.GetByCodigoSubSituacao("GE", "VZN"));
         }
 
         [Fact]
