@@ -49,7 +49,7 @@ namespace Selsato.Analise
 
                     if (source.Metrics.Any())
                     {
-                        string metricasCommandText = source.MakeMetricasCommantText(parametro.Ambiente, parametro.Indicador, periodo.DataInicio, periodo.DataFim);
+                        string metricasCommandText = source.MakeMetricasCommandText(parametro.Ambiente, parametro.Indicador, periodo.DataInicio, periodo.DataFim);
                         string fatoCommandText = source.MakeFatoCommandText(metricasCommandText);
                         connection.FillDataTable(dt_fato, fatoCommandText);
                         connection.ExecuteNonQuery($"DROP TABLE {source.SourceTableName}");

@@ -77,7 +77,7 @@ namespace Selsato.Analise
             return this;
         }
 
-        public string MakeSourceCommantText()
+        public string MakeSourceCommandText()
         {
             return "SELECT * FROM " + this.SourceTableName;
         }
@@ -114,7 +114,7 @@ namespace Selsato.Analise
         /// Only MetricaBanco metrics appear here. GroupBy columns go in both the select list and
         /// GROUP BY, and the table is aliased T for correlated subqueries.
         /// </summary>
-        public string MakeMetricasCommantText(Ambiente ambiente, IndicadorBase indicadorBase, DateTime startDate, DateTime endDate)
+        public string MakeMetricasCommandText(Ambiente ambiente, IndicadorBase indicadorBase, DateTime startDate, DateTime endDate)
         {
             var datasourceFunctions = this.Metrics.Where(m => m is MetricaBanco).Select(m => m.MakeCommandFunction());
             var groupBy = !string.IsNullOrEmpty(this.GroupBy) ? ", " + this.GroupBy : string.Empty;
@@ -134,10 +134,10 @@ namespace Selsato.Analise
         public string MakeFatoCommandText(string sourceCommand)
         {
             string sourceAlias = this.SourceTableName;
-            var fatroFunctions = this.Metrics.Where(m => m is MetricaCalculada).Select(m => m.MakeCommandFunction());
-            if (fatroFunctions.Any())
+            var fatoFunctions = this.Metrics.Where(m => m is MetricaCalculada).Select(m => m.MakeCommandFunction());
+            if (fatoFunctions.Any())
             {
-                return $"SELECT {sourceAlias}.*, {string.Join(",", fatroFunctions)} FROM ({sourceCommand}) {sourceAlias}";
+                return $"SELECT {sourceAlias}.*, {string.Join(",", fatoFunctions)} FROM ({sourceCommand}) {sourceAlias}";
             }
             else
             {

@@ -81,7 +81,7 @@ namespace Selsato.Analise.Tests
             Assert.Equal("SELECT *, 'Partos d''água' indicador FROM FPartos WHERE uidFazenda = 3 AND uidSetor IN (-1) AND data BETWEEN '2026-01-01' AND '2026-01-31'",
                 fonte.MakeSourceQuery(ambiente, indicador, inicio, fim));
             ambiente.SetoresSelecionados = new[] { new Setor { UID = 4 }, new Setor { UID = 6 } };
-            var metricas = fonte.MakeMetricasCommantText(ambiente, indicador, inicio, fim);
+            var metricas = fonte.MakeMetricasCommandText(ambiente, indicador, inicio, fim);
             Assert.Equal("SELECT COUNT(*) as partos,(SELECT COUNT(*) FROM Sreprod_parto WHERE gemeos = 1 AND (mes = T.mes)AND(uidSetor = T.uidSetor)) AS gemeos , mes, uidSetor FROM Sreprod_parto T " +
                 "WHERE uidFazenda = 3 AND uidSetor IN (4,6) AND data BETWEEN '2026-01-01' AND '2026-01-31' GROUP BY mes, uidSetor", metricas);
             Assert.Equal($"SELECT Sreprod_parto.*, 100.0 * gemeos / partos taxa FROM ({metricas}) Sreprod_parto", fonte.MakeFatoCommandText(metricas));
