@@ -130,7 +130,7 @@ namespace Selsato.Analise
             return "http://www.agro-portal.example/docs/analises/manual_analises.pdf";
         }
 
-        public static string GetUrlViedoAula(this ApplicationEnvironment application)
+        public static string GetUrlVideoAula(this ApplicationEnvironment application)
         {
             return "http://videos.agro-portal.example/lista.php?var=10";
         }

@@ -18,7 +18,7 @@ namespace Selsato.Analise.Controller
         /// </summary>
         public void ShowVideoAula()
         {
-            Process.Start(ApplicationEnvironment.Current.GetUrlViedoAula());
+            Process.Start(ApplicationEnvironment.Current.GetUrlVideoAula());
         }
 
     }
