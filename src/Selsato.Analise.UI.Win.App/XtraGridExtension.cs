@@ -23,7 +23,7 @@ namespace Selsato.Analise
         private static PopupMenu popup = new PopupMenu();
         private static XtraSaveFileDialog saveFileDialog = new XtraSaveFileDialog();
 
-        public static void CreateColunnsFromSourceResult(this GridView gridView, SourceResult sourceResult)
+        public static void CreateColumnsFromSourceResult(this GridView gridView, SourceResult sourceResult)
         {
             // Columns are rebuilt from scratch in source order. Grouping comes after the loop
             // because it needs every column to exist.
@@ -51,15 +51,15 @@ namespace Selsato.Analise
             gridView.EnableGridExport();
         }
 
-        public static void ConfigureColunnsFromSourceResult(this GridView gridView, SourceResult sourceResult)
+        public static void ConfigureColumnsFromSourceResult(this GridView gridView, SourceResult sourceResult)
         {
-            ConfigureColunnsFromSourceResult(gridView, sourceResult, null);
+            ConfigureColumnsFromSourceResult(gridView, sourceResult, null);
         }
         /// <summary>
         /// Styles the view's existing columns instead of recreating them. Columns with no matching
         /// source column are hidden.
         /// </summary>
-        public static void ConfigureColunnsFromSourceResult(this GridView gridView, SourceResult sourceResult, Action<GridColumn> extraConfigColumn)
+        public static void ConfigureColumnsFromSourceResult(this GridView gridView, SourceResult sourceResult, Action<GridColumn> extraConfigColumn)
         {
             var srcColumns = sourceResult.Source.Columns;
 

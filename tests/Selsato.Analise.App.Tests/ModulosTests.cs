@@ -195,7 +195,7 @@ namespace Selsato.Analise.App.Tests
             visao.Columns.AddField("producao");
             visao.Columns.AddField("mes_mae");
 
-            visao.ConfigureColunnsFromSourceResult(new SourceResult(fonte, new DataTable(), new DataTable()));
+            visao.ConfigureColumnsFromSourceResult(new SourceResult(fonte, new DataTable(), new DataTable()));
 
             Assert.Equal(new[] { "PRODUCAO", "MES" }, visao.Columns.Select(c => c.Caption));
             Assert.Equal(0, visao.Columns[1].GroupIndex);

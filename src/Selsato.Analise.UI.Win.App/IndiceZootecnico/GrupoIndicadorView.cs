@@ -56,8 +56,8 @@ namespace Selsato.Analise.Views.IndiceZootecnico
                 var view = new GridView { GridControl = grid };
                 view.OptionsBehavior.ReadOnly = true;
                 grid.MainView = view;
-                view.CreateColunnsFromSourceResult(resultados[r]);
-                view.ConfigureColunnsFromSourceResult(resultados[r]);
+                view.CreateColumnsFromSourceResult(resultados[r]);
+                view.ConfigureColumnsFromSourceResult(resultados[r]);
                 grid.DataSource = tabela;
 
                 var grp = new GroupControl { Text = titulos[r], Dock = DockStyle.Top, Height = 50 + 22 * System.Math.Min(tabela.Rows.Count, 8) };
