@@ -38,7 +38,7 @@ namespace Selsato.Analise.Views
             this.barDockControlBottom = new DevExpress.XtraBars.BarDockControl();
             this.barDockControlLeft = new DevExpress.XtraBars.BarDockControl();
             this.barDockControlRight = new DevExpress.XtraBars.BarDockControl();
-            this.lblRefresStatus = new DevExpress.XtraBars.BarStaticItem();
+            this.lblRefreshStatus = new DevExpress.XtraBars.BarStaticItem();
             this.btnRefresh = new DevExpress.XtraBars.BarButtonItem();
             this.cbbSetores = new DevExpress.XtraEditors.CheckedComboBoxEdit();
             this.panelControl1 = new DevExpress.XtraEditors.PanelControl();
@@ -123,11 +123,11 @@ namespace Selsato.Analise.Views
             this.barDockControlRight.Margin = new System.Windows.Forms.Padding(3, 2, 3, 2);
             this.barDockControlRight.Size = new System.Drawing.Size(0, 640);
             // 
-            // lblRefresStatus
+            // lblRefreshStatus
             // 
-            this.lblRefresStatus.Caption = "Pendente de atualização";
-            this.lblRefresStatus.Id = 3;
-            this.lblRefresStatus.Name = "lblRefresStatus";
+            this.lblRefreshStatus.Caption = "Pendente de atualização";
+            this.lblRefreshStatus.Id = 3;
+            this.lblRefreshStatus.Name = "lblRefreshStatus";
             // 
             // btnRefresh
             // 
@@ -154,7 +154,7 @@ namespace Selsato.Analise.Views
             this.cbbSetores.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
             new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo)});
             this.cbbSetores.Properties.EditValueType = DevExpress.XtraEditors.Repository.EditValueTypeCollection.List;
-            this.cbbSetores.Properties.CloseUp += new DevExpress.XtraEditors.Controls.CloseUpEventHandler(this.OnInpustsCloseUp);
+            this.cbbSetores.Properties.CloseUp += new DevExpress.XtraEditors.Controls.CloseUpEventHandler(this.OnInputsCloseUp);
             this.cbbSetores.Size = new System.Drawing.Size(301, 22);
             this.cbbSetores.TabIndex = 5;
             // 
@@ -319,7 +319,7 @@ namespace Selsato.Analise.Views
         private DevExpress.XtraBars.BarDockControl barDockControlBottom;
         private DevExpress.XtraBars.BarDockControl barDockControlLeft;
         private DevExpress.XtraBars.BarDockControl barDockControlRight;
-        private DevExpress.XtraBars.BarStaticItem lblRefresStatus;
+        private DevExpress.XtraBars.BarStaticItem lblRefreshStatus;
         private DevExpress.XtraBars.BarButtonItem btnRefresh;
         private DevExpress.XtraEditors.CheckedComboBoxEdit cbbSetores;
         private DevExpress.XtraEditors.PanelControl panelControl1;

@@ -28,7 +28,7 @@ namespace Selsato.Analise.Views
             InitializeComponent();
 
             statusBar.AddItem(mnAjuda);
-            statusBar.AddItem(lblRefresStatus);
+            statusBar.AddItem(lblRefreshStatus);
             statusBar.AddItem(btnRefresh);
             statusBar.AddItem(lblDataValidade);
             btnStatusServico.Alignment = BarItemLinkAlignment.Right;
@@ -45,7 +45,7 @@ namespace Selsato.Analise.Views
                 {
                     // Evaluated on every idle cycle: the "pending" label shows only while a
                     // delayed refresh is armed, and the refresh button only for analysis views.
-                    lblRefresStatus.Visibility = tmUpdate.Enabled ? BarItemVisibility.Always : BarItemVisibility.Never;
+                    lblRefreshStatus.Visibility = tmUpdate.Enabled ? BarItemVisibility.Always : BarItemVisibility.Never;
                     btnRefresh.Visibility = CurrentView is IAnaliseView ? BarItemVisibility.Always : BarItemVisibility.Never;
                 };
             }
@@ -222,7 +222,7 @@ namespace Selsato.Analise.Views
             }
         }
 
-        private void OnInpustsCloseUp(object sender, DevExpress.XtraEditors.Controls.CloseUpEventArgs e)
+        private void OnInputsCloseUp(object sender, DevExpress.XtraEditors.Controls.CloseUpEventArgs e)
         {
             // Closing the popup with Cancel leaves the data as it was.
             if (e.CloseMode != PopupCloseMode.Cancel)
@@ -431,7 +431,7 @@ namespace Selsato.Analise.Views
             ((PrincipalController)Galrovik.UI.MVC.PrincipalController.Current).ShowVideoAula();
         }
 
-        private void OnInpustsCloseUp(object sender, EventArgs e)
+        private void OnInputsCloseUp(object sender, EventArgs e)
         {
             StartRefresh();
         }
