@@ -33,7 +33,7 @@ namespace Selsato.Analise.Views.PainelDinamicoMatrizes
         /// </summary>
         const int SMinSerieMarkerSize = 5;
         const int SMaxSerieMarkerSize = 30;
-        int SSerieMarkerSize = 15;
+        int serieMarkerSize = 15;
 
         /// <summary>
         /// Valid only when the view is driven by a PainelDinamicoMatrizesController. Any other
@@ -89,7 +89,7 @@ namespace Selsato.Analise.Views.PainelDinamicoMatrizes
             // place.
             ConfigureLegendas();
 
-            ConfigurarGafico();
+            ConfigurarGrafico();
 
             CriarSeries();
 
@@ -137,7 +137,7 @@ namespace Selsato.Analise.Views.PainelDinamicoMatrizes
         {
             tkbSeriesMark.Minimum = SMinSerieMarkerSize;
             tkbSeriesMark.Maximum = SMaxSerieMarkerSize;
-            ppmTrackBarSeriesMark.EditValue = SSerieMarkerSize;
+            ppmTrackBarSeriesMark.EditValue = serieMarkerSize;
 
             tkbSeriesMark.EditValueChanged += (s, e) =>
             {
@@ -403,7 +403,7 @@ namespace Selsato.Analise.Views.PainelDinamicoMatrizes
         {
             var serie = new Series();
             var serieView = new PointSeriesView();
-            serieView.PointMarkerOptions.Size = SSerieMarkerSize;
+            serieView.PointMarkerOptions.Size = serieMarkerSize;
             serie.View = serieView;
             ConfigurarSerie(serie, sp, sr);
             ConfigurarSerieView(serieView, sp, sr);
@@ -431,7 +431,7 @@ namespace Selsato.Analise.Views.PainelDinamicoMatrizes
 
         }
 
-        void ConfigurarGafico()
+        void ConfigurarGrafico()
         {
 
             
@@ -587,14 +587,14 @@ namespace Selsato.Analise.Views.PainelDinamicoMatrizes
         {
             // Both size controls get the same value, so the popup slider and the footer bar stay
             // in sync.
-            SSerieMarkerSize = trackBarControlRodape.Value;
+            serieMarkerSize = trackBarControlRodape.Value;
             tkbSeriesMark.Minimum = SMinSerieMarkerSize;
             tkbSeriesMark.Maximum = SMaxSerieMarkerSize;
-            ppmTrackBarSeriesMark.EditValue = SSerieMarkerSize;
+            ppmTrackBarSeriesMark.EditValue = serieMarkerSize;
 
             foreach (Series serie in chtMatrizes.Series)
             {
-                ((PointSeriesView)serie.View).PointMarkerOptions.Size = SSerieMarkerSize;
+                ((PointSeriesView)serie.View).PointMarkerOptions.Size = serieMarkerSize;
             }
         }
 
