@@ -18,7 +18,7 @@ namespace Selsato.Analise.Views.Indicador
         private DevExpress.XtraGrid.Columns.GridColumn colUID;
         private DevExpress.XtraGrid.Columns.GridColumn colInicioVigencia;
         private DevExpress.XtraGrid.Columns.GridColumn colLimiteInferior;
-        private DevExpress.XtraGrid.Columns.GridColumn colLimieteSuperior;
+        private DevExpress.XtraGrid.Columns.GridColumn colLimiteSuperior;
         private DevExpress.XtraGrid.Columns.GridColumn colIndicador;
         private DevExpress.XtraGrid.Columns.GridColumn colUIDFazenda;
         private DevExpress.XtraBars.Navigation.NavButton btnNovaMeta;
@@ -59,7 +59,7 @@ namespace Selsato.Analise.Views.Indicador
             this.colUID = new DevExpress.XtraGrid.Columns.GridColumn();
             this.colInicioVigencia = new DevExpress.XtraGrid.Columns.GridColumn();
             this.colLimiteInferior = new DevExpress.XtraGrid.Columns.GridColumn();
-            this.colLimieteSuperior = new DevExpress.XtraGrid.Columns.GridColumn();
+            this.colLimiteSuperior = new DevExpress.XtraGrid.Columns.GridColumn();
             this.colIndicador = new DevExpress.XtraGrid.Columns.GridColumn();
             this.colUIDFazenda = new DevExpress.XtraGrid.Columns.GridColumn();
             this.btnNovaMeta = new DevExpress.XtraBars.Navigation.NavButton();
@@ -154,7 +154,7 @@ namespace Selsato.Analise.Views.Indicador
             this.colUID,
             this.colInicioVigencia,
             this.colLimiteInferior,
-            this.colLimieteSuperior,
+            this.colLimiteSuperior,
             this.colIndicador,
             this.colUIDFazenda});
             this.grvMetas.DetailHeight = 431;
@@ -201,16 +201,16 @@ namespace Selsato.Analise.Views.Indicador
             this.colLimiteInferior.VisibleIndex = 2;
             this.colLimiteInferior.Width = 175;
             // 
-            // colLimieteSuperior
+            // colLimiteSuperior
             // 
-            this.colLimieteSuperior.Caption = "Limite Superior";
-            this.colLimieteSuperior.FieldName = "LimiteSuperior";
-            this.colLimieteSuperior.MinWidth = 23;
-            this.colLimieteSuperior.Name = "colLimieteSuperior";
-            this.colLimieteSuperior.OptionsColumn.FixedWidth = true;
-            this.colLimieteSuperior.Visible = true;
-            this.colLimieteSuperior.VisibleIndex = 3;
-            this.colLimieteSuperior.Width = 175;
+            this.colLimiteSuperior.Caption = "Limite Superior";
+            this.colLimiteSuperior.FieldName = "LimiteSuperior";
+            this.colLimiteSuperior.MinWidth = 23;
+            this.colLimiteSuperior.Name = "colLimiteSuperior";
+            this.colLimiteSuperior.OptionsColumn.FixedWidth = true;
+            this.colLimiteSuperior.Visible = true;
+            this.colLimiteSuperior.VisibleIndex = 3;
+            this.colLimiteSuperior.Width = 175;
             // 
             // colIndicador
             // 
