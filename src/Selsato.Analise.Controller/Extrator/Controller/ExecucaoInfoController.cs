@@ -66,10 +66,10 @@ namespace Selsato.Analise.Extrator.Controller
         /// </summary>
         private void TickTimer(object state)
         {
-            var ExecucaoInfoService = Galrovik.ApplicationBroker.Current.CreateExecucaoInfoService();
+            var execucaoInfoService = Galrovik.ApplicationBroker.Current.CreateExecucaoInfoService();
             var ambiente = AnaliseEnvironmentManager.Current.AmbienteCorrente;
 
-            ExecucaoInfo execucaoInfo = ExecucaoInfoService.GetExecucaoInfoResumida(ambiente); 
+            ExecucaoInfo execucaoInfo = execucaoInfoService.GetExecucaoInfoResumida(ambiente); 
                 
             // Observers are only ever added, never removed, so every registered observer keeps
             // receiving updates. They are called on a copy, so one may register meanwhile.
