@@ -22,7 +22,7 @@ namespace Selsato.Analise.Service
             if (grupo.UIDSource != null)
             {
                 //Também calcula o grupo
-                var sourceService = (ApplicationBroker.Current.CreateIndicadorService() as IIndicadorService).GetSourceByUid((int)grupo.UIDSource).CreateService();
+                var sourceService = ApplicationBroker.Current.CreateIndicadorService().GetSourceByUid((int)grupo.UIDSource).CreateService();
 
                 retorno.Add(sourceService.ObterResultado(new ParametroApuracao(grupo, ambiente), periodos));
             }

@@ -47,7 +47,7 @@ namespace Selsato.Analise.Service
 
         public void SalvarMetas(Indicador indicador)
         {
-            ((this.Repository as IIndicadorRepository)).SalvarMetas(indicador);
+            (this.Repository as IIndicadorRepository).SalvarMetas(indicador);
         }
     }
 }
