@@ -32,13 +32,12 @@ namespace Selsato.Analise
                     if (fazenda != null)
                     {
                         fazenda.Setores = sa.SelectSetores().ToArray();
-                        var st = new Ambiente()
+                        return new Ambiente()
                         {
                             DataBasePath = dataFilePath,
                             Fazenda = fazenda,
                             SetoresSelecionados = fazenda.Setores.ToList()
                         };
-                        return st;
                     }
                     else
                     {

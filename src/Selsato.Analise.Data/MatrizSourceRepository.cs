@@ -42,7 +42,7 @@ namespace Selsato.Analise
             // the farm has been read.
             var selected = this.DbContext.Database.SqlQuery<MatrizDAL>("SELECT * FROM FMatrizes WHERE uidFazenda = " + parametro.Ambiente.Fazenda.UID).Where(m => !m.CodigoSetor.HasValue || setores.Contains(m.CodigoSetor.Value));
             // The query is deferred; each enumeration runs the SQL again.
-            var result = selected.Select(m => new Matriz()
+            return selected.Select(m => new Matriz()
             {
                 NumeroAnimal = m.NumeroAnimal,
                 Categoria = m.NomeCategoria,
@@ -59,7 +59,6 @@ namespace Selsato.Analise
                 SituacaoReproducao = SituacaoMatrizReproducaoBase.GetByCodigo(m.CodigoSituacaoReprodutiva?.Trim()),
                 SubSituacaoReproducao = SituacaoMatrizReproducaoBase.GetByCodigoSubSituacao(m.CodigoSituacaoReprodutiva?.Trim(), m.CodigoSubSituacaoReprodutiva?.Trim())
             });
-            return result;
         }
 
     }

@@ -49,8 +49,7 @@ namespace Selsato.Analise
             XmlSerializer serializer = new XmlSerializer(typeof(T[]), new XmlRootAttribute("list"));
             using (TextReader reader = new StringReader(retornoString))
             {
-                T[] airports = (T[])serializer.Deserialize(reader);
-                return airports;
+                return (T[])serializer.Deserialize(reader);
             }
         }
 

@@ -46,13 +46,12 @@ namespace Selsato.Analise.Views {
         }
         protected override void OnLoad(EventArgs e) {
             base.OnLoad(e);
-            grvAmbientes.Focus(); ;
+            grvAmbientes.Focus();
         }
         protected override void DoStart() {
             base.DoStart();
             Ambientes = Model as Ambiente[];
             bdsAmbiente.DataSource = Ambientes;
-            var ambienteCorrente = AnaliseEnvironmentManager.Current.AmbienteCorrente;
         }
         /// <summary>
         /// Rebuilds the sector list for the focused farm. Ticks come from that farm's
@@ -126,8 +125,7 @@ namespace Selsato.Analise.Views {
             // dialog rebound through DoStart.
             if (ambientes != null && ambientes.Length > 0) {
                 AnaliseEnvironmentManager.Current.ResetAmbientes();
-                var ambs = AnaliseEnvironmentManager.Current.GetAmbientes();
-                Model = ambs;
+                Model = AnaliseEnvironmentManager.Current.GetAmbientes();
                 DoStart();
             }
         }

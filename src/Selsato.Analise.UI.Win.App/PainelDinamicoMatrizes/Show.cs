@@ -182,9 +182,7 @@ namespace Selsato.Analise.Views.PainelDinamicoMatrizes
             {
                 if (this.grvLegendas.GetSelectedRows().Any())
                 {
-                    var serie = this.grvLegendas.GetRow(this.grvLegendas.GetSelectedRows().First()) as Series;
-
-                    return serie;
+                    return this.grvLegendas.GetRow(this.grvLegendas.GetSelectedRows().First()) as Series;
 
                 }
                 return null;
