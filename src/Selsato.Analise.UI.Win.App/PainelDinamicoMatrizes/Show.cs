@@ -544,17 +544,17 @@ namespace Selsato.Analise.Views.PainelDinamicoMatrizes
 
         private void ZoomOut()
         {
-            ((XYDiagram2D)(chtMatrizes.Diagram as XYDiagram)).ZoomOut();
+            (chtMatrizes.Diagram as XYDiagram).ZoomOut();
         }
 
         private void ZoomIn()
         {
-            ((XYDiagram2D)(chtMatrizes.Diagram as XYDiagram)).ZoomIn();
+            (chtMatrizes.Diagram as XYDiagram).ZoomIn();
         }
 
         private void ResetZoom()
         {
-            ((XYDiagram2D)(chtMatrizes.Diagram as XYDiagram)).ResetZoom();
+            (chtMatrizes.Diagram as XYDiagram).ResetZoom();
         }
 
 
