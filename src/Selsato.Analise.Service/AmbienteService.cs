@@ -114,9 +114,9 @@ namespace Selsato.Analise
 
                     // Only the first .fbk found is restored. An archive with none throws
                     // IndexOutOfRangeException.
-                    string nomePasta = Directory.GetFiles(diretorio, "*.fbk")[0];
+                    string arquivoBackup = Directory.GetFiles(diretorio, "*.fbk")[0];
 
-                    this.Repository.RestoreDataBase(nomePasta, arquivoBanco);
+                    this.Repository.RestoreDataBase(arquivoBackup, arquivoBanco);
 
                     var pastaIndice = Path.Combine(diretorioDados, "extrator");
                     //correção de erro quando se atualiza o ambientes que já existem e o extrator já foi realizado. 
