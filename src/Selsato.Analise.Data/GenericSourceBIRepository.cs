@@ -29,7 +29,7 @@ namespace Selsato.Analise
 
                 foreach (var periodo in periodos)
                 {
-                    string cmdText2;
+                    string dataSourceCommandText;
                     string sourceCommandText = source.MakeSourceQuery(parametro.Ambiente, parametro.Indicador, periodo.DataInicio, periodo.DataFim);
                     // When there are metrics, the source result goes into a temporary table so the
                     // fact query can read it; that table is dropped after each period so the next
@@ -37,15 +37,15 @@ namespace Selsato.Analise
                     if (source.Metrics.Any())
                     {
                         connection.ExecuteNonQuery($"CREATE TEMPORARY TABLE {source.SourceTableName} AS  {sourceCommandText}");
-                        cmdText2 = $"SELECT * FROM {source.SourceTableName}";
+                        dataSourceCommandText = $"SELECT * FROM {source.SourceTableName}";
                     }
                     else
                     {
-                        cmdText2 = sourceCommandText;
+                        dataSourceCommandText = sourceCommandText;
                     }
 
                     // dt_source is filled on every loop, so rows from all periods pile up in it.
-                    connection.FillDataTable(dt_source, cmdText2);
+                    connection.FillDataTable(dt_source, dataSourceCommandText);
 
                     if (source.Metrics.Any())
                     {
