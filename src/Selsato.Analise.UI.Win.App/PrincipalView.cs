@@ -28,7 +28,7 @@ namespace Selsato.Analise.Views
             InitializeComponent();
 
             statusBar.AddItem(mnAjuda);
-            statusBar.AddItem(lblRefresStatus);
+            statusBar.AddItem(lblRefreshStatus);
             statusBar.AddItem(btnRefresh);
             statusBar.AddItem(lblDataValidade);
             btnStatusServico.Alignment = BarItemLinkAlignment.Right;
@@ -45,7 +45,7 @@ namespace Selsato.Analise.Views
                 {
                     // Evaluated on every idle cycle: the "pending" label shows only while a
                     // delayed refresh is armed, and the refresh button only for analysis views.
-                    lblRefresStatus.Visibility = tmUpdate.Enabled ? BarItemVisibility.Always : BarItemVisibility.Never;
+                    lblRefreshStatus.Visibility = tmUpdate.Enabled ? BarItemVisibility.Always : BarItemVisibility.Never;
                     btnRefresh.Visibility = CurrentView is IAnaliseView ? BarItemVisibility.Always : BarItemVisibility.Never;
                 };
             }
@@ -222,7 +222,7 @@ namespace Selsato.Analise.Views
             }
         }
 
-        private void OnInpustsCloseUp(object sender, DevExpress.XtraEditors.Controls.CloseUpEventArgs e)
+        private void OnInputsCloseUp(object sender, DevExpress.XtraEditors.Controls.CloseUpEventArgs e)
         {
             // Closing the popup with Cancel leaves the data as it was.
             if (e.CloseMode != PopupCloseMode.Cancel)
@@ -280,9 +280,9 @@ namespace Selsato.Analise.Views
 
         private void AssignParametrosAmbiente(Boolean displayValidations)
         {
-            if (AnaliseEnviromentManager.Current.AmbienteCorrente != null)
+            if (AnaliseEnvironmentManager.Current.AmbienteCorrente != null)
             {
-                var ambiente = AnaliseEnviromentManager.Current.AmbienteCorrente;
+                var ambiente = AnaliseEnvironmentManager.Current.AmbienteCorrente;
                 // Checked sectors are read every time, but they replace the environment's
                 // selection only when validating.
                 var setores = this.cbbSetores.Properties.Items.Where(ite => ite.CheckState == CheckState.Checked).Select(ite => (Setor)ite.Value).ToList();
@@ -299,7 +299,7 @@ namespace Selsato.Analise.Views
                 }
 
                 // Recuperar última data de atualização
-                var executionInfo = ApplicationBroker.Current.CreateExecucaoInfoService().GetExecucaoInfoResumida(AnaliseEnviromentManager.Current.AmbienteCorrente);
+                var executionInfo = ApplicationBroker.Current.CreateExecucaoInfoService().GetExecucaoInfoResumida(AnaliseEnvironmentManager.Current.AmbienteCorrente);
                 // If the last execution has no end date, the current time is used as the reference
                 // date.
                 ambiente.DataReferencia = executionInfo.DataFim.HasValue ? executionInfo.DataFim.Value : DateTime.Now;
@@ -363,7 +363,7 @@ namespace Selsato.Analise.Views
 
         private void ExibeAmbienteCorrente()
         {
-            var ambiente = AnaliseEnviromentManager.Current.AmbienteCorrente;
+            var ambiente = AnaliseEnvironmentManager.Current.AmbienteCorrente;
             // Assumes an environment is already current. OnLoad calls this unconditionally.
             this.navBtnSelecionaAmbiente.Caption = ambiente.Nome;
             var setores = ambiente.Fazenda.Setores;
@@ -431,7 +431,7 @@ namespace Selsato.Analise.Views
             ((PrincipalController)Galrovik.UI.MVC.PrincipalController.Current).ShowVideoAula();
         }
 
-        private void OnInpustsCloseUp(object sender, EventArgs e)
+        private void OnInputsCloseUp(object sender, EventArgs e)
         {
             StartRefresh();
         }

@@ -33,7 +33,7 @@ namespace Selsato.Analise.Views.IndiceZootecnico
 
         protected override void DoRefreshData()
         {
-            var ambiente = AnaliseEnviromentManager.Current.AmbienteCorrente;
+            var ambiente = AnaliseEnvironmentManager.Current.AmbienteCorrente;
             var grupo = ApplicationBroker.Current.CreateGrupoIndicadorService().FindAll().Single(g => g.Codigo == CodigoGrupo);
             var resultados = ApplicationBroker.Current.CreateGrupoIndicadorService()
                 .ApurarResultadosGrupo(ambiente, CodigoGrupo, new Periodo(ambiente.DataReferencia.AddMonths(-12), ambiente.DataReferencia)).ToList();
@@ -56,8 +56,8 @@ namespace Selsato.Analise.Views.IndiceZootecnico
                 var view = new GridView { GridControl = grid };
                 view.OptionsBehavior.ReadOnly = true;
                 grid.MainView = view;
-                view.CreateColunnsFromSourceResult(resultados[r]);
-                view.ConfigureColunnsFromSourceResult(resultados[r]);
+                view.CreateColumnsFromSourceResult(resultados[r]);
+                view.ConfigureColumnsFromSourceResult(resultados[r]);
                 grid.DataSource = tabela;
 
                 var grp = new GroupControl { Text = titulos[r], Dock = DockStyle.Top, Height = 50 + 22 * System.Math.Min(tabela.Rows.Count, 8) };

@@ -33,7 +33,7 @@ namespace Selsato.Analise.Views.PainelDinamicoMatrizes
         /// </summary>
         const int SMinSerieMarkerSize = 5;
         const int SMaxSerieMarkerSize = 30;
-        int SSerieMarkerSize = 15;
+        int serieMarkerSize = 15;
 
         /// <summary>
         /// Valid only when the view is driven by a PainelDinamicoMatrizesController. Any other
@@ -89,7 +89,7 @@ namespace Selsato.Analise.Views.PainelDinamicoMatrizes
             // place.
             ConfigureLegendas();
 
-            ConfigurarGafico();
+            ConfigurarGrafico();
 
             CriarSeries();
 
@@ -137,7 +137,7 @@ namespace Selsato.Analise.Views.PainelDinamicoMatrizes
         {
             tkbSeriesMark.Minimum = SMinSerieMarkerSize;
             tkbSeriesMark.Maximum = SMaxSerieMarkerSize;
-            ppmTrackBarSeriesMark.EditValue = SSerieMarkerSize;
+            ppmTrackBarSeriesMark.EditValue = serieMarkerSize;
 
             tkbSeriesMark.EditValueChanged += (s, e) =>
             {
@@ -182,9 +182,7 @@ namespace Selsato.Analise.Views.PainelDinamicoMatrizes
             {
                 if (this.grvLegendas.GetSelectedRows().Any())
                 {
-                    var serie = this.grvLegendas.GetRow(this.grvLegendas.GetSelectedRows().First()) as Series;
-
-                    return serie;
+                    return this.grvLegendas.GetRow(this.grvLegendas.GetSelectedRows().First()) as Series;
 
                 }
                 return null;
@@ -210,7 +208,7 @@ namespace Selsato.Analise.Views.PainelDinamicoMatrizes
 
         void CarregaDados()
         {
-            var ambiente = AnaliseEnviromentManager.Current.AmbienteCorrente;
+            var ambiente = AnaliseEnvironmentManager.Current.AmbienteCorrente;
             var execucaoService = ApplicationBroker.Current.CreateExecucaoInfoService();
 
             var indicador = new Analise.Indicador();
@@ -403,7 +401,7 @@ namespace Selsato.Analise.Views.PainelDinamicoMatrizes
         {
             var serie = new Series();
             var serieView = new PointSeriesView();
-            serieView.PointMarkerOptions.Size = SSerieMarkerSize;
+            serieView.PointMarkerOptions.Size = serieMarkerSize;
             serie.View = serieView;
             ConfigurarSerie(serie, sp, sr);
             ConfigurarSerieView(serieView, sp, sr);
@@ -431,7 +429,7 @@ namespace Selsato.Analise.Views.PainelDinamicoMatrizes
 
         }
 
-        void ConfigurarGafico()
+        void ConfigurarGrafico()
         {
 
             
@@ -546,17 +544,17 @@ namespace Selsato.Analise.Views.PainelDinamicoMatrizes
 
         private void ZoomOut()
         {
-            ((XYDiagram2D)(chtMatrizes.Diagram as XYDiagram)).ZoomOut();
+            (chtMatrizes.Diagram as XYDiagram).ZoomOut();
         }
 
         private void ZoomIn()
         {
-            ((XYDiagram2D)(chtMatrizes.Diagram as XYDiagram)).ZoomIn();
+            (chtMatrizes.Diagram as XYDiagram).ZoomIn();
         }
 
         private void ResetZoom()
         {
-            ((XYDiagram2D)(chtMatrizes.Diagram as XYDiagram)).ResetZoom();
+            (chtMatrizes.Diagram as XYDiagram).ResetZoom();
         }
 
 
@@ -587,14 +585,14 @@ namespace Selsato.Analise.Views.PainelDinamicoMatrizes
         {
             // Both size controls get the same value, so the popup slider and the footer bar stay
             // in sync.
-            SSerieMarkerSize = trackBarControlRodape.Value;
+            serieMarkerSize = trackBarControlRodape.Value;
             tkbSeriesMark.Minimum = SMinSerieMarkerSize;
             tkbSeriesMark.Maximum = SMaxSerieMarkerSize;
-            ppmTrackBarSeriesMark.EditValue = SSerieMarkerSize;
+            ppmTrackBarSeriesMark.EditValue = serieMarkerSize;
 
             foreach (Series serie in chtMatrizes.Series)
             {
-                ((PointSeriesView)serie.View).PointMarkerOptions.Size = SSerieMarkerSize;
+                ((PointSeriesView)serie.View).PointMarkerOptions.Size = serieMarkerSize;
             }
         }
 

@@ -25,7 +25,7 @@ namespace Selsato.Analise.Extrator.Controller
 
         public IView ShowInfoDetalhada()
         {
-            Ambiente ambiente = AnaliseEnviromentManager.Current.AmbienteCorrente;
+            Ambiente ambiente = AnaliseEnvironmentManager.Current.AmbienteCorrente;
             ExecucaoInfoDetalhada model = Galrovik.ApplicationBroker.Current.CreateExecucaoInfoService().GetExecucaoInfoDetalhada(ambiente);
 
             return base.Show(ShowInfoDetalhadaViewName, model,ViewStyle.Dialog);
@@ -39,7 +39,7 @@ namespace Selsato.Analise.Extrator.Controller
         /// </summary>
         public void RefreshModel(IView view)
         {
-            Ambiente ambiente = AnaliseEnviromentManager.Current.AmbienteCorrente;
+            Ambiente ambiente = AnaliseEnvironmentManager.Current.AmbienteCorrente;
             ExecucaoInfoDetalhada model = Galrovik.ApplicationBroker.Current.CreateExecucaoInfoService().GetExecucaoInfoDetalhada(ambiente);
 
             view.Start(this, model);
@@ -66,10 +66,10 @@ namespace Selsato.Analise.Extrator.Controller
         /// </summary>
         private void TickTimer(object state)
         {
-            var ExecucaoInfoService = Galrovik.ApplicationBroker.Current.CreateExecucaoInfoService();
-            var ambiente = AnaliseEnviromentManager.Current.AmbienteCorrente;
+            var execucaoInfoService = Galrovik.ApplicationBroker.Current.CreateExecucaoInfoService();
+            var ambiente = AnaliseEnvironmentManager.Current.AmbienteCorrente;
 
-            ExecucaoInfo execucaoInfo = ExecucaoInfoService.GetExecucaoInfoResumida(ambiente); 
+            ExecucaoInfo execucaoInfo = execucaoInfoService.GetExecucaoInfoResumida(ambiente); 
                 
             // Observers are only ever added, never removed, so every registered observer keeps
             // receiving updates. They are called on a copy, so one may register meanwhile.
