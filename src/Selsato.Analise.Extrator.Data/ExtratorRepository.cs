@@ -61,7 +61,7 @@ namespace Selsato.Analise.Extrator
             return jobs;
         }
 
-        public void UpdteLogExecucao(LogExecucaoDAL logExecucao)
+        public void UpdateLogExecucao(LogExecucaoDAL logExecucao)
         {
             using (var ctx = new DataContextConfig())
             {

@@ -116,7 +116,7 @@ namespace Selsato.Analise.Extrator
         /// </summary>
         private void InternalUpdateLog(JobExecucao jobExecucao)
         {
-            Repository.UpdteLogExecucao(new LogExecucaoDAL
+            Repository.UpdateLogExecucao(new LogExecucaoDAL
             {
                 UIDFazenda = jobExecucao.Ambiente.Fazenda.UID,
                 UIDJob = jobExecucao.Job.UID,

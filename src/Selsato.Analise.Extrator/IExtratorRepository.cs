@@ -10,7 +10,7 @@ namespace Selsato.Analise.Extrator
         IEnumerable<JobTemplate> FindJobsTemplates();
         IEnumerable<LogExecucaoDAL> FindAllLogsExecucao();
 
-        void UpdteLogExecucao(LogExecucaoDAL logExecucao);
+        void UpdateLogExecucao(LogExecucaoDAL logExecucao);
         void ResetLogExecucao(LogExecucaoDAL logExecucao);
         void ResetLogExecucao(int uidJobLog);
     }
