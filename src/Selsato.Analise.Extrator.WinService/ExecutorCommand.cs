@@ -33,14 +33,14 @@ namespace Selsato.Analise.Extrator
 
             #region Monta ConString Origem
 
-            var factoryDestinoClass = DbProviderFactories.GetFactory("FirebirdSql.Data.FirebirdClient");
+            var factoryOrigemClass = DbProviderFactories.GetFactory("FirebirdSql.Data.FirebirdClient");
 
             #endregion
 
-            var connDestino = factoryDestinoClass.CreateConnection();
-            connDestino.ConnectionString = connString;
+            var connOrigem = factoryOrigemClass.CreateConnection();
+            connOrigem.ConnectionString = connString;
 
-            return connDestino;
+            return connOrigem;
         }
 
         private static IDbConnection CreateConexaoDestino(string dbPath)
