@@ -98,7 +98,7 @@ namespace Selsato.Analise.Extrator
 
         #region IExtratorServiceCallback
 
-        public void ResetJobs(JobExecucao jobExecucao)
+        public void ResetJob(JobExecucao jobExecucao)
         {
             ApplicationBroker.Current.CreateExtratorService().ResetJobLog(jobExecucao);
         }
@@ -126,7 +126,7 @@ namespace Selsato.Analise.Extrator
             // Clears every pending job's stored log before any job starts, so a job left marked as
             // started by an earlier run is not skipped as in progress.
             foreach (var job in queue)
-                ResetJobs(job);
+                ResetJob(job);
 
             #endregion 
 

@@ -4,7 +4,7 @@ namespace Selsato.Analise.Extrator {
     /// </summary>
     public interface IExecutorCommand {
         void Execute(int numeroProcessosParalelos);
-        void ResetJobs(JobExecucao jobExecucao);
+        void ResetJob(JobExecucao jobExecucao);
         void ResetJob(int uidJobLog);
     }
 }

@@ -157,7 +157,7 @@ namespace Selsato.Analise.Extrator.Tests
                 var command = ApplicationBroker.Current.CreateExecutorCommand();
 
                 command.ResetJob(1);
-                command.ResetJobs(new JobExecucao { Ambiente = new Ambiente { Fazenda = new Fazenda { UID = 1 } }, Job = new GenericJob { UID = 2 } });
+                command.ResetJob(new JobExecucao { Ambiente = new Ambiente { Fazenda = new Fazenda { UID = 1 } }, Job = new GenericJob { UID = 2 } });
 
                 var logs = Dados.Select(config, "SELECT * FROM JobLog ORDER BY uidJobLog").Rows;
                 // By key both times are cleared; by farm and job the reset time is the new start.
