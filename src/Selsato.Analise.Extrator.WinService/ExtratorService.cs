@@ -39,13 +39,13 @@ namespace Selsato.Analise.Extrator
             // Only .fdb files at the top level of the data directory are considered; subfolders,
             // including extrator itself, are not searched.
             var dataDirectory = ApplicationEnvironment.Current.GetDataDirectory();
-            var datDirectoryExtrator = Path.Combine(dataDirectory, "extrator");
+            var dataDirectoryExtrator = Path.Combine(dataDirectory, "extrator");
 
             var files = Directory.GetFiles(dataDirectory, "*.fdb", SearchOption.TopDirectoryOnly);
 
             foreach (var file in files)
             {
-                var destiny = Path.Combine(datDirectoryExtrator, Path.GetFileName(file));
+                var destiny = Path.Combine(dataDirectoryExtrator, Path.GetFileName(file));
 
                 var dataUltimaAlteracaoLocal = service.GetUltimaDataAlteracao(file);
                 var dataUltimaAlteracaoExtrator = service.GetUltimaDataAlteracao(destiny);
@@ -65,7 +65,7 @@ namespace Selsato.Analise.Extrator
             #endregion     
 
             // Farms are read from the copies, not from the original files in the data directory.
-            foreach (var ambiente in service.GetAmbientes(datDirectoryExtrator))
+            foreach (var ambiente in service.GetAmbientes(dataDirectoryExtrator))
             {
                 foreach (var job in jobs)
                 {                    
@@ -75,7 +75,7 @@ namespace Selsato.Analise.Extrator
 
                     var status = (JobStatus)log.Status[0];
 
-                    #region Validores de Status
+                    #region Validadores de Status
 
                     // A job is skipped only when it ran at or after the farm's last change and its
                     // status is finished or started; any other status, a missing date or an
