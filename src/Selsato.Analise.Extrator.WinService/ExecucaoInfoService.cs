@@ -5,7 +5,6 @@ using Galrovik;
 using Selsato.Analise;
 using System.Data;
 using System.Data.Common;
-using Selsato.Analise;
 using Selsato.Analise.Extrator.Properties;
 #if (Desktop || Extrator)
 using FirebirdSql.Data.FirebirdClient;
