@@ -54,11 +54,11 @@ namespace Selsato.Analise.Config.Install
             string uninstallParent = @"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall";
             using (RegistryKey key = root.CreateSubKey(uninstallParent))
             {
-                RegistryKey key2 = key.OpenSubKey(productCode, true);
+                RegistryKey productKey = key.OpenSubKey(productCode, true);
                 try
                 {
-                    if (key2 == null)
-                        key2 = key.CreateSubKey(productCode);
+                    if (productKey == null)
+                        productKey = key.CreateSubKey(productCode);
                 }
                 catch(Exception ex)
                 {
@@ -66,11 +66,11 @@ namespace Selsato.Analise.Config.Install
                     throw ex;
                 }
                 
-                if (key2 != null)
+                if (productKey != null)
                 {
-                    key2.SetValue("DisplayName", "Selsato Analises");
-                    key2.SetValue("InstallLocation", installPath);
-                    key2.Close();
+                    productKey.SetValue("DisplayName", "Selsato Analises");
+                    productKey.SetValue("InstallLocation", installPath);
+                    productKey.Close();
                 }
             }
         }
@@ -170,13 +170,13 @@ namespace Selsato.Analise.Config.Install
         {
             string extratorPath = GetExtratorPath();
 
-            RegistryKey my = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Run", true);
-            my.DeleteValue("SelsatoAnalise", false);
-            my.DeleteValue("SelsatoAnaliseExtrator", false);
+            RegistryKey runKey = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Run", true);
+            runKey.DeleteValue("SelsatoAnalise", false);
+            runKey.DeleteValue("SelsatoAnaliseExtrator", false);
 
             if (add)
             {
-                my.SetValue("SelsatoAnaliseExtrator", "\"" + extratorPath + "\" app");
+                runKey.SetValue("SelsatoAnaliseExtrator", "\"" + extratorPath + "\" app");
 
                 Process.Start(extratorPath, "app");
             }
