@@ -1,0 +1,8 @@
+using Galrovik.Service;
+
+namespace Selsato.Coletor
+{
+    public class ParametroOrigemService : DataService<int, ParametroOrigem>, IParametroOrigemService
+    {
+    }
+}
