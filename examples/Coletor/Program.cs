@@ -32,8 +32,8 @@ namespace Selsato.Coletor.Exemplo
             var fazendaService = ApplicationBroker.Current.Create<IFazendaService>("fazenda.service");
             var fazendas = fazendaService.FindAll();
             Console.WriteLine("Fazendas ({0}): {1}", fazendaService.GetTotalFazendas(), string.Join(", ", fazendas.Select(f => f.Nome)));
-            ColetorEnviroment.Current.FazendaCorrente = fazendas.First();
-            var fazenda = ColetorEnviroment.Current.FazendaCorrente;
+            ColetorEnvironment.Current.FazendaCorrente = fazendas.First();
+            var fazenda = ColetorEnvironment.Current.FazendaCorrente;
             Console.WriteLine("Fazenda corrente: {0} (peso máximo {1} kg)", fazenda.Nome, parametroService.getParametroValueByChaveAndFazendaID("maxPeso", fazenda.UID));
 
             // The search the weighing screen opens from the animal's number: what is typed filters

@@ -24,7 +24,7 @@ namespace Selsato.Coletor.Controller
         public Func<int, IList<Animal>> funcaoSelecao;
         public PesquisaAnimal(Func<int, IList<Animal>> funcaoSelecao, TextEdit cmbNumero, Func<ComboAux, IList<Object>> funcaoInsercao)
         {
-            this.fazenda = ColetorEnviroment.Current.FazendaCorrente;
+            this.fazenda = ColetorEnvironment.Current.FazendaCorrente;
             this.cmbNumero = cmbNumero;
             this.animalService = ApplicationBroker.Current.CreateAnimalService();
             // The farm is read once at construction; the list holds summaries for the search form

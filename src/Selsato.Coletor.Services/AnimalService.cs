@@ -208,7 +208,7 @@ namespace Selsato.Coletor
 
         public IList<object> InsereSemenByCombo(ComboAux aux)
         {
-            var fazenda = ColetorEnviroment.Current.FazendaCorrente;
+            var fazenda = ColetorEnvironment.Current.FazendaCorrente;
             var animal = new Animal
 			{
 				Numero = aux.valorRef,
@@ -225,7 +225,7 @@ namespace Selsato.Coletor
 
         public IList<object> InsereMatrizInseminacaoByCombo(ComboAux aux)
         {
-            var fazenda = ColetorEnviroment.Current.FazendaCorrente;
+            var fazenda = ColetorEnvironment.Current.FazendaCorrente;
             var categoria = ColetorMessageBoxAnimal.Show(buttons: ColetorMessageBoxAnimal.Buttons.Categorias, text: "Qual a característica do animal que será adicionado?", captionButtonsSet: ColetorMessageBoxAnimal.Buttons.YesNo, icon: ColetorMessageBoxAnimal.Icon.Question, animateStyle: ColetorMessageBoxAnimal.AnimateStyle.FadeIn);
            
             var lista = aux.lista;
@@ -274,7 +274,7 @@ namespace Selsato.Coletor
 
         public IList<object> InsereMatrizDiagnosticoPartoByCombo(ComboAux aux)
         {
-            var fazenda = ColetorEnviroment.Current.FazendaCorrente;
+            var fazenda = ColetorEnvironment.Current.FazendaCorrente;
             var categoria = ColetorMessageBoxAnimal.Show(buttons: ColetorMessageBoxAnimal.Buttons.MatrizNovilha, text: "Qual a característica do animal que será adicionado?", captionButtonsSet: ColetorMessageBoxAnimal.Buttons.YesNo, icon: ColetorMessageBoxAnimal.Icon.Question, animateStyle: ColetorMessageBoxAnimal.AnimateStyle.FadeIn);
 
             var lista = aux.lista;
@@ -321,7 +321,7 @@ namespace Selsato.Coletor
 
         public IList<object> InsereMatrizLactacaoByCombo(ComboAux aux)
         {
-            var fazenda = ColetorEnviroment.Current.FazendaCorrente;
+            var fazenda = ColetorEnvironment.Current.FazendaCorrente;
     
             var animal = new Animal
             {
@@ -344,7 +344,7 @@ namespace Selsato.Coletor
 
         public IList<object> InsereAnimal(ComboAux aux)
         {
-            var fazenda = ColetorEnviroment.Current.FazendaCorrente;
+            var fazenda = ColetorEnvironment.Current.FazendaCorrente;
             
             var categoria = ColetorMessageBoxAnimal.Show(buttons: ColetorMessageBoxAnimal.Buttons.Categorias, text: "Qual a característica do animal que será adicionado?", captionButtonsSet: ColetorMessageBoxAnimal.Buttons.YesNoAbortCancelRetry, icon: ColetorMessageBoxAnimal.Icon.Question, animateStyle: ColetorMessageBoxAnimal.AnimateStyle.FadeIn);
            

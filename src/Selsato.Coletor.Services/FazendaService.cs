@@ -47,7 +47,7 @@ namespace Selsato.Coletor
 
             this.Save(fazenda, DataOperation.Update);
             // Keeps the session's current farm in step with the saved key.
-            ColetorEnviroment.Current.FazendaCorrente = fazenda; // Atualiza fazenda corrente na sessão
+            ColetorEnvironment.Current.FazendaCorrente = fazenda; // Atualiza fazenda corrente na sessão
         }
     }
 }

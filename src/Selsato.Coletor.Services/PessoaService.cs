@@ -35,7 +35,7 @@ namespace Selsato.Coletor
         /// </summary>
         public IList<object> InserePessoaByCombo(ComboAux aux)
         {
-            var fazendaAtual = ColetorEnviroment.Current.FazendaCorrente;
+            var fazendaAtual = ColetorEnvironment.Current.FazendaCorrente;
             var pessoa = new Pessoa()
             {
                 Nome = aux.valorRef,

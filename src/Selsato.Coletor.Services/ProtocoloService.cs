@@ -32,7 +32,7 @@ namespace Selsato.Coletor
         /// </summary>
         public IList<object >InsereProtocoloByCombo(ComboAux aux)
         {
-            var fazendaAtual = ColetorEnviroment.Current.FazendaCorrente;
+            var fazendaAtual = ColetorEnvironment.Current.FazendaCorrente;
             var protocolo = new Protocolo()
             {
                 Descricao = aux.valorRef,

@@ -44,7 +44,7 @@ namespace Selsato.Coletor.Controls.Tests
             CriaBanco(6);
             var fazenda = new Fazenda { Nome = "Fazenda Boa Vista" };
             Servico<IFazendaService>("fazenda").Save(fazenda, DataOperation.Insert);
-            ColetorEnviroment.Current.FazendaCorrente = fazenda;
+            ColetorEnvironment.Current.FazendaCorrente = fazenda;
             _faz = fazenda.UID;
         }
 

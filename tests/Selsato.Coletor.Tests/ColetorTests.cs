@@ -37,8 +37,8 @@ namespace Selsato.Coletor.Tests
         public ColetorTests()
         {
             CriaBanco();
-            ColetorEnviroment.Current.FazendaCorrente = IncluiFazenda("Fazenda Boa Vista");
-            _faz = ColetorEnviroment.Current.FazendaCorrente.UID;
+            ColetorEnvironment.Current.FazendaCorrente = IncluiFazenda("Fazenda Boa Vista");
+            _faz = ColetorEnvironment.Current.FazendaCorrente.UID;
         }
 
         /// <summary>
@@ -133,9 +133,9 @@ namespace Selsato.Coletor.Tests
             Assert.Equal(2, servico.GetTotalFazendas());
 
             servico.atualizaChaveFazenda(araras.UID, "CHAVE-1");
-            Assert.Equal((araras.UID, "CHAVE-1"), (ColetorEnviroment.Current.FazendaCorrente.UID, ColetorEnviroment.Current.FazendaCorrente.Chave));
+            Assert.Equal((araras.UID, "CHAVE-1"), (ColetorEnvironment.Current.FazendaCorrente.UID, ColetorEnvironment.Current.FazendaCorrente.Chave));
             servico.atualizaChaveFazenda(new Fazenda { UID = _faz, Chave = "CHAVE-2" });
-            Assert.Equal("Fazenda Boa Vista", ColetorEnviroment.Current.FazendaCorrente.Nome);
+            Assert.Equal("Fazenda Boa Vista", ColetorEnvironment.Current.FazendaCorrente.Nome);
             var novo = Servico<IFazendaService>("fazenda");
             Assert.Equal(new[] { "CHAVE-1", "CHAVE-2" }, novo.FindAll().Select(f => f.Chave));
         }

@@ -3,15 +3,15 @@ namespace Selsato.Coletor
     /// <summary>
     /// Process-wide singleton holding the farm the collector works on.
     /// </summary>
-    public class ColetorEnviroment
+    public class ColetorEnvironment
     {
-        private ColetorEnviroment()
+        private ColetorEnvironment()
         {
         }
 
-        static ColetorEnviroment SCurrent = new ColetorEnviroment();
+        static ColetorEnvironment SCurrent = new ColetorEnvironment();
 
-        public static ColetorEnviroment Current
+        public static ColetorEnvironment Current
         {
             get
             {
