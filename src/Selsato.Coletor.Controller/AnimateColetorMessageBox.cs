@@ -1,6 +1,5 @@
 using System.Drawing;
 using System.Windows.Forms;
-using SELSATO.Colector.Win.UI;
 
 namespace Selsato.Coletor.Controller
 {

@@ -1,7 +1,7 @@
 using System.Drawing;
 using System.Windows.Forms;
 
-namespace SELSATO.Colector.Win.UI
+namespace Selsato.Coletor.Controller
 {
     /// <summary>
     /// The Coletor's message box: its text beside the icon given, with one button per answer of

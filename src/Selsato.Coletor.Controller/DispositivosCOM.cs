@@ -8,7 +8,6 @@ using System.Data.SQLite;
 using System.IO.Ports;
 using System.Runtime.Serialization.Json;
 using System.Windows.Forms;
-using SELSATO.Colector.Win.UI;
 
 namespace Selsato.Coletor.Controller
 {

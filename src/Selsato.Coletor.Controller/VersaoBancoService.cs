@@ -1,6 +1,5 @@
 using System;
 using System.Data.SQLite;
-using SELSATO.Colector.Win.UI;
 using Selsato.Coletor.Constantes;
 using System.Windows.Forms;
 

@@ -7,7 +7,6 @@ namespace Selsato.Coletor
 	using Galrovik.Data;
 	using Galrovik.Service;
 	using Selsato.Coletor.Enums;
-	using SELSATO.Colector.Win.UI;
 	public class AnimalService : DataService<int, Animal>, IAnimalService
     {      
 		public IList<Animal> FindAllByFazenda(int idFaz)

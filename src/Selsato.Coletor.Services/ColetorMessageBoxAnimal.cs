@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using Selsato.Coletor;
 using Selsato.Coletor.Enums;
 
-namespace SELSATO.Colector.Win.UI
+namespace Selsato.Coletor
 {
     /// <summary>
     /// Asks which kind of animal is being added, with one button per category of the set given;

@@ -13,7 +13,6 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
 using Galrovik;
 using Galrovik.Data;
-using SELSATO.Colector.Win.UI;
 using Selsato.Coletor.Constantes;
 using Selsato.Coletor.Controller;
 using Selsato.Tests;

@@ -7,7 +7,6 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using Galrovik;
 using Galrovik.Data;
-using SELSATO.Colector.Win.UI;
 using Selsato.Coletor.Constantes;
 using Selsato.Coletor.Controller;
 using Selsato.Tests;
