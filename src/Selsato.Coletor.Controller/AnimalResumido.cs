@@ -1,4 +1,4 @@
-namespace Selsato.Coletor.Service
+namespace Selsato.Coletor.Controller
 {
     /// <summary>
     /// An animal as the search form lists it; the number comes first, as the form returns the

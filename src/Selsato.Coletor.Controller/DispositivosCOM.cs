@@ -1,7 +1,6 @@
 using Selsato.Coletor.Constantes;
 using Galrovik;
 using Galrovik.Data;
-using Selsato.Coletor.Service;
 using System;
 using System.Collections.Generic;
 using System.Data.SQLite;

@@ -1,6 +1,5 @@
 using Galrovik;
 using Selsato.Coletor.Constantes;
-using Selsato.Coletor.Service;
 using System;
 using System.Collections.Generic;
 using System.Linq;
