@@ -16,8 +16,7 @@ namespace Selsato.Coletor
         // Cria lista de dispositivos
         public IList<Dispositivo> FindAllDispositivos()
         {
-            var lista = FindAll();
-            return lista;
+            return FindAll();
         }
 
         /// <summary>
@@ -27,36 +26,31 @@ namespace Selsato.Coletor
         public Dispositivo FindDispositivoPorPortaComAtiva(string portaCom)
         {
             var filtro = new Filter<Dispositivo>(a => a.PortName == portaCom && a.Status == 1);
-            var dispositivo = Find(filtro).FirstOrDefault();
-            return dispositivo;
+            return Find(filtro).FirstOrDefault();
         }
 
         public IList<Dispositivo> FindAllBastao()
         {
             var filtro = new Filter<Dispositivo>(a => a.Tipo == "bastao");
-            var lista = Find(filtro).ToList();
-            return lista;
+            return Find(filtro).ToList();
         }
 
         public IList<Dispositivo> FindBastaoAtivo()
         {
             var filtro = new Filter<Dispositivo>(a => a.Status == 1 && a.Tipo == "bastao");
-            var lista = Find(filtro).ToList();
-            return lista;
+            return Find(filtro).ToList();
         }
 
         public IList<Dispositivo> FindBalancaAtivo()
         {
             var filtro = new Filter<Dispositivo>(a => a.Status == 1 && a.Tipo == "balanca");
-            var lista = Find(filtro).ToList();
-            return lista;
+            return Find(filtro).ToList();
         }
 
         public IList<Dispositivo> FindAllBalanca()
         {
             var filtro = new Filter<Dispositivo>(a => a.Tipo == "balanca");
-            var lista = Find(filtro).ToList();
-            return lista;
+            return Find(filtro).ToList();
         }
 
         /// <summary>
@@ -66,8 +60,7 @@ namespace Selsato.Coletor
         public Dispositivo FindBastaoModelo(string modelo)
         {
             var filtro = new Filter<Dispositivo>(a => a.ModeloEquipamento == modelo);
-            var bastao = Find(filtro).FirstOrDefault();
-            return bastao;
+            return Find(filtro).FirstOrDefault();
         }
 
         /// <summary>
@@ -76,8 +69,7 @@ namespace Selsato.Coletor
         public Dispositivo FindBalancaModelo(string modelo)
         {
             var filtro = new Filter<Dispositivo>(a => a.ModeloEquipamento == modelo);
-            var balanca = Find(filtro).FirstOrDefault();
-            return balanca;
+            return Find(filtro).FirstOrDefault();
         }
 
         /// <summary>

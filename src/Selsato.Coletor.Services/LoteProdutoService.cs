@@ -18,8 +18,7 @@ namespace Selsato.Coletor
         public IList<LoteProduto> FindAllByFazenda(int idFaz)
         {
             var filtro = new Filter<LoteProduto>(p => p.UIDFazenda == idFaz);
-            var objects = Find(filtro).ToList();
-            return objects;
+            return Find(filtro).ToList();
         }
     }
 }

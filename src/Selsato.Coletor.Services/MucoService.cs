@@ -16,8 +16,7 @@ namespace Selsato.Coletor
         {
             var filtro = new Filter<Muco>();
             filtro.AddOrderBy("descricao");
-            var objects = Find(filtro).ToList();
-            return objects;
+            return Find(filtro).ToList();
         }
     }
 }

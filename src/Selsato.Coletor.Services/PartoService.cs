@@ -19,8 +19,7 @@ namespace Selsato.Coletor
             var filtro = new Filter<Parto>(p => p.UIDFazenda == idFaz &&
             p.EnviadoWEB == 0);
             filtro.AddOrderBy("Data");
-            var objects = Find(filtro).ToList();
-            return objects;
+            return Find(filtro).ToList();
         }
 
         // Pesquisa lista de partos pela fazenda e data
@@ -32,8 +31,7 @@ namespace Selsato.Coletor
             p.Data.Year == dataAplic.Year &&
             p.EnviadoWEB == 0);
             filtro.AddOrderBy("Data");
-            var objects = Find(filtro).ToList();
-            return objects;
+            return Find(filtro).ToList();
         }
 
         // Insere um parto na tabela

@@ -16,16 +16,14 @@ namespace Selsato.Coletor
         public IList<Pessoa> FindAllByFazenda(int idFaz)
         {
             var filtro = new Filter<Pessoa>(p => p.cdFazenda == idFaz);
-            var objects = Find(filtro).ToList();
-            return objects;
+            return Find(filtro).ToList();
         }
 
         //Pesquisa a pessoa da fazenda
         public Pessoa GetById(int UId)
         {
             var filtro = new Filter<Pessoa>(p => p.cdPessoa == UId);
-            var objects = Find(filtro).ToList().FirstOrDefault();
-            return objects;
+            return Find(filtro).ToList().FirstOrDefault();
         }
 
         /// <summary>

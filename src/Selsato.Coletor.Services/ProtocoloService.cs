@@ -23,8 +23,7 @@ namespace Selsato.Coletor
         public IList<Protocolo> FindAllByFazenda(int idFaz)
         {
             var filtro = new Filter<Protocolo>(p => p.CdFazenda == idFaz);
-            var objects = Find(filtro).ToList();
-            return objects;
+            return Find(filtro).ToList();
         }
         /// <summary>
         /// Creates a protocol for the current farm from the combo text and appends it to the

@@ -16,16 +16,14 @@ namespace Selsato.Coletor
         {
             var filtro = new Filter<Raca>();
             filtro.AddOrderBy("descricao");
-            var objects = Find(filtro).ToList();
-            return objects;
+            return Find(filtro).ToList();
         }
 
         //Pesquisa a raça da fazenda
         public Raca GetById(int? UId)
         {
             var filtro = new Filter<Raca>(p => p.UID == UId);
-            var objects = Find(filtro).ToList().FirstOrDefault();
-            return objects;
+            return Find(filtro).ToList().FirstOrDefault();
         }
     }
 }

@@ -18,8 +18,7 @@ namespace Selsato.Coletor
         {
             var filtro = new Filter<Reprodutor>(a => a.cdFazenda == idFaz);
             filtro.AddOrderBy("numero");
-            var objects = Find(filtro).ToList();
-            return objects;
+            return Find(filtro).ToList();
         }
 
         /// <summary>

@@ -20,8 +20,7 @@ namespace Selsato.Coletor
             var filtro = new Filter<Secagem>(p => p.UIDFazenda == idFaz &&
             p.EnviadoWEB == 0);
             filtro.AddOrderBy("Data");
-            var objects = Find(filtro).ToList();
-            return objects;
+            return Find(filtro).ToList();
         }
 
         // Pesquisa lista de secagems pela fazenda e data
@@ -33,8 +32,7 @@ namespace Selsato.Coletor
             p.Data.Year == dataAplic.Year &&
             p.EnviadoWEB == 0);
             filtro.AddOrderBy("Data");
-            var objects = Find(filtro).ToList();
-            return objects;
+            return Find(filtro).ToList();
         }
 
         // Insere uma secagem na tabela

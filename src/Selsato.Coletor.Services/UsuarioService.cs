@@ -102,8 +102,7 @@ namespace Selsato.Coletor
         public Usuario FindByEmail(string email)
         {
             var filtro = new Filter<Usuario>(a => a.email == email);
-            var usuario = Find(filtro).FirstOrDefault();
-            return usuario;
+            return Find(filtro).FirstOrDefault();
         }
     }
 }
