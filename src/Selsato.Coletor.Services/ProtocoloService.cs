@@ -39,9 +39,9 @@ namespace Selsato.Coletor
             };
             Save(protocolo, DataOperation.Create);
 
-            var aguardar = aux.lista;
-            aguardar.Add(protocolo);
-            return aguardar;
+            var protocolos = aux.lista;
+            protocolos.Add(protocolo);
+            return protocolos;
         }
     }
 }
