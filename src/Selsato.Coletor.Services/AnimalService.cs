@@ -457,11 +457,11 @@ namespace Selsato.Coletor
             var msgerro = "";
             if (animal.Numero != null && animal.Numero.Length > 20)
             {
-                msgerro = $"O campo {"número do animal"} não pode ser superior a {"20"} caracteres.";
+                msgerro = "O campo número do animal não pode ser superior a 20 caracteres.";
             }
             else if (animal.BrincoEletronico != null && animal.BrincoEletronico.Length > 15)
             { 
-                msgerro = $"O campo {"brinco eletrônico"} não pode ser superior a {"15"} caracteres.";
+                msgerro = "O campo brinco eletrônico não pode ser superior a 15 caracteres.";
             }     
             if (msgerro != "")
             {
