@@ -13,7 +13,7 @@ namespace Selsato.Coletor
         {
             get
             {
-                return ApplicationBrokerExtension.CreateParametroService(ApplicationBroker.Current);
+                return ApplicationBroker.Current.CreateParametroService();
             }
         }
 
