@@ -33,7 +33,6 @@ namespace Selsato.Coletor.Controller
         public static void DesconectarPortas()
         {
             IList<Dispositivo> lista = dispositivoService.FindAllDispositivos();
-            Dispositivo disp = new Dispositivo();
             
             if (SerialPortList != null)
             {
