@@ -1,14 +1,12 @@
 using Selsato.Coletor.Constantes;
 using Galrovik;
 using Galrovik.Data;
-using Selsato.Coletor.Service;
 using System;
 using System.Collections.Generic;
 using System.Data.SQLite;
 using System.IO.Ports;
 using System.Runtime.Serialization.Json;
 using System.Windows.Forms;
-using SELSATO.Colector.Win.UI;
 
 namespace Selsato.Coletor.Controller
 {
@@ -35,7 +33,6 @@ namespace Selsato.Coletor.Controller
         public static void DesconectarPortas()
         {
             IList<Dispositivo> lista = dispositivoService.FindAllDispositivos();
-            Dispositivo disp = new Dispositivo();
             
             if (SerialPortList != null)
             {

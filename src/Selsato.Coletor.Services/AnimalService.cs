@@ -7,7 +7,6 @@ namespace Selsato.Coletor
 	using Galrovik.Data;
 	using Galrovik.Service;
 	using Selsato.Coletor.Enums;
-	using SELSATO.Colector.Win.UI;
 	public class AnimalService : DataService<int, Animal>, IAnimalService
     {      
 		public IList<Animal> FindAllByFazenda(int idFaz)
@@ -208,7 +207,7 @@ namespace Selsato.Coletor
 
         public IList<object> InsereSemenByCombo(ComboAux aux)
         {
-            var fazenda = ColetorEnviroment.Current.FazendaCorrente;
+            var fazenda = ColetorEnvironment.Current.FazendaCorrente;
             var animal = new Animal
 			{
 				Numero = aux.valorRef,
@@ -225,7 +224,7 @@ namespace Selsato.Coletor
 
         public IList<object> InsereMatrizInseminacaoByCombo(ComboAux aux)
         {
-            var fazenda = ColetorEnviroment.Current.FazendaCorrente;
+            var fazenda = ColetorEnvironment.Current.FazendaCorrente;
             var categoria = ColetorMessageBoxAnimal.Show(buttons: ColetorMessageBoxAnimal.Buttons.Categorias, text: "Qual a característica do animal que será adicionado?", captionButtonsSet: ColetorMessageBoxAnimal.Buttons.YesNo, icon: ColetorMessageBoxAnimal.Icon.Question, animateStyle: ColetorMessageBoxAnimal.AnimateStyle.FadeIn);
            
             var lista = aux.lista;
@@ -274,7 +273,7 @@ namespace Selsato.Coletor
 
         public IList<object> InsereMatrizDiagnosticoPartoByCombo(ComboAux aux)
         {
-            var fazenda = ColetorEnviroment.Current.FazendaCorrente;
+            var fazenda = ColetorEnvironment.Current.FazendaCorrente;
             var categoria = ColetorMessageBoxAnimal.Show(buttons: ColetorMessageBoxAnimal.Buttons.MatrizNovilha, text: "Qual a característica do animal que será adicionado?", captionButtonsSet: ColetorMessageBoxAnimal.Buttons.YesNo, icon: ColetorMessageBoxAnimal.Icon.Question, animateStyle: ColetorMessageBoxAnimal.AnimateStyle.FadeIn);
 
             var lista = aux.lista;
@@ -321,7 +320,7 @@ namespace Selsato.Coletor
 
         public IList<object> InsereMatrizLactacaoByCombo(ComboAux aux)
         {
-            var fazenda = ColetorEnviroment.Current.FazendaCorrente;
+            var fazenda = ColetorEnvironment.Current.FazendaCorrente;
     
             var animal = new Animal
             {
@@ -344,7 +343,7 @@ namespace Selsato.Coletor
 
         public IList<object> InsereAnimal(ComboAux aux)
         {
-            var fazenda = ColetorEnviroment.Current.FazendaCorrente;
+            var fazenda = ColetorEnvironment.Current.FazendaCorrente;
             
             var categoria = ColetorMessageBoxAnimal.Show(buttons: ColetorMessageBoxAnimal.Buttons.Categorias, text: "Qual a característica do animal que será adicionado?", captionButtonsSet: ColetorMessageBoxAnimal.Buttons.YesNoAbortCancelRetry, icon: ColetorMessageBoxAnimal.Icon.Question, animateStyle: ColetorMessageBoxAnimal.AnimateStyle.FadeIn);
            
@@ -458,11 +457,11 @@ namespace Selsato.Coletor
             var msgerro = "";
             if (animal.Numero != null && animal.Numero.Length > 20)
             {
-                msgerro = $"O campo {"número do animal"} não pode ser superior a {"20"} caracteres.";
+                msgerro = "O campo número do animal não pode ser superior a 20 caracteres.";
             }
             else if (animal.BrincoEletronico != null && animal.BrincoEletronico.Length > 15)
             { 
-                msgerro = $"O campo {"brinco eletrônico"} não pode ser superior a {"15"} caracteres.";
+                msgerro = "O campo brinco eletrônico não pode ser superior a 15 caracteres.";
             }     
             if (msgerro != "")
             {

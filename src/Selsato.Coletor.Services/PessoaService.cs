@@ -16,16 +16,14 @@ namespace Selsato.Coletor
         public IList<Pessoa> FindAllByFazenda(int idFaz)
         {
             var filtro = new Filter<Pessoa>(p => p.cdFazenda == idFaz);
-            var objects = Find(filtro).ToList();
-            return objects;
+            return Find(filtro).ToList();
         }
 
         //Pesquisa a pessoa da fazenda
         public Pessoa GetById(int UId)
         {
             var filtro = new Filter<Pessoa>(p => p.cdPessoa == UId);
-            var objects = Find(filtro).ToList().FirstOrDefault();
-            return objects;
+            return Find(filtro).ToList().FirstOrDefault();
         }
 
         /// <summary>
@@ -35,7 +33,7 @@ namespace Selsato.Coletor
         /// </summary>
         public IList<object> InserePessoaByCombo(ComboAux aux)
         {
-            var fazendaAtual = ColetorEnviroment.Current.FazendaCorrente;
+            var fazendaAtual = ColetorEnvironment.Current.FazendaCorrente;
             var pessoa = new Pessoa()
             {
                 Nome = aux.valorRef,

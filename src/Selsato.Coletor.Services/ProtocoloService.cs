@@ -23,8 +23,7 @@ namespace Selsato.Coletor
         public IList<Protocolo> FindAllByFazenda(int idFaz)
         {
             var filtro = new Filter<Protocolo>(p => p.CdFazenda == idFaz);
-            var objects = Find(filtro).ToList();
-            return objects;
+            return Find(filtro).ToList();
         }
         /// <summary>
         /// Creates a protocol for the current farm from the combo text and appends it to the
@@ -32,7 +31,7 @@ namespace Selsato.Coletor
         /// </summary>
         public IList<object >InsereProtocoloByCombo(ComboAux aux)
         {
-            var fazendaAtual = ColetorEnviroment.Current.FazendaCorrente;
+            var fazendaAtual = ColetorEnvironment.Current.FazendaCorrente;
             var protocolo = new Protocolo()
             {
                 Descricao = aux.valorRef,
@@ -40,9 +39,9 @@ namespace Selsato.Coletor
             };
             Save(protocolo, DataOperation.Create);
 
-            var aguardar = aux.lista;
-            aguardar.Add(protocolo);
-            return aguardar;
+            var protocolos = aux.lista;
+            protocolos.Add(protocolo);
+            return protocolos;
         }
     }
 }

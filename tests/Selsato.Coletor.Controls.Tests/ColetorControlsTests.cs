@@ -13,7 +13,6 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
 using Galrovik;
 using Galrovik.Data;
-using SELSATO.Colector.Win.UI;
 using Selsato.Coletor.Constantes;
 using Selsato.Coletor.Controller;
 using Selsato.Tests;
@@ -44,7 +43,7 @@ namespace Selsato.Coletor.Controls.Tests
             CriaBanco(6);
             var fazenda = new Fazenda { Nome = "Fazenda Boa Vista" };
             Servico<IFazendaService>("fazenda").Save(fazenda, DataOperation.Insert);
-            ColetorEnviroment.Current.FazendaCorrente = fazenda;
+            ColetorEnvironment.Current.FazendaCorrente = fazenda;
             _faz = fazenda.UID;
         }
 
