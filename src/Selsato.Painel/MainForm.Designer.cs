@@ -26,7 +26,7 @@ namespace Selsato.Painel
         {
             this.components = new System.ComponentModel.Container();
             this.notifyIcon = new System.Windows.Forms.NotifyIcon(this.components);
-            this.uscMenu = new Selsato.Painel.UserControl1();
+            this.uscMenu = new Selsato.Painel.MenuControl();
             this.SuspendLayout();
             // 
             // notifyIcon
@@ -62,7 +62,7 @@ namespace Selsato.Painel
 
         #endregion
 
-        private UserControl1 uscMenu;
+        private MenuControl uscMenu;
         private System.Windows.Forms.NotifyIcon notifyIcon;
     }
 }

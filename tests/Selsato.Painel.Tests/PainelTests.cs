@@ -57,7 +57,7 @@ namespace Selsato.Painel.Tests
 
         static Button Tile(MainForm form, string title)
         {
-            var tiles = Field<TileControl>(Field<UserControl1>(form, "uscMenu"), "tileControl");
+            var tiles = Field<TileControl>(Field<MenuControl>(form, "uscMenu"), "tileControl");
             return Descendants(tiles).OfType<Button>().Single(b => b.Text == title);
         }
 
@@ -136,8 +136,8 @@ namespace Selsato.Painel.Tests
 
                 // An item without an image loads, in the tray menu with no icon.
                 var menu = new Selsato.Painel.MainMenu { Groups = new[] { new GroupMenu { Title = "G", Items = new[] { new Selsato.Painel.MenuItem { Title = "Sem imagem" } } } } };
-                var control = ui.Invoke(() => new UserControl1());
-                ui.Invoke(() => typeof(UserControl1).GetMethod("LoadMenu", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { menu }));
+                var control = ui.Invoke(() => new MenuControl());
+                ui.Invoke(() => typeof(MenuControl).GetMethod("LoadMenu", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { menu }));
                 Assert.Null(Field<ContextMenuStrip>(control, "contextMenuStrip").Items.Cast<ToolStripItem>().Single(i => i.Text == "Sem imagem").Image);
 
                 // A URL is handed to the system, which under Mono cannot open it.

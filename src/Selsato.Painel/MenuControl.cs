@@ -10,14 +10,14 @@ using DevExpress.XtraEditors;
 
 namespace Selsato.Painel
 {
-    public class UserControl1 : UserControl
+    public class MenuControl : UserControl
     {
         private MainMenu _mainMenu;
         private IContainer components = null;
         private TileControl tileControl;
         private ContextMenuStrip contextMenuStrip;
 
-        public UserControl1()
+        public MenuControl()
         {
             InitializeComponent();
         }
@@ -258,13 +258,13 @@ namespace Selsato.Painel
             this.contextMenuStrip.Name = "contextMenuStrip";
             this.contextMenuStrip.Size = new System.Drawing.Size(61, 4);
             // 
-            // UserControl1
+            // MenuControl
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.BackColor = System.Drawing.Color.Black;
             this.Controls.Add(this.tileControl);
-            this.Name = "UserControl1";
+            this.Name = "MenuControl";
             this.Padding = new System.Windows.Forms.Padding(2);
             this.Size = new System.Drawing.Size(1144, 805);
             this.ResumeLayout(false);
