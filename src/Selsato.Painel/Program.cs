@@ -35,7 +35,7 @@ namespace Selsato.Painel
         /// Both Normal and Minimezed open the form; the option only decides whether it starts
         /// hidden.
         /// </summary>
-        static Dictionary<StartOption, Execute> SExctutors = new Dictionary<StartOption, Execute>()
+        static Dictionary<StartOption, Execute> SExecutors = new Dictionary<StartOption, Execute>()
         {
             {StartOption.Normal, Iniciar },
             {StartOption.Minimezed, Iniciar },
@@ -127,7 +127,7 @@ namespace Selsato.Painel
         {
             var startOption = GetStartOption(args);
 
-            SExctutors[startOption](startOption);
+            SExecutors[startOption](startOption);
         }
     }
 }
