@@ -30,7 +30,7 @@ namespace Selsato.Painel
 
         private void OnTileControlKeyUp(object sender, KeyEventArgs e)
         {
-            if (e.KeyData == (Keys.Escape))
+            if (e.KeyData == Keys.Escape)
             {
                 ParentForm.Hide();
             }

@@ -1,5 +1,6 @@
 using Newtonsoft.Json;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace Selsato.Painel
@@ -30,7 +31,7 @@ namespace Selsato.Painel
             get
             {
                 string target = Target?.ToLower()?.Trim();
-                return target != null ? System.Linq.Enumerable.Any(SUrlStart, (us) => target.StartsWith(us)) : false;
+                return target != null ? SUrlStart.Any((us) => target.StartsWith(us)) : false;
             }
         }
 
